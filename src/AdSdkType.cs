@@ -1,0 +1,1 @@
+public enum AdSdkType { NONE = 0, OPPO, VIVO, MI, HUAWEI, PANGOLIN, ERSANSAN, MGC }

@@ -1,0 +1,4 @@
+public enum AestheticsNeedQuality {
+	None = 0,
+	Aesthetics = 1
+}

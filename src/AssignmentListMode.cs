@@ -1,0 +1,4 @@
+public enum AssignmentListMode {
+	Unassigned,
+	Assigned
+}

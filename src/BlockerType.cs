@@ -1,0 +1,7 @@
+public enum BlockerType {
+	None,
+	SpecificRoom,
+	SpecialIllness = 3,
+	RandomItemDialog = 10,
+	TutorialDialog = 500
+}

@@ -1,0 +1,4 @@
+public enum CafeNeedQuality {
+	None = 0,
+	Cafe = 1
+}

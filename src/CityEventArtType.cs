@@ -1,0 +1,1 @@
+public enum CityEventArtType { None = 0, Accident, Crowd, Epidemic }

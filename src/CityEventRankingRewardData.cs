@@ -1,0 +1,10 @@
+public class CityEventRankingRewardData
+{
+    public int StartRank;
+    public int EndRank;
+    public SupportGiftContainer Rewards;
+
+    public CityEventRankingRewardData()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum ClaimVFXType {
+	Coin = 0,
+	Heart,
+	Diamond,
+	Star,
+	RoomStorage
+}

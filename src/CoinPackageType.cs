@@ -1,0 +1,4 @@
+public enum CoinPackageType {
+	CoinSmall = 0,
+	CoinMedium
+}

@@ -1,0 +1,4 @@
+public enum Currency {
+	Regular,		// coins
+	Premium			// diamonds
+}

@@ -1,0 +1,8 @@
+public enum DiamondPackageType {
+	DiamondSmall = 0,
+	DiamondMedium,
+	DiamondLarge,
+	DiamondVeryLarge,
+	DiamondXL,
+	DiamondXXXL
+}

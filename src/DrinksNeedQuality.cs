@@ -1,0 +1,4 @@
+public enum DrinksNeedQuality {
+	None = 0,
+	Drinks = 1
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum EquipmentSlotType
+{
+    RoomPermanent,
+    PatientBooster,
+    Doctor,
+    Nurse,
+    Handyman,
+    StaffBooster,
+    GlobalBooster
+}

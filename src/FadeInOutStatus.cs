@@ -1,0 +1,9 @@
+public enum FadeInOutStatus {
+	In,
+	Out,
+	InOut,
+	In_OutAfterCollision,
+	InAfterCollision,
+	OutAfterCollision,
+	InOutAfterCollision
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public enum GameState
+{
+    Idle = 1,
+    RoomPlacement,
+    PropPlacement,
+    RoomDetails,
+    PropDetails,
+    RoomMovement,
+    PropMovement,
+    PersonDetails,
+    BlockDetails
+}   

@@ -1,0 +1,7 @@
+using Newtonsoft.Json;
+
+public class GetServerMessagesResponseData
+{
+    [JsonProperty("messages")]
+    public ServerTextMessage[] Messages;
+}

@@ -1,0 +1,7 @@
+using Newtonsoft.Json;
+
+public class GetTimedContentResponseData
+{
+    [JsonProperty("content")]
+    public TimedContentContainer[] TimedContent;
+}

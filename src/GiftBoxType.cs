@@ -1,0 +1,7 @@
+public enum GiftBoxType
+{
+    NONE = -1,
+    Basic = 0,
+    Super,
+    Epic
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IDragDropGroupItem {
+	void SetDragDropGroup(DragDropGroup group);
+	Vector2 GetPosition();
+	bool IsValidDragDropTarget();
+	void RefreshAsClosestTarget(bool isClosest);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IInstantTimeDisplay {
+	void Init(IInstantTimeAction actionObject);
+	void Delete();
+	void SetDisplayIcon(Sprite icon);
+}

@@ -1,0 +1,3 @@
+public interface IMonoPool {
+	void ReturnObject(MonoPoolObject pooledObj);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IPropUIController {
+	void Init(GridItem gridItem);
+    void UpdateBinReachability(bool unreachable);
+}

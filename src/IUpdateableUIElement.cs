@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface IUpdateableUIElement {
+    void UpdateStep(float timeDelta);
+}

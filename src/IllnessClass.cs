@@ -1,0 +1,4 @@
+public enum IllnessClass {
+	Regular = 1,
+	Special = 2
+}

@@ -1,0 +1,7 @@
+public class OnlinePlayUIElement : LockedUIElement
+{
+    public override bool IsUnlocked()
+    {
+        return !GameStateManager.LocalPlay || UnityEngine.Application.isEditor;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShowBanner: MonoBehaviour {
+	private void OnEnable() {
+	}
+
+	private void OnDisable() {
+	}
+}

@@ -1,0 +1,29 @@
+using DoozyUI;
+using UnityEngine;
+
+public class UIAlertCureProduction : UIAlertIcon
+{
+    protected override bool ShouldShow()
+    {
+        bool shouldShow = false;
+        if(Warehouse.PlayerWarehouse != null && Warehouse.PlayerWarehouse.Production != null && Warehouse.PlayerWarehouse.Production.IsAnySlotReadyToClaim())
+        {
+            shouldShow = true;
+        }
+        else if(ResearchCraftManager.Instance != null && ResearchCraftManager.Instance.InstantProduction != null && ResearchCraftManager.Instance.InstantProduction.IsAnySlotReadyToClaim())
+        {
+            shouldShow = true;
+        }
+        else if (ResearchCraftManager.Instance != null && ResearchCraftManager.Instance.TimedProduction != null && ResearchCraftManager.Instance.TimedProduction.IsAnySlotReadyToClaim())
+        {
+            shouldShow = true;
+        }
+        return shouldShow;
+    }
+
+    protected override void ToggleDisplay(bool flag)
+    {
+        base.ToggleDisplay(flag);
+        HospitalAlertManager.Instance.ShouldShowMainUIAlert = flag;
+    }
+}

@@ -1,0 +1,10 @@
+using DoozyUI;
+using UnityEngine;
+
+public class UIAlertMainButtonsList : UIAlertIcon
+{
+    protected override bool ShouldShow()
+    {
+        return HospitalAlertManager.Instance.ShouldShowMainUIAlert;
+    }
+}

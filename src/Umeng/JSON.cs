@@ -1,0 +1,10 @@
+namespace Umeng
+{
+	public static class JSON
+	{
+		public static JSONNode Parse(string aJSON)
+		{
+			return JSONNode.Parse(aJSON);
+		}
+	}
+}

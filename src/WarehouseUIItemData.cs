@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WarehouseUIItemData 
+{
+    public WarehouseItemType ItemType;
+
+    public WarehouseUIItemData(WarehouseItemType item)
+    {
+        ItemType = item;
+    }
+}
