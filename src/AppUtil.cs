@@ -7,7 +7,6 @@
  */
 using System.Collections;
 using UnityEngine;
-using UnityEngine.iOS;
 
 public class AppUtil
 {

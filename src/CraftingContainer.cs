@@ -12,7 +12,7 @@ public class CraftingContainer
     [JsonProperty("discovered_recipes", NullValueHandling = NullValueHandling.Ignore)]
     public List<ResearchCraftType> DiscoveredRecipes;
     
-    [JsonProperty("discovered_recipe_levels"), JsonConverter(typeof(DefaultUnknownEnumConverter), (int) ResearchCraftType.NONE)]
+    [JsonProperty("discovered_recipe_levels"), JsonConverter(typeof(DefaultUnknownEnumConverter), (int) ResearchCraftType.None)]
     public Dictionary<ResearchCraftType, int> DiscoveredRecipeLevels;
 
     [JsonProperty("crafting_instant_production")]
@@ -135,7 +135,7 @@ public class CraftingContainer
         {
             foreach (var pair in DiscoveredRecipeLevels)
             {
-                if (pair.Key != ResearchCraftType.NONE)
+                if (pair.Key != ResearchCraftType.None)
                 {
                     instance.DiscoveredRecipes.Add(pair.Key, pair.Value);
                 }
@@ -143,8 +143,8 @@ public class CraftingContainer
         }
         
         // Load saved research
-        var researchType = CurrentResearchType ?? ResearchCraftType.NONE;
-        if (researchType != ResearchCraftType.NONE)
+        var researchType = CurrentResearchType ?? ResearchCraftType.None;
+        if (researchType != ResearchCraftType.None)
         {
             instance.ItemBeingResearched = researchType;
             instance.ResearchSlot.BeginResearch(researchType);

@@ -63,7 +63,7 @@ public class CraftingRecipeUIItem : MonoBehaviour {
 
     private void RefreshResultEffects(CraftingRecipe recipe) {
         if (recipe != null && ResultEffects != null) {
-            ResultEffects.Init(recipe);
+            ResultEffects.Init(recipe, false);
         }
     }
 

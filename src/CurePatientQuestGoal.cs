@@ -34,7 +34,7 @@ public class CurePatientQuestGoal : QuestGoal
       return PlayerStatsManager.GetCurrentPlayerStats().SpecialPatientsCured;
     if (this.TargetClass == PatientClass.Vip)
       return PlayerStatsManager.GetCurrentPlayerStats().VipPatientsCured;
-    if (this.TargetIllness != IllnessType.Total)
+    if (this.TargetIllness != IllnessType.None)
     {
       IllnessStats illnessStats = PlayerStatsManager.GetIllnessStats(this.TargetIllness);
       if (illnessStats != null)
@@ -52,7 +52,7 @@ public class CurePatientQuestGoal : QuestGoal
     {
       return;
     }
-    if (this.TargetIllness == IllnessType.Total && this.TargetClass == PatientClass.Default)
+    if (this.TargetIllness == IllnessType.None && this.TargetClass == PatientClass.None)
       ++this.CurrentValue;
     else if (this.TargetIllness == patient.Illness.IllnessType)
       ++this.CurrentValue;
@@ -97,7 +97,7 @@ public class CurePatientQuestGoal : QuestGoal
         (object) this.TargetGoal
       });
     }
-    if (this.TargetIllness != IllnessType.Total)
+    if (this.TargetIllness != IllnessType.None)
     {
       Illness illnessByType = IllnessManager.GetIllnessByType(this.TargetIllness);
       if (illnessByType != null)

@@ -164,7 +164,7 @@ public class Doctor : Staff
 
                 RefreshNextEnergyLossTime();
 
-                VFXManager.Instance.CreateWorldTextParticles(Position + new Vector3(0, 1f, 0), WorldVFXType.WorldEnergyLossUp);
+                VFXManager.Instance.CreateWorldTextParticles(Position + new Vector3(0, 1f, 0), WorldVFXType.WorldEnergyLossUp, 1);
             }
             else if (WalkingRestTimer.HasFinished)
             {

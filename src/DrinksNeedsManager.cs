@@ -7,18 +7,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum DrinksNeedQuality
-{
-	/// <summary>
-	/// The values reuse PatientNeedQuality, so the int from GetQuality can be compared with the
-	/// generic expected quality.
-	/// </summary>
-	None = PatientNeedQuality.None,
-	Drinks = PatientNeedQuality.Good,
-
-};
-
-
 public class DrinksNeedManager : PatientNeedManager
 {
 	#region API

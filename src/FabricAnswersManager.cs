@@ -18,7 +18,7 @@ public class FabricAnswersManager
     {
         // Both flags must be false to send; for example, IsDebug false with IsTesting true gives
         // false.
-        return (!GalvoviaSettings.IsDebug && !GalvoviaSettings.IsTesting);
+        return (!HossimSettings.IsDebug && !HossimSettings.IsTesting);
     }
 
     public static void LogPurchaseEvent(float price, string name, string currencyCode, bool success)

@@ -5,18 +5,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Every value except Idle counts as moving a grid item in IsMovingGridItem.
-/// </summary>
-public enum GameState
-{
-    Idle,
-    PropMovement,
-    RoomMovement,
-    RoomPlacement,
-    PropPlacement
-}
-
-/// <summary>
 /// A lazily created plain singleton, not a Unity component. Most flags are static and shared; login
 /// state, leave time and game state belong to Instance.
 /// </summary>

@@ -1,4 +1,3 @@
-using Localization;
 using System.Collections.Generic;
 using DG.Tweening;
 using DoozyUI;

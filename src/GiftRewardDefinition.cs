@@ -214,7 +214,7 @@ public class GiftRewardDefinition
     {
         switch (packageType)
         {
-            case GiftBoxType.Basic_QnQ_F:
+            case GiftBoxType.Basic:
             {
                 var basicGiftBoxRewards = GetBasicGiftBoxRewards(allowGear);
                 GenerateRewardsFromList(basicGiftBoxRewards, package);

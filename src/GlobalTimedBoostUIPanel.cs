@@ -117,7 +117,7 @@ public class GlobalTimedBoostUIPanel : MonoBehaviour
     public void TryToApplyBooster(WarehouseItemType booster)
     {
         // A None booster is ignored before any slot is touched.
-        bool boosterIsNone = (booster == WarehouseItemType.None);
+        bool boosterIsNone = (booster == WarehouseItemType.NONE);
         if (boosterIsNone)
         {
             return;

@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using AlleTro;
 using AlleTro.Analytics;
-using AlleTro.UI;
 using UnityEngine;
-using AlleTro.Platforms;
-using AlleTro.Tools;
 
 public class IAPValidationMethodAlleTro : IAPValidationMethod
 {

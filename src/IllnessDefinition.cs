@@ -155,7 +155,7 @@ public class IllnessDefinition
     public static readonly Illness astigmatism = new Illness("ILLNESS_DEF_ASTIGMATISM_NAME", "ILLNESS_DEF_ASTIGMATISM_DESC", IllnessType.Astigmatism, 55, 0.85f, 1, astigmatism_REP,
          new List<RoomType> { RoomType.GP, RoomType.Ophtamology, RoomType.Pharmacy }, new List<WarehouseItemType> { WarehouseItemType.Booster_Antidepressants, WarehouseItemType.Booster_Syringe }, IllnessClass.Regular);
 
-    public static readonly Illness coronaryarterydisease = new Illness("ILLNESS_DEF_COR_ARTERY_DISEASE_NAME", "ILLNESS_DEF_COR_ARTERY_DISEASE_DESC", IllnessType.CoronaryArteryDisease, 55, 0.90f, 1, coronaryarterydisease_REP, //4
+    public static readonly Illness coronaryarterydisease = new Illness("ILLNESS_DEF_COR_ARTERY_DISEASE_NAME", "ILLNESS_DEF_COR_ARTERY_DISEASE_DESC", IllnessType.CoronaryArtery, 55, 0.90f, 1, coronaryarterydisease_REP, //4
          new List<RoomType> { RoomType.GP, RoomType.CT, RoomType.Cardiologist, RoomType.OperatingRoom }, new List<WarehouseItemType> { WarehouseItemType.Booster_BloodBag, WarehouseItemType.Booster_Infusion, WarehouseItemType.Booster_HerbalTea }, IllnessClass.Regular);
 
     public static readonly Illness pulmonaryfibrosis = new Illness("ILLNESS_DEF_PULM_FIBROSIS_NAME", "ILLNESS_DEF_PULM_FIBROSIS_DESC", IllnessType.PulmonaryFibrosis, 55, 0.85f, 1, pulmonaryfibrosis_REP, //4

@@ -2,7 +2,6 @@ using UnityEngine;
 using TMPro;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
-using UnityEngine.Assertions;
 
 public class IllnessStatsListItem : EnhancedScrollerCellView {
   public TextMeshProUGUI IllnessNameText;

@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using EnhancedUI.EnhancedScroller;
 using TMPro;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class InboxTutorialTabButtonData

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using WellFired;
 
 public class IncreaseCureRateGoalDefinition : QuestGoalDefinition
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using WellFired;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class IncreaseCureRateQuestGoal : QuestGoal
 {

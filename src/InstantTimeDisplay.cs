@@ -127,7 +127,7 @@ public class InstantTimeDisplay : MonoPoolObject, IInstantTimeDisplay
 	{
 		return !GameStateManager.IsSimulatingTime &&
 			   !GameStateManager.IsVisitingHospital &&
-			   UIStateManager.DisplayMode == DisplayMode.Gameplay && 
+			   UIStateManager.DisplayMode == UIDisplayMode.None && 
 			   this.instantActionObject.ShouldDisplayUI();
 	}
 

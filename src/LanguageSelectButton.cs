@@ -1,4 +1,3 @@
-using Assets.Scripts.Boosters;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Boosters;
 using System.Collections.Generic;
 using UnityEngine;
 

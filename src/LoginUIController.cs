@@ -29,6 +29,8 @@ public class LoginUIController : MonoBehaviour
 
     void Start()
     {
+        InitGameState();
+        InitUIElements();
     }
 
     private void InitGameState()
@@ -58,6 +60,7 @@ public class LoginUIController : MonoBehaviour
         }
 
         VeryLongTimeoutCheck();
+        LoginController.UpdateStep();
 
         if (IsInfoDialogShown())
         {

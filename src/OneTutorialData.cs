@@ -94,7 +94,7 @@ public class TutorialSettingsContainer : DataContainer
 
         // FindObjectOfType returns null when no active TutorialMasterScript exists, and the loop
         // below then throws.
-        TutorialMasterScript tutorialMaster = FindObjectOfType<TutorialMasterScript>();
+        TutorialMasterScript tutorialMaster = UnityEngine.Object.FindObjectOfType<TutorialMasterScript>();
 
         container.SavedTutorials = new List<OneTutorialData>();
         foreach (TutorialMasterScript.tutorialClass tutorial in tutorialMaster.myTutorials)
@@ -112,7 +112,7 @@ public class TutorialSettingsContainer : DataContainer
     public void InitTutorialFromContainer()
     {
         // Compare saved data to see if there has been a change
-        TutorialMasterScript tutorialMaster = FindObjectOfType<TutorialMasterScript>();
+        TutorialMasterScript tutorialMaster = UnityEngine.Object.FindObjectOfType<TutorialMasterScript>();
 
         // Indices stop at the shorter list: with 3 current tutorials and 2 saved, only t = 0 and 1
         // are updated and the third keeps its values; the frame loop is bounded the same way.

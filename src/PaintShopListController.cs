@@ -36,7 +36,7 @@ public class PaintShopListController : EnhancedListController
     /// </summary>
     private void CreateFloorPaintListData()
     {
-        // Builds all three lists, not only floors; every enum value except Default becomes one
+        // Builds all three lists, not only floors; every enum value except None becomes one
         // card.
         FloorPaintType[] floorPaintTypes = EnumUtil.GetValues<FloorPaintType>();
 
@@ -44,7 +44,7 @@ public class PaintShopListController : EnhancedListController
 
         foreach (FloorPaintType floorPaintType in floorPaintTypes)
         {
-            if (floorPaintType == FloorPaintType.Default)
+            if (floorPaintType == FloorPaintType.None)
                 continue;
 
             var floorCardData = new FloorPaintShopCardData(floorPaintType);
@@ -57,7 +57,7 @@ public class PaintShopListController : EnhancedListController
 
         foreach (OuterWallPaintType outerWallPaintType in outerWallPaintTypes)
         {
-            if (outerWallPaintType == OuterWallPaintType.Default)
+            if (outerWallPaintType == OuterWallPaintType.None)
                 continue;
 
             var outerCardData = new OuterWallPaintShopCardData(outerWallPaintType);
@@ -70,7 +70,7 @@ public class PaintShopListController : EnhancedListController
 
         foreach (InnerWallPaintType innerWallPaintType in innerWallPaintTypes)
         {
-            if (innerWallPaintType == InnerWallPaintType.Default)
+            if (innerWallPaintType == InnerWallPaintType.None)
                 continue;
 
             var innerCardData = new InnerWallPaintShopCardData(innerWallPaintType);

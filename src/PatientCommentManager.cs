@@ -144,7 +144,7 @@ public class PatientCommentManager
 		for (int i = 0; i < PersonManager.PatientCount; i++)
 		{
 			Patient patient = PersonManager.PatientsInHospital[i];
-			if (patient != null && !PatientHasComment(patient) && (patient.CurrentPatientState == Patient.PatientState.Queued || patient.CurrentPatientState == Patient.PatientState.SeeingDoctor))
+			if (patient != null && !PatientHasComment(patient) && (patient.CurrentPatientState == Patient.PatientState.Queued || patient.CurrentPatientState == Patient.PatientState.RoomInteracting))
 			{
 				list.Add(patient);
 			}

@@ -117,7 +117,7 @@ public class PatientContainer : PersonContainer
 				if (patient.IsNeedSatedSuccessfully(need : type)){ SatedNeeds.Add(item : (int)type); }
 				else { SatedNeeds.Add(item : -(int)type); }
 			}
-			PatientNeeds.Add(item : (int)patient.NeedController.NeedValue(type : type));
+			PatientNeeds.Add(item : (int)patient.NeedController.NeedValue(need : type));
 		}
 
 		// base->status states
@@ -143,7 +143,7 @@ public class PatientContainer : PersonContainer
 				var treatmentEndTime = TimeManager.GetFutureDateTime(patient.CurrentTargetRoom.GetTotalTreatmentTime());
 				patient.CurrentRoomSlot.InitSlotTimer(endTime : treatmentEndTime);
 			}
-			TreatmentEndTime = TimeManager.DateTimeToUnixTimeStamp(dateTime : patient.CurrentRoomSlot.SlotTimer.EndTime);
+			TreatmentEndTime = TimeManager.DateTimeToUnixTimeStamp(time : patient.CurrentRoomSlot.SlotTimer.EndTime);
 		}
 
 		if (patient.CurrentBlocker != null)
@@ -165,7 +165,7 @@ public class PatientContainer : PersonContainer
 
 		if (patient.HospitalLeaveTime != null)
 		{
-			HospitalLeaveTime = TimeManager.DateTimeToUnixTimeStamp(dateTime : patient.HospitalLeaveTime.EndTime);
+			HospitalLeaveTime = TimeManager.DateTimeToUnixTimeStamp(time : patient.HospitalLeaveTime.EndTime);
 		}
 
 		if (patient.IsCuredSuccessfully)
@@ -229,7 +229,7 @@ public class PatientContainer : PersonContainer
 	{
 		var newHealth = 0f;
 
-		if (HossimSettings.IllnessDefinedInitialHealth && IllnessType != IllnessType.NONE)
+		if (HossimSettings.IllnessDefinedInitialHealth && IllnessType != IllnessType.None)
 		{
 			var averageHealthDeviation = HossimSettings.IllnessInitialHealthDeviation;
 			var illnessObject = IllnessManager.GetIllnessByType(type : IllnessType);
@@ -266,7 +266,7 @@ public class PatientContainer : PersonContainer
 	{
 		var patient = PersonManager.NewPatient(container : this);
 		InitPerson(person : patient);
-		PersonManager.AddPatient(newPatient: patient);
+		PersonManager.AddPatient(patient: patient);
 
 		// since the patient came from the server we need to re-orient them based off of their state
 		if (loadedFromServer)
@@ -330,7 +330,7 @@ public class PatientContainer : PersonContainer
 			{
 				var needType = (PatientNeedType) i;
 				var needValue = PatientNeeds[i];
-				patient.SetNeedValue(type: needType, value: needValue);
+				patient.SetNeedValue(need: needType, value: needValue);
 			}
 		}
 
@@ -342,7 +342,7 @@ public class PatientContainer : PersonContainer
 				var adjustedValue = Mathf.Abs(SatedNeeds[i]);
 				var needType = (PatientNeedType) adjustedValue;
 				var isSuccess = SatedNeeds[i] > 0; //this is so we can store whether or not it was successful in the same integer
-				patient.SateNeed(type : needType, isSuccess : false);
+				patient.SateNeed(need : needType, success : false);
 			}
 		}
 
@@ -368,7 +368,7 @@ public class PatientContainer : PersonContainer
 			}
 			else if (blockerType == BlockerType.TutorialDialog)
 			{
-				PatientBlockerManager.Instance.BlockPatientFromBlockerType(patient : patient, blockerType : blockerType);
+				PatientBlockerManager.Instance.BlockPatientFromBlockerType(patient : patient, type : blockerType);
 			}
 		}
 	}
@@ -377,12 +377,12 @@ public class PatientContainer : PersonContainer
 	{
 		if (patient == null || !patient.IsIllnessSpecial) { return; }
 
-		patient.HospitalLeaveTime = new TimeObject(startTime: TimeManager.Now, endTime: TimeManager.UnixTimeStampToDateTime(timestamp : HospitalLeaveTime));
+		patient.HospitalLeaveTime = new TimeObject(startTime: TimeManager.Now, endTime: TimeManager.UnixTimeStampToDateTime(unixTimeStamp : HospitalLeaveTime));
 		patient.SpecialSymptoms = new List<SpecialSymptomType>();
 		if (SpecialSymptoms != null && !SpecialSymptoms.IsEmpty())
 		{
 			for(var i = 0; i < SpecialSymptoms.Count; i++){
-				if (SpecialSymptomManager.IsSymptomValid(symptomId : (int) SpecialSymptoms[i])){
+				if (SpecialSymptomManager.IsSymptomValid(code : (int) SpecialSymptoms[i])){
 					patient.SpecialSymptoms.Add(item : SpecialSymptoms[i]);
 				}
 			}
@@ -392,7 +392,7 @@ public class PatientContainer : PersonContainer
 		{
 			patient.TreatmentsReceived = new List<TreatmentType>();
 			for(var i = 0; i < TreatmentsReceived.Count; i++){
-				if (TreatmentManager.IsTreatmentCodeValid(treatmentCode : (int)TreatmentsReceived[i])){
+				if (TreatmentManager.IsTreatmentCodeValid(code : (int)TreatmentsReceived[i])){
 					patient.TreatmentsReceived.Add(item : TreatmentsReceived[i]);
 				}
 			}
@@ -421,7 +421,7 @@ public class PatientContainer : PersonContainer
 				// the target prop could be either a room or a slot
 				if (patient.CurrentTargetProp != null)
 				{
-					patient.GoToProp(prop : patient.CurrentTargetProp);
+					patient.GoToProp(targetProp : patient.CurrentTargetProp);
 				}
 				break;
 			case Patient.PatientState.Queued:
@@ -438,14 +438,14 @@ public class PatientContainer : PersonContainer
 					}
 					else
 					{
-						patient.GoToProp(prop : patient.CurrentTargetProp);
+						patient.GoToProp(targetProp : patient.CurrentTargetProp);
 					}
 				}
 
 				// then enqueue them at their room
 				if (patient.CurrentTargetRoom != null)
 				{
-					patient.CurrentTargetRoom.EnqueuePerson(person : patient, index : QueuePosition ?? 0);
+					patient.CurrentTargetRoom.EnqueuePerson(person : patient, position : QueuePosition ?? 0);
 					if (!isAtQueueProp) { patient.WaitNearCurrentRoom(); }
 				}
 				break;
@@ -459,9 +459,9 @@ public class PatientContainer : PersonContainer
 					patient.CurrentRoomSlot = recentlyAvailable;
 					if (recentlyAvailable != null)
 					{
-						recentlyAvailable.InitSlot(patient : patient);
+						recentlyAvailable.InitSlot(person : patient);
 						recentlyAvailable.BeginTreatment();
-						var endTime = TimeManager.UnixTimeStampToDateTime(timestamp : TreatmentEndTime);
+						var endTime = TimeManager.UnixTimeStampToDateTime(unixTimeStamp : TreatmentEndTime);
 						recentlyAvailable.InitSlotTimer(endTime : endTime);
 					}
 				}
@@ -490,6 +490,6 @@ public class PatientContainer : PersonContainer
 
 	public override Sprite GetPortrait()
 	{
-		return PersonManager.GetPatientPortrait(patientSubClass : this.PatientSubClass, illnessType : this.IllnessType);
+		return PersonManager.GetPatientPortrait(subclass : this.PatientSubClass, illnessType : this.IllnessType);
 	}
 }

@@ -37,7 +37,7 @@ public class PatientDetailedListItem : PatientListItem
 			var currentValue = (float)Patient.Health;
 			var maxValue = (float)Patient.MaxHealth;
 			var normValue = currentValue / maxValue;
-			healthBar.ChangeBarFill(currentValue: currentValue, maxValue: maxValue, animate:false);
+			healthBar.ChangeBarFill(min: currentValue, max: maxValue);
 			var percentText = normValue.ToString("P0");
 			healthBar.ChangeText(percentText);
 		}
@@ -64,12 +64,12 @@ public class PatientDetailedListItem : PatientListItem
 	public void PlayHealthGainAnim()
 	{
 		if (healthBar != null) { healthBar.StartIconAnimation(); }
-		UIUtil.StartStopDoTweenAnim(anim: boosterGainAnim, play: true);
+		UIUtil.StartStopDoTweenAnim(anim: boosterGainAnim, start: true);
 	}
 
 	public void PlayHappinessGainAnim()
 	{
 		if (happinessBar != null) { happinessBar.StartIconAnimation(); }
-		UIUtil.StartStopDoTweenAnim(anim: boosterGainAnim, play: true);
+		UIUtil.StartStopDoTweenAnim(anim: boosterGainAnim, start: true);
 	}
 }

@@ -22,7 +22,7 @@ public class PatientDialogBlocker : PatientBlocker
 	private static bool initialized = false;
 
 	// all defined dialog blockers
-	private static PatientItemsDialogBlocker tutorialBlocker = new PatientItemsDialogBlocker(reasonKey: "PATIENT_DIALOG_REQUIRES_CURES_TEXT", rewards: new RewardItem(money: 150, xp: 150, diamonds: 1, stars: 2),  requiredItems: new Dictionary<WarehouseItemType, int>{{WarehouseItemType.Booster_HerbalTea, 2}});
+	private static PatientItemsDialogBlocker tutorialBlocker = new PatientItemsDialogBlocker(reason: "PATIENT_DIALOG_REQUIRES_CURES_TEXT", rewards: new RewardItem(money: 150, exp: 150, premiumMoney: 1, reputation: 2),  requiredItems: new Dictionary<WarehouseItemType, int>{{WarehouseItemType.Booster_HerbalTea, 2}});
 
 	public PatientDialogBlocker(string reason, RewardItem rewards)
 	{
@@ -59,13 +59,13 @@ public class PatientDialogBlocker : PatientBlocker
 		DialogOptions = new List<DialogOption>();
 
 		var sendHomeOption = new DialogOption(
-			text: "PATIENT_DIALOG_SENDHOME_TEXT",
-			result: "PATIENT_DIALOG_SENDHOME_RESULT",
-			canChoose: false,
-			checkAvailability: (patient) => {
+			optionTextKey: "PATIENT_DIALOG_SENDHOME_TEXT",
+			resultText: "PATIENT_DIALOG_SENDHOME_RESULT",
+			isPositive: false,
+			optionCondition: (patient) => {
 				return true;
 			},
-			chooseAction: (patient) => {
+			optionAction: (patient) => {
 				var yesAction = new Action(delegate()
 				{
 					SendPatientHomeSelected(patient : patient);
@@ -226,7 +226,7 @@ public class PatientDialogBlocker : PatientBlocker
 		//make the reward from the given difficulty
 		var reward = CreateRandomRewardItem(requiredItems : requiredItems, rnd : rnd, difficulty : difficulty);
 
-		return new PatientItemsDialogBlocker(reasonKey: "PATIENT_DIALOG_REQUIRES_CURES_TEXT", rewards: reward, requiredItems: requiredItems){blockerType = BlockerType.RandomItemDialog};
+		return new PatientItemsDialogBlocker(reason: "PATIENT_DIALOG_REQUIRES_CURES_TEXT", rewards: reward, requiredItems: requiredItems){blockerType = BlockerType.RandomItemDialog};
 	}
 
 	public static Dictionary<WarehouseItemType, int> GetRandomCureSelection(System.Random rnd, int playerLevel, int difficulty)
@@ -270,11 +270,11 @@ public class PatientDialogBlocker : PatientBlocker
 			var resultantItem = craftType.Value.Result;
 
 			// they have to be an instant acting booster
-			var isGlobalBooster = GlobalBoosterDefinition.IsItemInstantBooster(type : resultantItem);
+			var isGlobalBooster = GlobalBoosterDefinition.IsItemInstantBooster(itemType : resultantItem);
 			if (!isGlobalBooster) { continue; }
 
 			// the player has to have unlocked that booster
-			var isUnlocked = ResearchCraftManager.Instance.HasPlayerReachedUnlockLevel(craftType : craftType.Key, level : playerLevel);
+			var isUnlocked = ResearchCraftManager.Instance.HasPlayerReachedUnlockLevel(recipeType : craftType.Key, playerLevel : playerLevel);
 			if (!isUnlocked) { continue; }
 
 			researchUnlockedItems.Add(item : resultantItem);
@@ -344,7 +344,7 @@ public class PatientDialogBlocker : PatientBlocker
 		xp -= xp % 5;
 		money -= money % 5;
 
-		var reward = new RewardItem(money: money, xp: xp, diamonds : diamonds, stars : stars);
+		var reward = new RewardItem(money: money, exp: xp, premiumMoney : diamonds, reputation : stars);
 		AddItemRewards(rewards : reward, difficulty : difficulty, rnd : rnd);
 
 		return reward;

@@ -33,11 +33,11 @@ public class PatientDialogOptionItem : MonoBehaviour
 		{
 			if (patient.PatientClass == PatientClass.Vip)
 			{
-				UIController.Instance.VipPatientDialogPanel.DialogOptionSelected(dialogOption: dialogOption);
+				UIController.Instance.VipPatientDialogPanel.DialogOptionSelected(selectedOption: dialogOption);
 			}
 			else
 			{
-				UIController.Instance.PatientDialogPanel.DialogOptionSelected(dialogOption: dialogOption);
+				UIController.Instance.PatientDialogPanel.DialogOptionSelected(selectedOption: dialogOption);
 			}
 		}
 	}

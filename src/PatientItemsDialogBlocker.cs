@@ -21,7 +21,7 @@ public class PatientItemsDialogBlocker : PatientDialogBlocker
         var giveCuresOption = new DialogOption("UI_SPECREQUEST_BUTTON_GIVECURES_TEXT", "UI_SPECREQUEST_RESULT_SUCCESS_TEXT", true, (Patient patient) =>
         {
             return true;
-        });
+        }, null);
         System.Func<Patient, bool> giveCuresOptionAction = (Patient patient) =>
         {
             if(RequiredItemsCheck())

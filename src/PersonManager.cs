@@ -225,7 +225,7 @@ public class PersonManager
             newPatient.VipData = new PatientVipData(newPatient);
         }
 
-        if (container.IllnessType == IllnessType.NONE)
+        if (container.IllnessType == IllnessType.None)
         { //This shouldn't occur but it's been known to happen
             Debug.LogError("No illness set when creating patient !");
         }

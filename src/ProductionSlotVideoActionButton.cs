@@ -16,7 +16,7 @@ public class ProductionSlotVideoActionButton : RewardVideoActionButton
 
         WarehouseItemType item = productionSlotUI.ItemInProduction;
         // uh oh our production slot as no item in production, return 0
-        if (item == WarehouseItemType.None)
+        if (item == WarehouseItemType.NONE)
         {
             return 0;
         }

@@ -212,7 +212,7 @@ public class Prop : GridItem {
 
 	public int GetPlacementExpReward() {
 		int price = PropDefinition.GetPropPrice(this.PropType, ModelVariation);
-		float ratio = PropDefinition.GetPropCurrency (this.PropType, ModelVariation) == CurrencyType.Money ? HossimSettings.RegularPropExpReward : HossimSettings.PremiumPropExpReward;
+		float ratio = PropDefinition.GetPropCurrency (this.PropType, ModelVariation) == Currency.Regular ? HossimSettings.RegularPropExpReward : HossimSettings.PremiumPropExpReward;
 		return (int)(price * ratio);
 	}
 
@@ -234,7 +234,7 @@ public class Prop : GridItem {
 	public void Refund() {
 		int refund = GetRefundAmount ();
 
-		if (PropDefinition.GetPropCurrency (this.PropType, ModelVariation) == CurrencyType.Money) {
+		if (PropDefinition.GetPropCurrency (this.PropType, ModelVariation) == Currency.Regular) {
 			PlayerProfile.CurrentPlayer.ReceiveMoney(refund);
 			UIController.Instance.PlayerReceivedMoney (refund);
 		} else {

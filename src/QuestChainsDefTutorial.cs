@@ -14,7 +14,7 @@ public class QuestChainsDefTutorial
 		});
 		list.Add(new QuestDefinition(new List<QuestGoalDefinition>
 		{
-			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, isVIP: false, PatientClass.None)
+			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, dialogPatients: false, PatientClass.None)
 		})
 		{
 			QuestRewards = new RewardItem(350, 1200, 1, 0, GiftBoxType.NONE, 0, WarehouseItemType.NONE)
@@ -28,14 +28,14 @@ public class QuestChainsDefTutorial
 		});
 		list.Add(new QuestDefinition(new List<QuestGoalDefinition>
 		{
-			new PlacePropGoalDefinition(2, isDeltaGoal: false, PropType.WaitingBench)
+			new PlacePropGoalDefinition(2, isDelta: false, PropType.WaitingBench)
 		})
 		{
 			QuestRewards = new RewardItem(275, 650, 1, 0, GiftBoxType.NONE, 0, WarehouseItemType.NONE)
 		});
 		list.Add(new QuestDefinition(new List<QuestGoalDefinition>
 		{
-			new PlacePropGoalDefinition(3, isDeltaGoal: false, PropType.Plant, 0)
+			new PlacePropGoalDefinition(3, isDelta: false, PropType.Plant, 0)
 		})
 		{
 			QuestRewards = new RewardItem(290, 700, 1, 0, GiftBoxType.NONE, 0, WarehouseItemType.NONE)
@@ -61,7 +61,7 @@ public class QuestChainsDefTutorial
 		List<QuestDefinition> list = new List<QuestDefinition>();
 		list.Add(new QuestDefinition(new List<QuestGoalDefinition>
 		{
-			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, isVIP: false, PatientClass.Special)
+			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, dialogPatients: false, PatientClass.Special)
 		})
 		{
 			QuestRewards = new RewardItem(750, 1250, 0, 6, GiftBoxType.NONE, 0, WarehouseItemType.NONE)
@@ -74,7 +74,7 @@ public class QuestChainsDefTutorial
 		List<QuestDefinition> list = new List<QuestDefinition>();
 		list.Add(new QuestDefinition(new List<QuestGoalDefinition>
 		{
-			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, isVIP: false, PatientClass.Vip)
+			new CurePatientGoalDefinition(1, isDelta: false, IllnessType.None, dialogPatients: false, PatientClass.Vip)
 		})
 		{
 			QuestRewards = new RewardItem(1250, 2500, 0, 12, GiftBoxType.NONE, 0, WarehouseItemType.NONE)

@@ -182,7 +182,7 @@ public class ResearchCraftManager
             return false;
         }
 
-        Dictionary<ResearchCraftType, int> reqRecipes = CraftingDefinition.GetRecipeRequiredTechs(recipeType);
+        Dictionary<ResearchCraftType, int> reqRecipes = CraftingDefinition.GetRecipeRequiredTechs(recipeType, 0);
         foreach (KeyValuePair<ResearchCraftType, int> reqRecipe in reqRecipes)
         {
             if (!IsRecipeDiscovered(reqRecipe.Key))

@@ -89,7 +89,7 @@ public abstract class RewardVideoActionButton : MonoBehaviour
     private void RefreshRVTimerDisplay()
     {
         string text = LocalizationManager.GetText("RV_NEXT_RV_TIME_TEXT");
-        string timerText = StringUtil.GetTimeString(TimeManager.GetSecondsUntil(MobusiImplementation.Instance.NextRvTime), false);
+        string timerText = StringUtil.GetTimeString((float)TimeManager.GetSecondsUntil(MobusiImplementation.Instance.NextRvTime), false);
         text = string.Format(text, timerText);
 
         if (NextRvTimerLabel != null)
@@ -112,7 +112,7 @@ public abstract class RewardVideoActionButton : MonoBehaviour
             NextRvTimerLoaderBar.ChangeText(text);
 
             float maxSeconds = RewardVideoDefinition.RVIncrementInterval;
-            float secondsUntil = TimeManager.GetSecondsUntil(MobusiImplementation.Instance.NextRvTime);
+            float secondsUntil = (float)TimeManager.GetSecondsUntil(MobusiImplementation.Instance.NextRvTime);
             float percent = (secondsUntil / (float)maxSeconds);
 
             NextRvTimerLoaderBar.ChangeBarFill(percent);

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DoozyUI;
-using StayinAliveUtils;
-using Hossim;
 using EnhancedUI.EnhancedScroller;
-using Coffee.UIExtensions;
 using UnityEngine.Events;
 using TMPro;
 

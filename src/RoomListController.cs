@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Bandaid.Core;
 using DoozyUI;
-using StayinAliveUtils;
 using EnhancedUI.EnhancedScroller;
 
 public class RoomListController : EnhancedListController
@@ -38,7 +36,7 @@ public class RoomListController : EnhancedListController
         for (int i = 0; i < roomsValues.Length; i++)
         {
             var roomType = roomsValues[i];
-            if (roomType == RoomType.Unknown)
+            if (roomType == RoomType.None)
             {
                 continue;
             }

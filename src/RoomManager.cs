@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using DoozyUI;
-using Bandaid.Core;
-using StayinAliveUtils;
 
 public class RoomManager
 {

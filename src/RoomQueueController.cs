@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DoozyUI;
-using Coffee.UIExtensions;
 using DG.Tweening;
-using Hossim;
-using StayinAliveUtils;
 using TMPro;
 using EnhancedUI.EnhancedScroller;
 

@@ -9,7 +9,6 @@
 using UnityEngine;
 using TMPro;
 using DoozyUI;
-using EasyMobile;
 
 public class SettingsUIController:UISingleton<SettingsUIController>
 {

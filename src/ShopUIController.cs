@@ -1,5 +1,4 @@
 using UnityEngine;
-using Doozy.Engine.UI;
 
 public class ShopUIController : MonoBehaviour 
 {

@@ -157,7 +157,7 @@ public class SpecialPatientGenerator
 	public PatientContainer CreateNewSpecialPatient()
 	{
 		IllnessType illness = IllnessManager.GetCustomIllnessForClass(this.GeneratorType);
-		if (illness == IllnessType.Unknown)
+		if (illness == IllnessType.None)
 			return null;
 
 		PersonGender gender = PatientGenerator.GetRandomGender();
@@ -506,7 +506,7 @@ public class SpecialPatientGenerator
 		generator.AmbulanceSlots[0].SendForPatient(container2, 0);
 		generator.AmbulanceSlots[0].ReturnWithPatient();
 
-		TutorialManager.Instance.StartTutorial(TutorialID.ManualCureTutorial);
+		TutorialManager.Instance.StartTutorial(TutorialManager.ManualCureTutorial);
 	}
 
 	public static void HelicopterBecameUnlocked()
@@ -531,7 +531,7 @@ public class SpecialPatientGenerator
 		generator.AmbulanceSlots[0].SendForPatient(container, 0);
 		generator.AmbulanceSlots[0].ReturnWithPatient();
 
-		TutorialManager.Instance.StartTutorial(TutorialID.VipTutorial);
+		TutorialManager.Instance.StartTutorial(TutorialManager.VipTutorial);
 	}
 
 	public void InitSpecialPatientForTutorial(PatientContainer container)

@@ -99,7 +99,7 @@ public class SpecialPatientInfoController : MonoBehaviour
 		{
 			showDiagnostics = !patient.CheckRemainingPatientTime()
 				&& !patient.IsCuredSuccessfully
-				&& (patient.CurrentPatientState == Patient.PatientState.RoomQueue
+				&& (patient.CurrentPatientState == Patient.PatientState.Queued
 				|| patient.CurrentPatientState == Patient.PatientState.Blocked);
 		}
 		return showDiagnostics;

@@ -263,7 +263,7 @@ public class SpecialSymptomManager
         IEnumerable<IllnessType> illnessTypes = EnumUtil.GetValues<IllnessType>();
 
         foreach (IllnessType illnessType in illnessTypes) {
-            if (IllnessManager.IsIllnessTypeSpecial(illnessType) && illnessType != IllnessType.Undefined) {
+            if (IllnessManager.IsIllnessTypeSpecial(illnessType) && illnessType != IllnessType.None) {
                 SpecialIllness illness = IllnessManager.GetIllnessByType(illnessType) as SpecialIllness;
                 if (illness != null) {
                     for (int symptomIndex = 0; symptomIndex < illness.SpecialSymptoms.Count; symptomIndex++) {

@@ -97,7 +97,7 @@ public class StreakRewardUIItem : MonoBehaviour
             this.rewardName = LocalizationManager.GetText("REWARD_REP_NAME");
             rewardSprite = ResourcesManager.Instance.HeartSprite;
         }
-        else if(DailyReward.ItemRewardType != WarehouseItemType.None)
+        else if(DailyReward.ItemRewardType != WarehouseItemType.NONE)
         {
             amount = DailyReward.ItemCount;
             rewardSprite = WarehouseItemDefinition.GetItemSprite(DailyReward.ItemRewardType);

@@ -8,6 +8,8 @@ using System;
 
 public class TimeManager
 {
+    public const int SECOND_IN_HOUR = 3600;
+
     private static readonly DateTime UnixEpoch =
         new DateTime (1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 

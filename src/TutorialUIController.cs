@@ -4,7 +4,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Welronix.SystemAnalytics;
 
 public class TutorialUIController : MonoBehaviour
 {

@@ -683,7 +683,7 @@ public class UIController : MonoBehaviour
             return;
         }
 
-        if(currency == Currency.Money)
+        if(currency == Currency.Regular)
         {
             MainUIController.AddShownMoney(amount);
         }

@@ -111,7 +111,7 @@ public class VideoOfferListButton : MonoBehaviour
             // The fill is the remaining seconds divided by 18000; for example, 4500 seconds left
             // gives 0.25 of the bar. NextRvTime is read the same way whatever OfferType is set, so
             // every button shows the same countdown.
-            float countdown     = TimeManager.GetSecondsUntil( MobusiImplementation.Instance.NextRvTime );
+            float countdown     = (float)TimeManager.GetSecondsUntil( MobusiImplementation.Instance.NextRvTime );
             float maxCountdown  = 18000f;
             float reloadPercent = countdown / maxCountdown;
             NextOfferTimer.ChangeBarFill( reloadPercent );

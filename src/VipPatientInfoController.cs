@@ -118,13 +118,13 @@ public class VipPatientInfoController : PatientInfoController
 
         if (vipBoosterDisplayShown)
         {
-            UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, show: false, instant: false);
+            UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, flag: false, instant: false);
             vipBoosterDisplayShown = false;
         }
         else
         {
             RefreshVipBoosterDisplay();
-            UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, show: true, instant: false);
+            UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, flag: true, instant: false);
             vipBoosterDisplayShown = true;
         }
 
@@ -139,7 +139,7 @@ public class VipPatientInfoController : PatientInfoController
 
         WarehouseItemType displayCureItemType = GlobalBoosterDefinition.GetCureForIllness(patient.Illness.IllnessType);
 
-        if (displayCureItemType == WarehouseItemType.None)
+        if (displayCureItemType == WarehouseItemType.NONE)
         {
             return;
         }
@@ -157,10 +157,10 @@ public class VipPatientInfoController : PatientInfoController
             });
 
         var gameParams = AlleTro.Analytics.EventDefinitions.CreatePurchaseParams(
-            screenName: "Patient",
-            itemName: "PatientGivenBooster",
-            vipCategory: patient.PatientClass.ToString(),
-            purchaseParams: purchaseParameters
+            category: "Patient",
+            subcategory: "PatientGivenBooster",
+            purchasedItem: patient.PatientClass.ToString(),
+            costs: purchaseParameters
             );
         AnalyticsManager.SendAlleTroBalanceChangeEvent(gameParams);
     }
@@ -174,7 +174,7 @@ public class VipPatientInfoController : PatientInfoController
         
         WarehouseItemType displayCureItemType = GlobalBoosterDefinition.GetCureForIllness(patient.Illness.IllnessType);
 
-        if (displayCureItemType == WarehouseItemType.None)
+        if (displayCureItemType == WarehouseItemType.NONE)
         {
             return;
         }
@@ -199,7 +199,7 @@ public class VipPatientInfoController : PatientInfoController
     {
         base.OnHide();
 
-        UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, show: false, instant: false);
+        UIUtil.ShowHideUiElement(VipBoosterEffectsPanel, flag: false, instant: false);
         vipBoosterDisplayShown = false;
     }
 }

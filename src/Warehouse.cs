@@ -328,10 +328,10 @@ public class Warehouse
             AnalyticsManager.SendOnlineAnalytics("D_WarehouseStorageSlotUnlocked", AnalyticsManager.DiamondCostAndSlotIndexDictionary(price, StorageSlots.Count));
 
             var gameParams = AlleTro.Analytics.EventDefinitions.CreatePurchaseParams(
-                screenName: "Warehouse",
-                itemName: "WarehouseSlotPurchase",
-                vipCategory: string.Empty,
-                purchaseParams: AlleTro.Analytics.EventDefinitions.GetDiamondParams(price));
+                category: "Warehouse",
+                subcategory: "WarehouseSlotPurchase",
+                purchasedItem: string.Empty,
+                costs: AlleTro.Analytics.EventDefinitions.GetDiamondParams(price));
             AnalyticsManager.SendAlleTroBalanceChangeEvent(gameParams);
 
             return true;

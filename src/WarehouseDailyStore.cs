@@ -86,7 +86,7 @@ public class WarehouseDailyStore
             
             RemoveItemForSale(index);
 
-            if(currency == Currency.Money)
+            if(currency == Currency.Regular)
             {
                 UIController.Instance.PlayerReceivedMoney(-itemPrice);
             }
@@ -97,10 +97,10 @@ public class WarehouseDailyStore
 
             // send analytics
             var gameParams = AlleTro.Analytics.EventDefinitions.CreatePurchaseParams(
-                screenName: "DailyOffer",
-                itemName: "DailyOfferPurchase",
-                vipCategory: itemType.ToString(),
-                purchaseParams: AlleTro.Analytics.EventDefinitions.GetCurrencyParams(itemPrice, currency));
+                category: "DailyOffer",
+                subcategory: "DailyOfferPurchase",
+                purchasedItem: itemType.ToString(),
+                costs: AlleTro.Analytics.EventDefinitions.GetCurrencyParams(itemPrice, currency));
             AnalyticsManager.SendAlleTroBalanceChangeEvent(gameParams);
             return true;
         }

@@ -71,7 +71,7 @@ public class DailyStoreItemSubcard : WarehouseUIItem
 
         if(this.CurrencyIcon != null)
         {
-            if(itemCurrency == Currency.Coin)
+            if(itemCurrency == Currency.Regular)
             {
                 this.CurrencyIcon.sprite = ResourcesManager.Instance.CoinSprite;
             }

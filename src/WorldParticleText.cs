@@ -55,7 +55,7 @@ public class WorldParticleText : WorldParticle {
         // icon by the sign of the amount.
         UIUtil.IconType iconType = UIUtil.IconType.Heart;
         if (ParticleType == WorldVFXType.WorldHappinessUp) {
-            iconType = amount <= 0 ? UIUtil.IconType.HealthDown : UIUtil.IconType.HealthUp;
+            iconType = amount <= 0 ? UIUtil.IconType.SadFace : UIUtil.IconType.HappyFace;
         }
         else if (ParticleType == WorldVFXType.WorldEnergyLossUp) {
             iconType = UIUtil.IconType.Energy;

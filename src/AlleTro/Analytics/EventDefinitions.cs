@@ -241,7 +241,7 @@ namespace AlleTro.Analytics
 
         public static string[] GetCurrencyParams(long price, Currency currency)
         {
-            if (currency == Currency.Money)
+            if (currency == Currency.Regular)
             {
                 return GetMoneyParams(price);
             }

@@ -1,0 +1,5 @@
+public enum AdvisorType {
+	Warning,
+	Update,
+	Session
+}

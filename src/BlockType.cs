@@ -1,0 +1,3 @@
+public enum BlockType {
+	B8 = 8
+}

@@ -1,0 +1,3 @@
+public enum DialogContentType {
+	SIMPLE_TEXT_AND_BUTTON
+}

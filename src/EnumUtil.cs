@@ -1,0 +1,43 @@
+using System;
+
+/// <summary>
+/// Helpers for enumerating and parsing enum types.
+/// </summary>
+public static class EnumUtil
+{
+    /// <summary>
+    /// All values of the enum, in declaration order.
+    /// </summary>
+    public static T[] GetValues<T>()
+    {
+        return (T[])Enum.GetValues(typeof(T));
+    }
+
+    public static int GetLength<T>()
+    {
+        return Enum.GetValues(typeof(T)).Length;
+    }
+
+    /// <summary>
+    /// The value declared after the given one; the last value wraps around to the first.
+    /// </summary>
+    public static T Next<T>(T value)
+    {
+        T[] values = GetValues<T>();
+        int index = Array.IndexOf(values, value) + 1;
+        return values[index % values.Length];
+    }
+
+    public static bool IsDefined<T>(int value)
+    {
+        return Enum.IsDefined(typeof(T), value);
+    }
+
+    /// <summary>
+    /// Parses a value name (case insensitive) or number; throws when the text names no value.
+    /// </summary>
+    public static T ParseEnum<T>(string value)
+    {
+        return (T)Enum.Parse(typeof(T), value, true);
+    }
+}

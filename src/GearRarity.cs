@@ -1,0 +1,5 @@
+public enum GearRarity {
+	Common,
+	Uncommon,
+	Rare
+}

@@ -1,0 +1,27 @@
+/// <summary>
+/// UI shortcuts shared by several screens.
+/// </summary>
+public class GeneralUIHelpers
+{
+    /// <summary>
+    /// Opens the warehouse store on its production tab.
+    /// </summary>
+    public static void GoToWarehouseStore()
+    {
+        UIController.Instance.WarehouseShopController.ToggleVisibility(true);
+        UIController.Instance.WarehouseShopController.ShowProduction();
+    }
+
+    /// <summary>
+    /// Selects the staff member in the hospital as if tapped.
+    /// </summary>
+    public static void SelectPerson(Staff staff)
+    {
+        if (staff == null)
+        {
+            return;
+        }
+
+        GameController.Instance.DetailsTapped(staff);
+    }
+}

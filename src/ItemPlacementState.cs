@@ -1,0 +1,4 @@
+public enum ItemPlacementState {
+	Free,
+	ValidPlacement
+}

@@ -1,0 +1,13 @@
+public enum LanguageType {
+	French,
+	German,
+	Italian,
+	Spanish,
+	Russian,
+	ChineseSimplified,
+	English,
+	Portuguese,
+	Indonesian,
+	Japanese,
+	Korean
+}

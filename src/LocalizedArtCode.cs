@@ -1,0 +1,6 @@
+public enum LocalizedArtCode {
+	NONE = 0,
+	LevelUp,
+	GreatJob,
+	QuestComplete
+}

@@ -1,0 +1,5 @@
+public enum PaintShopMode {
+	InsideWalls = 0,
+	OuterWalls = 1,
+	InnerWalls = 2
+}

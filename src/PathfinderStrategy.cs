@@ -1,0 +1,5 @@
+public enum PathfinderStrategy {
+	Auto = 0,
+	Instant,
+	AStar
+}

@@ -1,0 +1,8 @@
+public enum PatientClass {
+	None = 0,
+	Regular,
+	UpperMiddleClass,
+	Rich,
+	Special,
+	Vip
+}

@@ -1,0 +1,22 @@
+public enum PatientModelType {
+	RegularMale,
+	BlackFemale,
+	WalkerGrandma,
+	WheelchairGrandpa,
+	AsianHipster,
+	WhiteFemale,
+	RichAsianFemale,
+	Arab,
+	AsianPsy,
+	Madonna,
+	Usain,
+	AsianHipsterSunglasses,
+	AsianSchoolgirl,
+	BlackFemaleGlasses,
+	WalkerGrandmaBun,
+	RegularMaleBuff,
+	RegularMaleHat,
+	WheelchairGrandpaShortHair,
+	WheelchairGrandpaGlassesHair,
+	RichAsianFemaleShortHair
+}

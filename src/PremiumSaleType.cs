@@ -1,0 +1,4 @@
+public enum PremiumSaleType {
+	General = 0,
+	OneTime
+}

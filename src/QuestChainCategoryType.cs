@@ -1,0 +1,7 @@
+public enum QuestChainCategoryType {
+	None = 0,
+	GeneralTasks,
+	Daily,
+	Tutorial,
+	Achievements
+}

@@ -1,0 +1,4 @@
+public enum QueueNeedQuality {
+	None = 0,
+	BasicSeating = 1
+}

@@ -1,0 +1,20 @@
+public enum ResearchCraftType {
+	None = 0,
+	Research_BoosterTea,
+	Research_VitaminComplex,
+	Research_Corticosteroids,
+	Research_RehydrationElixir,
+	Research_ReinvigoratingElixir,
+	Research_REMBoost,
+	Research_Aminoacids,
+	Research_Omega3,
+	Research_Anaesthetic,
+	Research_Immunobooster,
+	Research_Neurostimulant,
+	Research_AdvancedAntibiotics,
+	Research_BetaBlocker,
+	Research_Diazepam,
+	Research_SuperAntibiotics,
+	Research_CalciumBlockers,
+	Research_CaffeineExtract
+}

@@ -1,0 +1,4 @@
+public enum RewardItemQuality {
+	Regular = 0,
+	Rare
+}

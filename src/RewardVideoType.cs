@@ -1,0 +1,13 @@
+public enum RewardVideoType {
+	UNKNOWN = 0,
+	BlueprintReward,
+	DiamondReward,
+	MedicalProductionTime,
+	RoomConstructionTime,
+	RoomUpgrade,
+	StaffStatsBoost,
+	ClaimAll,
+	MedicineOffer,
+	Cheater,
+	MORE_BOOSTERS
+}

@@ -1,0 +1,22 @@
+public enum ServerMessageType {
+	Login,
+	Ping,
+	RefreshSession,
+	Autosave,
+	GetServerMessages,
+	ChangeName,
+	LinkGoogle,
+	LinkFacebook,
+	ClaimGift,
+	GetGroupSettings,
+	GetSaleInfo,
+	GetTimedContent,
+	GetLeagueGroup,
+	GetLeaderboard,
+	GetCityNeighbours,
+	GetNeighbour,
+	GetCurrentEventData,
+	GetEventLeaderboard,
+	RegisterEventParticipant,
+	SaveEventScore
+}

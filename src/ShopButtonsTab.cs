@@ -1,0 +1,4 @@
+public enum ShopButtonsTab {
+	Shop = 0,
+	Rooms = 2
+}

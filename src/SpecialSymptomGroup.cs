@@ -1,0 +1,10 @@
+public enum SpecialSymptomGroup {
+	None = 0,
+	Head,
+	Lab,
+	Chest,
+	General,
+	Abdomen,
+	Temperature,
+	Throat
+}

@@ -1,0 +1,4 @@
+public enum ToiletNeedQuality {
+	None = 0,
+	Toilet = 1
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Extension methods for Transform.
+/// </summary>
+public static class TransformExtensions
+{
+    /// <summary>
+    /// Searches the whole hierarchy below the transform, breadth first, for a child with the
+    /// given name; null when there is none. The transform itself is not a candidate.
+    /// </summary>
+    public static Transform FindDeepChild(this Transform parent, string name)
+    {
+        System.Collections.Generic.Queue<Transform> queue = new System.Collections.Generic.Queue<Transform>();
+        queue.Enqueue(parent);
+        while (queue.Count > 0)
+        {
+            Transform current = queue.Dequeue();
+            for (int i = 0; i < current.childCount; i++)
+            {
+                Transform child = current.GetChild(i);
+                if (child.name == name)
+                {
+                    return child;
+                }
+                queue.Enqueue(child);
+            }
+        }
+
+        return null;
+    }
+}

@@ -1,0 +1,4 @@
+public enum UIDisplayMode {
+	None = 0,
+	Alerts
+}

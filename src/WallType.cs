@@ -1,0 +1,13 @@
+public enum WallType {
+	RegularLU,
+	RegularRD,
+	CornerLR,
+	CornerUD,
+	T,
+	TFlip,
+	TDark,
+	TDarkFlip,
+	Cross,
+	CrossDark,
+	Door
+}

@@ -1,0 +1,6 @@
+public enum WarehouseProductionType {
+	Regular = 0,
+	CraftSlots,
+	InstantBoosters,
+	TimedBoosters
+}

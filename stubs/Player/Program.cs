@@ -1,0 +1,55 @@
+// Stand-in for the Unity player: registers what each scene holds (Scenes), loads the first scene and
+// runs frames in real time until stopped, the game's log on the console. Nothing of the game is here.
+//
+//   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--seconds N]
+//
+//   --data DIR     folder that holds PlayerPrefs and the saves (Application.persistentDataPath);
+//                  default: ./player-data
+//   --server URL   the game server, e.g. http://127.0.0.1:8787 (sets HOSSIM_SERVER_URL, which the
+//                  game's ServerSettings reads); default: this machine's loopback
+//   --seconds N    stop after N seconds of play (default: run until Ctrl+C)
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string data = Path.Combine(Directory.GetCurrentDirectory(), "player-data");
+            double seconds = 0;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--data": data = Path.GetFullPath(args[i + 1]); break;
+                    case "--server": Environment.SetEnvironmentVariable(ServerSettings.ServerUrlEnvironmentVariable, args[i + 1]); break;
+                    case "--seconds": seconds = double.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture); break;
+                    default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+                }
+            }
+
+            bool stop = false;
+            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop = true; };
+
+            EngineHost.PersistentDataPath = data;
+            Scenes.Start();
+
+            var clock = Stopwatch.StartNew();
+            double last = 0;
+            while (!stop && !EngineHost.QuitRequested && (seconds <= 0 || last < seconds))
+            {
+                Thread.Sleep(1000 / 30);
+                double now = clock.Elapsed.TotalSeconds;
+                EngineHost.Step((float)(now - last));
+                last = now;
+            }
+            EngineHost.Quit();
+            return 0;
+        }
+    }
+}
