@@ -649,8 +649,16 @@ public class GameController : MonoBehaviour
         else
         {
             item.CancelRelocation();
-            item.SetItemPosition(item.CenterCell);
-            item.FixPosition();
+
+            // a prop gets its old shape back only after the base has placed it, so it is placed
+            // again with that shape
+            Prop prop = item as Prop;
+            if (prop != null)
+            {
+                prop.RemoveItem();
+                prop.SetItemPosition(prop.CenterCell);
+                prop.FixPosition();
+            }
             item.SetLayer((int)LayerManager.GetClickableObjectsLayer(), false);
         }
 

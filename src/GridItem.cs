@@ -335,8 +335,8 @@ public abstract class GridItem : IInfoObject
     }
 
     /// <summary>
-    /// Puts the item back at the cell and rotation it had when the relocation began. The item
-    /// still has to be fixed there.
+    /// Puts the item back at the cell and rotation it had when the relocation began and fixes it
+    /// there.
     /// </summary>
     public virtual void CancelRelocation()
     {
@@ -347,6 +347,7 @@ public abstract class GridItem : IInfoObject
 
         CurrentItemRotation = relocationStartRotation;
         SetItemPosition(relocationStartCell);
+        FixPosition();
     }
 
     public virtual bool CanRevertRelocation()

@@ -114,12 +114,37 @@ public class Hospital : MonoBehaviour
             container = CreateStartingHospitalContainer();
         }
 
+        InitHospitalManagers();
         ReserveSavedItemIds(container);
         PrepareHiringLists(container);
         container.InitHospital(this);
 
+        // a hospital without quest progress begins with the starting quests
+        if (!GameStateManager.IsVisitingHospital && container.PlayerQuests == null)
+        {
+            QuestManager.InitStartingQuest();
+        }
+
         GridManager.Instance.FindAllReachableCells();
         PathManager.Instance.GridStateChanged();
+    }
+
+    /// <summary>
+    /// Gives the managers of the hospital's staff, gifts, research, stores, paints, comments,
+    /// quests and special patient generators their starting state, which the save then fills.
+    /// </summary>
+    private static void InitHospitalManagers()
+    {
+        StaffManager.Instance.Init();
+        GiftManager.Instance.Init();
+        ResearchCraftManager.Instance.Init();
+        WarehouseDailyStore.Instance.Init();
+        BlueprintStore.Instance.Init();
+        PaintShop.Instance.Init();
+        PatientCommentManager.Instance.Init();
+        QuestManager.Init();
+        TreatmentManager.Init();
+        SpecialPatientGenerator.InitGenerators();
     }
 
     /// <summary>
@@ -235,17 +260,12 @@ public class Hospital : MonoBehaviour
         PatientBlockerManager.Instance.ClearBlockers();
         HospitalAlertManager.Instance.ClearAlerts();
         PatientGenerator.Instance.ClearGenerator();
-        SpecialPatientGenerator.ClearGenerators();
 
-        GiftManager.Instance.Clear();
+        // gifts, research, stores and quests start anew in InitHospital
         Warehouse.PlayerWarehouse.ClearWarehouse();
-        ResearchCraftManager.Instance.Clear();
         HospitalGlobalEffects.Instance.Clear();
-        WarehouseDailyStore.Instance.Clear();
-        BlueprintStore.Instance.Clear();
         IllnessManager.Clear();
         PlayerStatsManager.Clear();
-        QuestManager.Clear();
 
         if (isHospitalCreated)
         {

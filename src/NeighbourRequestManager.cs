@@ -100,7 +100,7 @@ public class NeighbourRequestManager
         isFetchingNeighbour = false;
         GameLoopController gameLoop = GameLoopController.Instance;
 
-        if (!success || data == null || data.HospitalContainer == null || gameLoop == null)
+        if (!success || data == null || data.HospitalContainer == null || gameLoop == null || GameStateManager.IsLoadingSavingHospital)
         {
             RequestedPlayerName = null;
             if (UIController.Instance != null)

@@ -211,6 +211,10 @@ public class PooledResourceManager
         IEnumerable<PropType> values = EnumUtil.GetValues<PropType>();
         foreach (PropType type in values)
         {
+            if (type == PropType.Invalid)
+            {
+                continue; // the empty prop type has no definition and no models
+            }
             int variationsCount = PropDefinition.GetPropVariationsCount(type);
             propModels[type] = new MonoPoolWrapper<MonoPoolObject>[variationsCount];
 

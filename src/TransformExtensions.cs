@@ -16,14 +16,14 @@ public static class TransformExtensions
         while (queue.Count > 0)
         {
             Transform current = queue.Dequeue();
+            Transform found = current.Find(name);
+            if (found != null)
+            {
+                return found;
+            }
             for (int i = 0; i < current.childCount; i++)
             {
-                Transform child = current.GetChild(i);
-                if (child.name == name)
-                {
-                    return child;
-                }
-                queue.Enqueue(child);
+                queue.Enqueue(current.GetChild(i));
             }
         }
 

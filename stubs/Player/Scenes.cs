@@ -36,7 +36,9 @@ namespace Player
 
         static void BuildGame()
         {
-            Root("Main Camera", typeof(Camera), typeof(CameraManager)).tag = "MainCamera";
+            GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraManager));
+            camera.tag = "MainCamera";
+            camera.GetComponent<Camera>().orthographic = true;
             Root("GameLoopController", typeof(GameLoopController));
             Root("GameController", typeof(GameController));
             Root("Hospital", typeof(Hospital));
@@ -49,7 +51,9 @@ namespace Player
             Root("TutorialMaster", typeof(TutorialMasterScript), typeof(TutorialMasterEventsSystem));
             Root("UIUpdateManager", typeof(UIUpdateManager));
             Root("UIPopup", typeof(UIPopup));
-            Root("UIController", typeof(UIController));
+            UIController ui = Root("UIController", typeof(UIController)).GetComponent<UIController>();
+            ui.AmbulanceUIController.GeneratorType = PatientClass.Special;
+            ui.HelicopterUIController.GeneratorType = PatientClass.Vip;
             Root("UISingletonManager", typeof(UISingletonManager));
             Dialogs();
         }

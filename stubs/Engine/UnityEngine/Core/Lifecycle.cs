@@ -26,7 +26,8 @@ namespace UnityEngine
         static readonly HashSet<object> s_pendingSet = new HashSet<object>(ReferenceEqualityComparer.Instance);
         static int s_defer;
         static int s_fillDepth;
-        internal const int MaxFillDepth = 3;
+        internal const int MaxFillDepth = 8;
+        static readonly List<Type> s_fillPath = new List<Type>();
 
         static readonly Dictionary<(Type, string, int), MethodInfo> s_methods = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -127,11 +128,13 @@ namespace UnityEngine
             }
             Component comp = (Component)Activator.CreateInstance(type, true);
             Attach(go, comp);
-            if (s_fillDepth < MaxFillDepth)
+            // a component type already being filled further up does not fill again, so cycles end
+            if (s_fillDepth < MaxFillDepth && !s_fillPath.Contains(type))
             {
                 s_fillDepth++;
+                s_fillPath.Add(type);
                 try { SerializedFill.Fill(comp, go); }
-                finally { s_fillDepth--; }
+                finally { s_fillDepth--; s_fillPath.RemoveAt(s_fillPath.Count - 1); }
             }
             if (comp is Behaviour b) Activate(b);
             return comp;
@@ -335,6 +338,7 @@ namespace UnityEngine
             s_pendingSet.Clear();
             s_defer = 0;
             s_fillDepth = 0;
+            s_fillPath.Clear();
         }
     }
 }

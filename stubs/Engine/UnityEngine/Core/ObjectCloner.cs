@@ -274,7 +274,7 @@ namespace UnityEngine
             return null;
         }
 
-        static GameObject NewChild(GameObject parent, string name)
+        internal static GameObject NewChild(GameObject parent, string name)
         {
             GameObject child = new GameObject(name, parent.m_transform is RectTransform, false);
             child.m_placeholder = true;

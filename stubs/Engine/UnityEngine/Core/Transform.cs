@@ -86,6 +86,9 @@ namespace UnityEngine
                 else
                     foreach (Transform c in cur.m_children)
                         if (c.name == part) { next = c; break; }
+                // a blank placeholder (from Resources or a filled field) stands for a prefab whose
+                // children are unknown: a child asked for by name is added blank
+                if (next == null && part != ".." && cur.gameObject.m_placeholder) next = SerializedFill.NewChild(cur.gameObject, part).transform;
                 if (next == null) return null;
                 cur = next;
             }

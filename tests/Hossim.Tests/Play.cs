@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Hossim.Tests
+{
+    /// <summary>
+    /// Starts the game as the Player does (its scenes, the start scene first) and steps its frames
+    /// quickly: a minute of play takes milliseconds.
+    /// </summary>
+    public static class Play
+    {
+        /// <summary>No server listens here, so the login times out into local play.</summary>
+        public const string NoServer = "http://127.0.0.1:9";
+
+        public static string NewDataFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "hossim-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Starts the game on a data folder (a new one unless given) and plays until the
+        /// hospital has loaded.</summary>
+        public static string Start(string dataFolder = null, string server = NoServer)
+        {
+            dataFolder = dataFolder ?? NewDataFolder();
+            EngineHost.Reset();
+            EngineHost.PersistentDataPath = dataFolder;
+            Environment.SetEnvironmentVariable(ServerSettings.ServerUrlEnvironmentVariable, server);
+            Player.Scenes.Start();
+            Assert.True(Until(() => SceneController.IsCurrentSceneGame() && GameStateManager.HospitalLoadedSuccessfully
+                && !GameStateManager.IsLoadingSavingHospital, 120), "the hospital did not load");
+            return dataFolder;
+        }
+
+        public static void Seconds(float seconds, float deltaTime = 0.1f)
+        {
+            EngineHost.RunFor(seconds, deltaTime);
+        }
+
+        /// <summary>Steps frames until the condition holds or the time runs out.</summary>
+        public static bool Until(Func<bool> condition, float maxSeconds, float deltaTime = 0.25f)
+        {
+            for (float t = 0; t < maxSeconds; t += deltaTime)
+            {
+                if (condition()) return true;
+                EngineHost.Step(deltaTime);
+            }
+            return condition();
+        }
+    }
+}
