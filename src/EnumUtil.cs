@@ -18,16 +18,6 @@ public static class EnumUtil
         return Enum.GetValues(typeof(T)).Length;
     }
 
-    /// <summary>
-    /// The value declared after the given one; the last value wraps around to the first.
-    /// </summary>
-    public static T Next<T>(T value)
-    {
-        T[] values = GetValues<T>();
-        int index = Array.IndexOf(values, value) + 1;
-        return values[index % values.Length];
-    }
-
     public static bool IsDefined<T>(int value)
     {
         return Enum.IsDefined(typeof(T), value);

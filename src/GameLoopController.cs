@@ -575,6 +575,7 @@ public class GameLoopController : MonoBehaviour
         }
 
         Hospital.Instance.InitHospital();
+        AnalyticsManager.Init();
         AbGroupTestingManager.RequestAbSettings();
 
         GameStateManager.CurrentLoadingPhase++;

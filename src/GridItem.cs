@@ -22,6 +22,28 @@ public abstract class GridItem : IInfoObject
         { ItemRotation.NONE, new Vector2(0f, -1f) }
     };
 
+    /// <summary>
+    /// The four ways an item can face, in the order that one quarter turn clockwise (as
+    /// Prop.RotateItem turns the shape) moves through them.
+    /// </summary>
+    public static readonly ItemRotation[] QuarterTurns = { ItemRotation.UP, ItemRotation.RIGHT, ItemRotation.DOWN, ItemRotation.LEFT };
+
+    /// <summary>
+    /// The place of the rotation in QuarterTurns; NONE (an item never turned) counts as DOWN.
+    /// </summary>
+    public static int GetQuarterTurnIndex(ItemRotation rotation)
+    {
+        return System.Array.IndexOf(QuarterTurns, rotation == ItemRotation.NONE ? ItemRotation.DOWN : rotation);
+    }
+
+    /// <summary>
+    /// The rotation one quarter turn clockwise from the given one.
+    /// </summary>
+    public static ItemRotation NextQuarterTurn(ItemRotation rotation)
+    {
+        return QuarterTurns[(GetQuarterTurnIndex(rotation) + 1) % QuarterTurns.Length];
+    }
+
     // how far from the cell under the finger GetNearestValidCell looks for a fitting cell
     private const float NearestValidCellRange = 6f;
 

@@ -127,14 +127,19 @@ public class Hospital : MonoBehaviour
 
         GridManager.Instance.FindAllReachableCells();
         PathManager.Instance.GridStateChanged();
+
+        // the illnesses that the loaded rooms can treat
+        IllnessManager.UpdateHospitalCurableIllnesses();
     }
 
     /// <summary>
-    /// Gives the managers of the hospital's staff, gifts, research, stores, paints, comments,
-    /// quests and special patient generators their starting state, which the save then fills.
+    /// Gives the warehouse and the managers of the hospital's staff, gifts, research, stores, paints, comments,
+    /// quests, illnesses, statistics and special patient generators their starting state, which the save then fills.
     /// </summary>
     private static void InitHospitalManagers()
     {
+        // the starting storage and production slots, which the saved warehouse then adds to
+        Warehouse.PlayerWarehouse = new Warehouse();
         StaffManager.Instance.Init();
         GiftManager.Instance.Init();
         ResearchCraftManager.Instance.Init();
@@ -142,8 +147,11 @@ public class Hospital : MonoBehaviour
         BlueprintStore.Instance.Init();
         PaintShop.Instance.Init();
         PatientCommentManager.Instance.Init();
+        PatientThoughtManager.Instance.Init();
         QuestManager.Init();
         TreatmentManager.Init();
+        IllnessManager.Init();
+        PlayerStatsManager.Init();
         SpecialPatientGenerator.InitGenerators();
     }
 
@@ -266,6 +274,7 @@ public class Hospital : MonoBehaviour
         HospitalGlobalEffects.Instance.Clear();
         IllnessManager.Clear();
         PlayerStatsManager.Clear();
+        PremiumSubManager.Clear();
 
         if (isHospitalCreated)
         {

@@ -27,7 +27,6 @@ public class LocalizationManager
 	public static void LoadSavedLanguage()
 	{
 		LanguageType language = LoadCurrentLanguage();
-		language = LanguageType.ChineseSimplified;
 		LoadLanguage(language);
 	}
 	

@@ -90,6 +90,11 @@ public class LoginController
         CrashManager.LogCrashlytics("Initializing login state. Time since start: " + LoginController.TimeoutTimer);
         ServerCommunicator.Instance.SetDefaultCommMethod();
         GameStateManager.ResetGameFlags();
+        // A new login starts without the last session's leagues, event, sale and timed offers.
+        LeagueManager.Instance.Clear();
+        CityEventManager.Clear();
+        PremiumSaleManager.Instance.Clear();
+        TimedContentManager.Instance.Clear();
 
         CrashManager.LogCrashlytics("Initializing Facebook....");
         FacebookManager.InitFacebook();
@@ -229,7 +234,8 @@ public class LoginController
 			}
 			else 
 			{
-				timeSpentAway = GetLocalTimeSpentAway (0);
+				// without a server, time away is measured on the device's clock (as TimeManager.Init(0) does)
+				timeSpentAway = GetLocalTimeSpentAway (TimeManager.DateTimeToUnixTimeStamp (DateTime.UtcNow));
 				serverUtc = 0;
 			}
         }
@@ -269,6 +275,7 @@ public class LoginController
         {
             InitSavedPlayer(player);
             AnalyticsManager.InitLifetimeStats(stats);
+            AnalyticsManager.Init();
 
             if (serverData != null && serverData.SoomlaEnabled || GameStateManager.LocalPlay)
             {

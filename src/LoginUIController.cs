@@ -167,6 +167,10 @@ public class LoginUIController : MonoBehaviour
             // if save data exists load it but dont write it
             LoginController.LoadHospitalFromLoginResponse(null, true);
         }
+        else
+        {
+            TimeManager.Init(0); // a new hospital starts on the device's clock
+        }
         GameStateManager.LocalPlay = true; // initialize as offline player
         PlayerPrefsManager.SetLocalPlayFlag(true);
         HospitalDataFetched();

@@ -298,6 +298,7 @@ public class PaintShopCard : EnhancedScrollerCellView
             if (PlayerProfile.CurrentPlayer.Pay(price, currency))
             {
                 UIController.Instance.PlayerReceivedMoney(-price, currency);
+                Warehouse.PlayerWarehouse.RemoveItem(WarehouseItemType.Misc_Blueprint, blueprintsPrice);
                 Purchase();
                 return true;
             }

@@ -454,7 +454,7 @@ public class Prop : GridItem {
 
 	public void RotateOnce () {
 		PaintItem (ItemPlacementState.Free);
-		CurrentItemRotation = (ItemRotation) EnumUtil.Next<ItemRotation> (CurrentItemRotation);
+		CurrentItemRotation = NextQuarterTurn (CurrentItemRotation);
 
 		RotateItem (1);
 		MoveToCell (CenterCell);
@@ -463,9 +463,9 @@ public class Prop : GridItem {
 	public void SetRotation(ItemRotation rotation) {
 
 		// Check how many times we need to rotate the prop
-		ItemRotation[] values = (ItemRotation[])EnumUtil.GetValues<ItemRotation>();
-		int currentIndex = Array.IndexOf (values, CurrentItemRotation);
-		int rotationIndex = Array.IndexOf (values, rotation);
+		ItemRotation[] values = QuarterTurns;
+		int currentIndex = GetQuarterTurnIndex (CurrentItemRotation);
+		int rotationIndex = GetQuarterTurnIndex (rotation);
 		int rotationsLeft = rotationIndex - currentIndex;
 		if (rotationsLeft == 0) {
 			return;

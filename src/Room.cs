@@ -944,7 +944,7 @@ public class Room : GridItem
         // clear paint
         this.PaintItem(ItemPlacementState.Free);
         
-        CurrentItemRotation = EnumUtil.Next(CurrentItemRotation);
+        CurrentItemRotation = NextQuarterTurn(CurrentItemRotation);
         MoveToCell(CenterCell, true);
         
     }

@@ -52,18 +52,13 @@ public class ServerCommunicator
         currentCommMethod = 0;
     }
 
+    /// <summary>
+    /// Called as each login starts: the comm methods are built again, so the login reaches the
+    /// server that the address setting names now.
+    /// </summary>
     public void SetDefaultCommMethod()
     {
-        if (commMethods == null || commMethods.Count == 0)
-        {
-            InitCommMethods();
-        }
-
-        if (currentCommMethod != 0)
-        {
-            GetCurrentCommMethod().CloseConnection();
-        }
-        currentCommMethod = 0;
+        InitCommMethods();
         GetCurrentCommMethod().ResetConnection();
     }
 

@@ -7,7 +7,8 @@ public static class TransformExtensions
 {
     /// <summary>
     /// Searches the whole hierarchy below the transform, breadth first, for a child with the
-    /// given name; null when there is none. The transform itself is not a candidate.
+    /// given name; when there is none, the answer is the transform's own Find (null in a real
+    /// hierarchy). The transform itself is not a candidate.
     /// </summary>
     public static Transform FindDeepChild(this Transform parent, string name)
     {
@@ -16,17 +17,16 @@ public static class TransformExtensions
         while (queue.Count > 0)
         {
             Transform current = queue.Dequeue();
-            Transform found = current.Find(name);
-            if (found != null)
-            {
-                return found;
-            }
             for (int i = 0; i < current.childCount; i++)
             {
+                if (current.GetChild(i).name == name)
+                {
+                    return current.GetChild(i);
+                }
                 queue.Enqueue(current.GetChild(i));
             }
         }
 
-        return null;
+        return parent.Find(name);
     }
 }

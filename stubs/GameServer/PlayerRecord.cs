@@ -35,6 +35,11 @@ namespace HossimGameServer
         public Dictionary<int, EventEntry> Events = new Dictionary<int, EventEntry>();
 
         /// <summary>
+        /// Support, league and event reward gifts waiting to be claimed, as the game reads them.
+        /// </summary>
+        public JArray Gifts = new JArray();
+
+        /// <summary>
         /// Empty until the player has saved a name.
         /// </summary>
         public string Name

@@ -2,6 +2,7 @@
 // scene file exists; each builder creates the scene's root objects with their components, and the
 // engine stand-in fills their serialized fields with blank objects as Unity would from the scene.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -39,6 +40,7 @@ namespace Player
             GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraManager));
             camera.tag = "MainCamera";
             camera.GetComponent<Camera>().orthographic = true;
+            PlaceCamera(camera.GetComponent<CameraManager>());
             Root("GameLoopController", typeof(GameLoopController));
             Root("GameController", typeof(GameController));
             Root("Hospital", typeof(Hospital));
@@ -52,10 +54,385 @@ namespace Player
             Root("UIUpdateManager", typeof(UIUpdateManager));
             Root("UIPopup", typeof(UIPopup));
             UIController ui = Root("UIController", typeof(UIController)).GetComponent<UIController>();
+            // the text of the info message, which UIController finds under the message element
+            Child(ui.GeneralInfoMessage, typeof(TMPro.TextMeshProUGUI));
             ui.AmbulanceUIController.GeneratorType = PatientClass.Special;
             ui.HelicopterUIController.GeneratorType = PatientClass.Vip;
+            Tutorials(GameObject.Find("TutorialMaster"), ui.TutorialUIController);
             Root("UISingletonManager", typeof(UISingletonManager));
+            // the world button over each region of the hospital, shown while the region is not bought
+            foreach (int regionId in GridDefinition.GetCurrentGridDefinition().BlockRegions.Keys)
+            {
+                Root("BlockInfoButton", typeof(BlockInfoButton), typeof(UnityEngine.UI.Button)).GetComponent<BlockInfoButton>().RegionId = regionId;
+            }
             Dialogs();
+            LobbyDeskModels();
+            DialogOptionButtons(ui.PatientDialogPanel);
+            DialogOptionButtons(ui.VipPatientDialogPanel);
+            PatientGroupPins(ui.CityUIController);
+            NamedPanels(ui.ManualCureUIController, ui.ManualCureUIController.OnShow, ui.ManualCureUIController.OnHide);
+            RewardSlots(ui.ManualCureUIController.PatientInfoPanel.RewardsPanel);
+            IllnessStatsList(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PatientLibraryPanelPrefab.IllnessStatsList);
+            ShopCardPrefabs(ui.ShopUIController);
+            PaintShopCards(ui.PaintShopUIPanel);
+            StaffPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            WarehouseScreens(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            RewardVideoParts(ui);
+            OnlineLists(ui);
+            ProgressPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            Root("ProtocolController", typeof(ProtocolController)).GetComponent<ProtocolController>().Dialog.SetActive(false);
+        }
+
+        /// <summary>Scene data of the rewarded-video buttons and offer panels: where each sits and the
+        /// video type each button is set to.</summary>
+        static void RewardVideoParts(UIController ui)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            Component offers = (Component)typeof(InboxUIController).GetField("OffersPanel", fieldFlags).GetValue(ui.InboxUIController);
+            Child(offers, typeof(ClaimAllVideoPanel));
+            Child(offers, typeof(MedicineOfferVideoPanel));
+            FieldInfo rewardType = typeof(RewardVideoActionButton).GetField("RewardType", fieldFlags);
+            rewardType.SetValue(Child(offers, typeof(DiamondRewardVideoActionButton)), RewardVideoType.DiamondReward);
+            rewardType.SetValue(ui.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem, RewardVideoType.BlueprintReward);
+            rewardType.SetValue(Child(ui.RoomUIController.ConstructionButtonsPanel, typeof(RoomConstructionVideoActionButton)), RewardVideoType.RoomConstructionTime);
+        }
+
+        /// <summary>Scene and prefab data of the online screens: the rows of the local leaderboard and of the city
+        /// event's goals, and the cells the global leaderboard, the league lists, the inbox messages and the city
+        /// event leaderboard make their rows from.</summary>
+        static void OnlineLists(UIController ui)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
+            var localRows = (System.Collections.Generic.List<PlayerLeaderboardListItem>)typeof(LocalLeaderboardPanel).GetField("leaderboardItems", fieldFlags).GetValue(ui.CityUIController.LocalLeaderboard);
+            for (int i = 0; i < 10; i++)
+            {
+                localRows.Add(Child(ui.CityUIController.LocalLeaderboard, "LocalLeaderboardRow" + i, typeof(PlayerLeaderboardListItem)).GetComponent<PlayerLeaderboardListItem>());
+            }
+            cellPrefab.SetValue(ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
+            cellPrefab.SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(LeaguePlayerListItem)));
+            typeof(LeagueGroupListController).GetField("PromotionCellPrefab", fieldFlags).SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(RelegationPromotionListItem)));
+            typeof(LeagueGroupListController).GetField("RelegationCellPrefab", fieldFlags).SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(RelegationPromotionListItem)));
+            cellPrefab.SetValue(ui.LeaguePanel.AllLeaguesList, ListCell(typeof(LeagueListItem)));
+            Component inboxMessages = (Component)typeof(InboxUIController).GetField("MessagesPanel", fieldFlags).GetValue(ui.InboxUIController);
+            cellPrefab.SetValue(typeof(InboxMessagesPanel).GetField("MessagesListController", fieldFlags).GetValue(inboxMessages), ListCell(typeof(InboxMessagesListItem)));
+            object eventLeaderboard = typeof(CityEventLeaderboardPanel).GetField("LeaderboardList", fieldFlags).GetValue(ui.CityEventsPanel.EventLeaderboardPanel);
+            cellPrefab.SetValue(eventLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
+            // the city event's goal rows, which the goals panel finds under its list parent as it wakes (a panel
+            // that woke before its rows were built here gets them handed)
+            CityEventGoalsPanel goals = (CityEventGoalsPanel)typeof(CityEventPanel).GetField("EventGoalsPanel", fieldFlags).GetValue(ui.CityEventsPanel);
+            GameObject goalRows = (GameObject)typeof(CityEventGoalsPanel).GetField("EventGoalsListParent", fieldFlags).GetValue(goals);
+            var goalList = (System.Collections.Generic.List<CityEventGoalListItem>)typeof(CityEventGoalsPanel).GetField("eventGoalsList", fieldFlags).GetValue(goals);
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject row = Child(goalRows.transform, "CityEventGoal" + i, typeof(CityEventGoalListItem));
+                if (goalList != null) goalList.Add(row.GetComponent<CityEventGoalListItem>());
+            }
+        }
+
+        static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView ListCell(Type cell)
+        {
+            // a prefab asset (outside the scene); asked for the component it lacks, it adds it. The player rows
+            // keep their texts' colours (no colour-switching panel).
+            var view = (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)Resources.Load<GameObject>("Prefabs/Online/" + cell.Name).GetComponent(cell);
+            if (view is PlayerLeaderboardListItem row) row.PlayerTextsPanel = null;
+            return view;
+        }
+
+        static Component Child(Component parent, Type component)
+        {
+            GameObject child = new GameObject(component.Name);
+            child.transform.SetParent(parent.transform, false);
+            return child.AddComponent(component);
+        }
+
+        /// <summary>Prefab data of the shop lists: the card each list makes its cells from (a card with
+        /// its Button, which ShopCard.Start wires to the card's click).</summary>
+        static void ShopCardPrefabs(ShopUIController shop)
+        {
+            PremiumShopListController premium = shop.premiumListController;
+            premium.CoinPackageListPrefab = CardPrefab(premium, typeof(ShopCardMoneyPackage));
+            ShopCardDiamondPackage diamonds = (ShopCardDiamondPackage)CardPrefab(premium, typeof(ShopCardDiamondPackage));
+            if (diamonds.SaleBonusLabel.transform.parent == diamonds.transform)
+            {
+                // the sale label sits in the badge that the card shows during a sale
+                Transform badge = Resources.Load<GameObject>("Prefabs/Shop/SaleBadge").transform;
+                badge.SetParent(diamonds.transform, false);
+                diamonds.SaleBonusLabel.transform.SetParent(badge, false);
+            }
+            premium.DiamondPackageListPrefab = diamonds;
+            premium.GiftBoxListPrefab = CardPrefab(premium, typeof(ShopCardGiftBox));
+            premium.DiamondRVListPrefab = CardPrefab(premium, typeof(ShopCardDiamondRewardVideo));
+            premium.PremiumSubListPrefab = CardPrefab(premium, typeof(ShopCardPremiumSub));
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
+            foreach (string listName in new[] { "roomListController", "propListController" })
+            {
+                EnhancedListController list = (EnhancedListController)typeof(ShopUIController).GetField(listName, fieldFlags).GetValue(shop);
+                cellPrefab.SetValue(list, CardPrefab(list, list is RoomListController ? typeof(ShopCardRoom) : typeof(ShopCardProp)));
+            }
+        }
+
+        /// <summary>Prefab data of the paint shop list: the card its cells are made from.</summary>
+        static void PaintShopCards(PaintShopUIPanel paintShop)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            EnhancedListController list = (EnhancedListController)typeof(PaintShopUIPanel).GetField("paintShopListController", fieldFlags).GetValue(paintShop);
+            typeof(EnhancedListController).GetField("CellPrefab", fieldFlags).SetValue(list, CardPrefab(typeof(PaintShopCard)));
+        }
+
+        /// <summary>Prefab data of the staff panels (a room's staff, the staff list, a staff member's info): the
+        /// cards their staff and gear lists make their cells from, and on each staff card one gear slot (with the
+        /// Button that taps it) a gear slot of a staff member.</summary>
+        static void StaffPanels(UIController ui, UISingletonManager singletons)
+        {
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+            StaffSelectionUIController roomStaff = ui.RoomStaffUIController;
+            StaffPanelController staffList = singletons.StaffPanelController;
+            StaffInfoUIController staffInfo = singletons.StaffInfoPrefab;
+            cellPrefab.SetValue(roomStaff.StaffListController, CardPrefab(roomStaff.StaffListController, typeof(StaffSelectionListItem)));
+            cellPrefab.SetValue(staffList.StaffListController, CardPrefab(staffList.StaffListController, typeof(StaffListItem)));
+            foreach (EquippableItemsListPanel items in new[] { roomStaff.EquippableItemsList, staffList.EquippableItemsPanel, staffInfo.EquippableItemsList })
+            {
+                cellPrefab.SetValue(items.EquipmentList, CardPrefab(items.EquipmentList, typeof(EquipmentUIItem)));
+            }
+            foreach (StaffListSelectionPanel card in new[] { roomStaff.StaffSelectionPanel, staffList.SelectedStaffInfoPanel, staffInfo.StaffSelectionPanel })
+            {
+                for (int i = 0; i < HossimSettings.StaffEquipmentSlots; i++)
+                {
+                    GameObject slot = new GameObject("EquipmentSlot" + i, typeof(EquipmentSlotUIItem), typeof(UnityEngine.UI.Button));
+                    slot.transform.SetParent(card.transform, false);
+                    EquipmentSlotUIItem slotItem = slot.GetComponent<EquipmentSlotUIItem>();
+                    slot.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(slotItem.OnButtonClick);
+                    card.EquipmentSlots.Add(slotItem);
+                }
+            }
+        }
+
+        /// <summary>Scene data of the warehouse screens: a card for each of the six items the daily store sells, a
+        /// slot item for each production slot of the crafting labs, the blueprint offer on the inbox's offers tab, and
+        /// the three effect lines of the warehouse screen's item card.</summary>
+        static void WarehouseScreens(UIController ui, UISingletonManager singletons)
+        {
+            DailyStoreUIPanel store = ui.WarehouseShopController.DailyStorePanel;
+            for (int i = 0; i < 6; i++)
+            {
+                store.ItemCards.Add(Child(store, "DailyStoreItemCard" + i, typeof(DailyStoreItemCard)).GetComponent<DailyStoreItemCard>());
+            }
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            GameObject craftingSlots = (GameObject)typeof(CraftingUIController).GetField("productionSlotsList", fieldFlags).GetValue(ui.WarehouseShopController.CraftingUIController);
+            for (int i = 0; i < HossimSettings.MaxCraftingProductionSlots; i++)
+            {
+                Child(craftingSlots.transform, "CraftingProductionSlot" + i, typeof(CraftingProductionSlotUIItem));
+            }
+            Component offers = (Component)typeof(InboxUIController).GetField("OffersPanel", fieldFlags).GetValue(ui.InboxUIController);
+            Child(offers, "BlueprintStore", typeof(BlueprintStoreUIPanel));
+            WarehouseItemEffectsPanel effects = singletons.WarehouseUIPrefab.SelectedItemCard.EffectsPanel;
+            GameObject effectLines = (GameObject)typeof(WarehouseItemEffectsPanel).GetField("effectItemsParent", fieldFlags).GetValue(effects);
+            for (int i = 0; i < 3; i++)
+            {
+                Child(effectLines.transform, "EffectLine" + i, typeof(WarehouseItemEffectsUIItem));
+            }
+        }
+
+        static GameObject Child(Component parent, string name, Type component)
+        {
+            GameObject child = new GameObject(name, component);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CardPrefab(Component list, Type card)
+        {
+            return CardPrefab(card);
+        }
+
+        static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CardPrefab(Type card)
+        {
+            // a prefab asset (outside the scene); asked for the components it lacks, it adds them
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/Shop/" + card.Name);
+            prefab.GetComponent(typeof(UnityEngine.UI.Button));
+            return (EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)prefab.GetComponent(card);
+        }
+
+        /// <summary>Scene and prefab data of the progress screens: the cells of the quest and beauty level lists, the
+        /// reward cards of the gift box dialog (with their card animation), and the named panels that the level-up,
+        /// reputation-up and daily streak popups show by name, their show and hide wired to the popup.</summary>
+        static void ProgressPanels(UIController ui, UISingletonManager singletons)
+        {
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+            QuestListController quests = ui.QuestUIController.QuestList;
+            QuestListItem questCell = (QuestListItem)CardPrefab(quests, typeof(QuestListItem));
+            cellPrefab.SetValue(quests, questCell);
+            RewardSlots(questCell.rewards);
+            RewardSlots(ui.QuestUIController.DailyChallengeRewards);
+            BeautyLevelsListController beauty = (BeautyLevelsListController)typeof(BeautyLevelsListPanel)
+                .GetField("beautyLevelsList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(singletons.BeautyLevelsListPanelPrefab);
+            cellPrefab.SetValue(beauty, CardPrefab(beauty, typeof(BeautyLevelListItem)));
+            GiftBoxUIController gifts = singletons.GiftBoxUIController;
+            for (int i = 0; i < 4; i++)
+            {
+                GameObject card = Child(gifts, "RewardItem" + i, typeof(GiftRewardDisplayItem));
+                card.AddComponent<DG.Tweening.DOTweenAnimation>();
+                gifts.RewardItems.Add(card.GetComponent<GiftRewardDisplayItem>());
+            }
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var alerts = (EnhancedListController)typeof(AdvisorUIController).GetField("InfoAlertsList", fieldFlags).GetValue(ui.AdvisorUIController);
+            cellPrefab.SetValue(alerts, CardPrefab(alerts, typeof(HospitalAlertListItem)));
+            Component inboxTutorials = (Component)typeof(InboxUIController).GetField("TutorialPanel", fieldFlags).GetValue(ui.InboxUIController);
+            var tutorialTabs = (EnhancedListController)typeof(InboxTutorialPanel).GetField("TutorialsListController", fieldFlags).GetValue(inboxTutorials);
+            cellPrefab.SetValue(tutorialTabs, CardPrefab(tutorialTabs, typeof(InboxTutorialTabButton)));
+            BeautyLevelDialog beautyDialog = singletons.BeautyLevelDialogPrefab;
+            DoozyUI.UIElement beautyElement = beautyDialog.gameObject.AddComponent<DoozyUI.UIElement>();
+            beautyElement.elementName = "beauty_level_dialog";
+            beautyElement.onShow.AddListener(beautyDialog.OnShow);
+            beautyElement.onHide.AddListener(beautyDialog.OnHide);
+            NamedPanels(ui.LevelUpUIController, ui.LevelUpUIController.OnShow, ui.LevelUpUIController.OnHide);
+            NamedPanels(ui.ReputationLevelUpUIController, ui.ReputationLevelUpUIController.OnShow, ui.ReputationLevelUpUIController.OnHide);
+            NamedPanels(ui.DailyStreakUIPanel, ui.DailyStreakUIPanel.OnShow, ui.DailyStreakUIPanel.OnHide);
+        }
+
+        /// <summary>A rewards panel's display slots: one for each kind of reward it shows (coins, diamonds,
+        /// reputation, experience, an item or gift box).</summary>
+        static void RewardSlots(RewardsPanel panel)
+        {
+            for (int i = panel.DisplayItems.Count; i < 5; i++)
+            {
+                panel.DisplayItems.Add(Child(panel, "RewardSlot" + i, typeof(RewardsListItem)).GetComponent<RewardsListItem>());
+            }
+        }
+
+        /// <summary>One UIElement under the popup for each name in its static doozy element list; the first one
+        /// calls the popup's show and hide handlers.</summary>
+        static void NamedPanels(Component popup, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide)
+        {
+            FieldInfo namesField = null;
+            foreach (FieldInfo f in popup.GetType().GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                if (f.FieldType == typeof(string[])) namesField = f;
+            }
+            string[] names = (string[])namesField.GetValue(null);
+            for (int i = 0; i < names.Length; i++)
+            {
+                DoozyUI.UIElement element = Child(popup, names[i], typeof(DoozyUI.UIElement)).GetComponent<DoozyUI.UIElement>();
+                element.elementName = names[i];
+                if (i == 0)
+                {
+                    element.onShow.AddListener(onShow);
+                    element.onHide.AddListener(onHide);
+                }
+                element.gameObject.SetActive(false);
+            }
+        }
+
+        /// <summary>The Tutorial Master set-up of the hospital scene: the game's tutorials, each with one frame per
+        /// text of LocalizationKeys.TutorialKeys, pointing at the tutorial card (whose click moves the frame on, the
+        /// card's "next" button clicks the card); the plug-in's events wired to the TutorialUIController.</summary>
+        static void Tutorials(GameObject master, TutorialUIController tutorialUI)
+        {
+            TutorialMasterScript script = master.GetComponent<TutorialMasterScript>();
+            for (int t = 0; LocalizationKeys.TutorialKeys.ContainsKey(t); t++)
+            {
+                var tutorial = new TutorialMasterScript.tutorialClass { name = "Tutorial " + t };
+                for (int f = 0; f < LocalizationKeys.TutorialKeys[t].Count; f++)
+                {
+                    tutorial.myFrames.Add(new TutorialMasterScript.frameClass { name = "Frame " + f, targetObject = tutorialUI.TutorialCard });
+                }
+                script.myTutorials.Add(tutorial);
+            }
+            tutorialUI.TutorialCard.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(TutorialActionManager.FrameTargetTapped);
+            tutorialUI.NextFrameCardButton.AddComponent<UnityEngine.UI.Button>();
+            TutorialMasterEventsSystem events = master.GetComponent<TutorialMasterEventsSystem>();
+            (events.OnTutorialStart = events.OnTutorialStart ?? new UnityEngine.Events.UnityEvent()).AddListener(tutorialUI.TutorialStarted);
+            (events.OnTutorialEnd = events.OnTutorialEnd ?? new UnityEngine.Events.UnityEvent()).AddListener(tutorialUI.TutorialFinished);
+            (events.OnFrameEnter = events.OnFrameEnter ?? new UnityEngine.Events.UnityEvent()).AddListener(tutorialUI.FrameStarted);
+        }
+
+        /// <summary>Prefab data of the lobby desk models: the helper points where the patient and the
+        /// receptionist stand (one staff helper per rotation value), which LobbyDeskController turns.</summary>
+        /// <summary>Prefab data of the library's statistics list: the cell each illness row is made from.</summary>
+        static void IllnessStatsList(IllnessStatsListController list)
+        {
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+            cellPrefab.SetValue(list, CardPrefab(list, typeof(IllnessStatsListItem)));
+        }
+
+        /// <summary>Scene data of the city map: a pin for each patient group the city holds; each pin
+        /// shows the group of its sibling index.</summary>
+        static void PatientGroupPins(CityUIController city)
+        {
+            GameObject pins = new GameObject("PatientGroupPins");
+            pins.transform.SetParent(city.CityMapPanel.transform, false);
+            for (int i = 0; i < HossimSettings.CityGroupsCount; i++)
+            {
+                GameObject pin = new GameObject("PatientGroup" + i);
+                pin.transform.SetParent(pins.transform, false);
+                pin.AddComponent<MapPatientGroupItem>();
+            }
+        }
+
+        /// <summary>Scene data of a patient dialog panel: its option buttons (a dialog offers up to three
+        /// options) and the slots of its reward displays.</summary>
+        static void DialogOptionButtons(PatientDialogPanel panel)
+        {
+            RewardSlots(panel.RewardsPanel);
+            RewardSlots(panel.DialogResultPanel.ResultRewardsPanel);
+            if (panel.optionButtons.Count > 0) return;
+            for (int i = 0; i < 3; i++)
+            {
+                panel.optionButtons.Add((PatientDialogOptionItem)Child(panel, typeof(PatientDialogOptionItem)));
+            }
+        }
+
+        static void LobbyDeskModels()
+        {
+            for (int v = 0; v < PropDefinition.GetPropVariationsCount(PropType.LobbyDesk); v++)
+            {
+                GameObject model = Resources.Load<GameObject>(PropDefinition.GetPropModelName(PropType.LobbyDesk, v));
+                if (model == null) continue;
+                string path = PropDefinition.GetPropModelName(PropType.LobbyDesk, v);
+                Helpers(model, path, "PatientHelpers", 1);
+                Helpers(model, path, "StaffHelpers", 5);
+            }
+        }
+
+        /// <summary>The helper points are parts of the prefab asset (loaded under the prefab's path), so
+        /// they last as long as the prefab does.</summary>
+        static void Helpers(GameObject model, string path, string name, int count)
+        {
+            for (int i = 0; i < model.transform.childCount; i++)
+            {
+                if (model.transform.GetChild(i).name == name) return;
+            }
+            GameObject parent = Resources.Load<GameObject>(path + "/" + name);
+            parent.transform.SetParent(model.transform, false);
+            for (int i = 0; i < count; i++)
+            {
+                Resources.Load<GameObject>(path + "/" + name + "/" + name + i).transform.SetParent(parent.transform, false);
+            }
+        }
+
+        /// <summary>The camera looks down on the hospital at an angle, far enough back to see it all; a marker past
+        /// each side of the hospital stops the panning there.</summary>
+        static void PlaceCamera(CameraManager cameraManager)
+        {
+            GridDefinition grid = GridDefinition.GetCurrentGridDefinition();
+            Vector3 centre = GridManager.GetGridCellPhysicalCoordinates(grid.GridWidth / 2, grid.GridHeight / 2);
+            float reach = Mathf.Max(grid.GridWidth, grid.GridHeight) / 2f;
+            Transform camera = cameraManager.transform;
+            camera.rotation = Quaternion.Euler(30f, 45f, 0f);
+            camera.position = centre - camera.forward * 100f;
+            cameraManager.LeftCameraBoundary = Marker("LeftCameraBoundary", centre - camera.right * reach);
+            cameraManager.RightCameraBoundary = Marker("RightCameraBoundary", centre + camera.right * reach);
+            cameraManager.TopCameraBoundary = Marker("TopCameraBoundary", centre + camera.up * reach);
+            cameraManager.BottomCameraBoundary = Marker("BottomCameraBoundary", centre - camera.up * reach);
+        }
+
+        static GameObject Marker(string name, Vector3 position)
+        {
+            GameObject marker = new GameObject(name);
+            marker.transform.position = position;
+            return marker;
         }
 
         /// <summary>The UI singletons that no UISingletonManager prefab makes: in the scene itself.</summary>

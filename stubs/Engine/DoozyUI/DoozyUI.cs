@@ -24,7 +24,9 @@ namespace DoozyUI
 
         static readonly List<UIElement> s_elements = new List<UIElement>();
 
-        public string elementName = "";
+        /// <summary>A scene names each element; one that no scene named gets a name of its own, so that
+        /// showing or hiding it by name touches no other element.</summary>
+        public string elementName;
         public string elementCategory = DefaultCategory;
         /// <summary>Hidden elements are also deactivated (their GameObject's active state follows isVisible).</summary>
         public bool disableWhenHidden = true;
@@ -34,9 +36,15 @@ namespace DoozyUI
 
         bool m_visible = true;
 
+        static int s_unnamed;
+
         public UIElement()
         {
-            lock (s_elements) s_elements.Add(this);
+            lock (s_elements)
+            {
+                s_elements.Add(this);
+                elementName = "UIElement#" + (++s_unnamed);
+            }
         }
 
         /// <summary>Shown, and its GameObject active.</summary>
@@ -50,11 +58,13 @@ namespace DoozyUI
             onShow.Invoke();
         }
 
-        /// <summary>Hides the element at once (instant or not: there is no animation).</summary>
+        /// <summary>Hides the element at once (instant or not: there is no animation); onHide is raised
+        /// only when the element was shown.</summary>
         public void Hide(bool instantAction)
         {
+            bool wasVisible = m_visible;
             m_visible = false;
-            onHide.Invoke();
+            if (wasVisible) onHide.Invoke();
             if (disableWhenHidden && this != null && gameObject.activeSelf) gameObject.SetActive(false);
         }
 

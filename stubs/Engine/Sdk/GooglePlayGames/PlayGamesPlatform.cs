@@ -1,7 +1,7 @@
 // Stand-in for the Google Play Games plug-in's PlayGamesPlatform (namespace GooglePlayGames),
 // written from src/PlayGamesManager.cs: InitializeInstance, DebugLogEnabled, Activate, and
 // Instance.SignOut. There is no Google service here; the game signs its user in through
-// UnityEngine.Social.localUser, and these calls only log a line when debug logging is on.
+// UnityEngine.Social.localUser, which SignOut signs out; the calls log a line when debug logging is on.
 using GooglePlayGames.BasicApi;
 using UnityEngine;
 
@@ -38,6 +38,7 @@ namespace GooglePlayGames
 
         public void SignOut()
         {
+            UnityEngine.SocialPlatforms.LocalUser.SignOut();
             Log("signed out");
         }
 

@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, double>> s_destroyQueue = new List<KeyValuePair<Object, double>>();
         static readonly List<Action> s_polled = new List<Action>();
         static readonly List<Func<bool>> s_polls = new List<Func<bool>>();
+        static readonly List<long> s_pollStarts = new List<long>();
         static double s_fixedAccumulator;
         static bool s_quitSent;
         static string s_persistentDataPath;
@@ -74,6 +75,7 @@ namespace UnityEngine
                 Time.s_unscaledTime += deltaTime;
                 Time.s_realtime += deltaTime;
 
+                WaitForOperations(deltaTime);
                 PollOperations();
                 SceneManager.ProcessAsync();
                 RunStarts();
@@ -131,6 +133,7 @@ namespace UnityEngine
             s_destroyQueue.Clear();
             s_polled.Clear();
             s_polls.Clear();
+            s_pollStarts.Clear();
             s_scenes.Clear();
             s_sceneOrder.Clear();
             s_fixedAccumulator = 0;
@@ -278,6 +281,36 @@ namespace UnityEngine
         {
             s_polled.Add(onDone);
             s_polls.Add(done);
+            s_pollStarts.Add(System.Diagnostics.Stopwatch.GetTimestamp());
+        }
+
+        // While outside work (HTTP) started in the last MaxWaitSeconds of real time is in flight, a frame of
+        // deltaTime lasts up to that long in real time, so stepped frames do not run the game's clock ahead of
+        // a prompt answer; work that takes longer no longer holds the frames back.
+        const double MaxWaitSeconds = 2.0;
+
+        static void WaitForOperations(float deltaTime)
+        {
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < deltaTime && AnyRecentPending())
+                System.Threading.Thread.Sleep(1);
+        }
+
+        static bool AnyRecentPending()
+        {
+            long now = System.Diagnostics.Stopwatch.GetTimestamp();
+            for (int i = 0; i < s_polls.Count; i++)
+            {
+                if ((now - s_pollStarts[i]) / (double)System.Diagnostics.Stopwatch.Frequency < MaxWaitSeconds && !SafeDone(s_polls[i]))
+                    return true;
+            }
+            return false;
+        }
+
+        static bool SafeDone(Func<bool> done)
+        {
+            try { return done(); }
+            catch (Exception) { return true; }
         }
 
         static void PollOperations()
@@ -291,6 +324,7 @@ namespace UnityEngine
                 Action onDone = s_polled[i];
                 s_polled.RemoveAt(i);
                 s_polls.RemoveAt(i);
+                s_pollStarts.RemoveAt(i);
                 i--;
                 try { onDone(); }
                 catch (Exception e) { Debug.LogException(e); }

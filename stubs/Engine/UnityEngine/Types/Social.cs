@@ -26,7 +26,10 @@ namespace UnityEngine.SocialPlatforms
 
     internal sealed class LocalUser : ILocalUser
     {
-        bool m_Authenticated;
+        static bool m_Authenticated;
+
+        /// <summary>Signs the local user out (the Play Games stand-in's SignOut).</summary>
+        internal static void SignOut() { m_Authenticated = false; }
 
         public string id { get { return "local-user"; } }
         public bool authenticated { get { return m_Authenticated; } }

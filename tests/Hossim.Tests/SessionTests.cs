@@ -1,0 +1,182 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Hossim.Tests
+{
+    /// <summary>Start and session: the new hospital, the live hospital, autosave and the next start,
+    /// offline catch-up, focus loss and return.</summary>
+    public class SessionTests
+    {
+        /// <summary>What the skip-tutorial dialog's "yes" does.</summary>
+        static void SkipTutorial()
+        {
+            TutorialManager.Instance.SkipFirstTutorial();
+        }
+
+        /// <summary>Plays on while the hospital scene closes, the login runs again and the hospital loads anew.</summary>
+        static void ReloadsTheHospital()
+        {
+            Assert.True(Play.Until(() => !SceneController.IsCurrentSceneGame(), 5), "the hospital scene did not close");
+            Assert.True(Play.Until(() => SceneController.IsCurrentSceneGame() && GameStateManager.HospitalLoadedSuccessfully
+                && !GameStateManager.IsLoadingSavingHospital, 120), "the hospital did not load again");
+        }
+
+        [Fact]
+        public void NewHospitalStartsFromItsLayoutAndTakesPatientsOnceTheTutorialIsSkipped()
+        {
+            Play.Start();
+
+            Assert.Equal(1, RoomManager.GetPlacedRoomsCount(RoomType.Reception, true));
+            Assert.Equal(1, RoomManager.GetPlacedRoomsCount(RoomType.GP, true));
+            Assert.Equal(1, RoomManager.GetPlacedRoomsCount(RoomType.Pharmacy, true));
+            Assert.Single(StaffManager.Instance.GetStaffMembersOfType(PersonType.Doctor));
+            Assert.Equal(2, StaffManager.Instance.GetStaffMembersOfType(PersonType.Nurse).Count);
+
+            // the first tutorial plays and holds the patients back
+            Assert.True(TutorialManager.Instance.IsGuidedTutorialActive);
+            Play.Seconds(60, 0.5f);
+            Assert.Equal(0, PersonManager.PatientCount);
+
+            SkipTutorial();
+            Play.Seconds(180, 0.5f);
+            Assert.True(PersonManager.PatientCount > 0);
+        }
+
+        [Fact]
+        public void AutosaveAndFocusLossSaveLocallyAndTheNextStartLoadsTheSave()
+        {
+            string folder = Play.Start();
+            SkipTutorial();
+            Assert.True(PlayerProfile.CurrentPlayer.Pay(500, Currency.Regular));
+            long money = PlayerProfile.CurrentPlayer.Money;
+
+            // the local autosave runs every 30 seconds
+            Play.Seconds(31, 0.5f);
+            Assert.Equal(money, LoginController.GetLocalSavedPlayer().Money);
+
+            // leaving the game saves at once; coming back carries on
+            EngineHost.SendApplicationFocus(false);
+            Assert.True(GameStateManager.ApplicationSentToBackground);
+            money = PlayerProfile.CurrentPlayer.Money;
+            Assert.Equal(money, LoginController.GetLocalSavedPlayer().Money);
+            int patients = LoginController.GetLocalSavedHospital().People.Patients.Count;
+            Assert.True(patients > 0);
+            EngineHost.SendApplicationFocus(true);
+            Assert.False(GameStateManager.ApplicationSentToBackground);
+
+            Play.Start(folder);
+
+            Assert.True(GameStateManager.LocalPlay);
+            Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
+            Assert.Equal(3, RoomManager.PlacedRooms.Count);
+            Assert.Equal(patients, PersonManager.PatientCount);
+            Assert.False(TutorialManager.Instance.IsGuidedTutorialActive);
+        }
+
+        [Fact]
+        public void AutosaveDoesNotOverwriteALocalSaveWithMoreExperience()
+        {
+            Play.Start();
+            SkipTutorial();
+
+            // another session of this hospital got further and saved
+            PlayerContainer further = LoginController.GetLocalSavedPlayer();
+            further.Exp = PlayerProfile.CurrentPlayer.Experience + 1000;
+            further.Money = 99999;
+            PlayerPrefsManager.SetSavedPlayer(Newtonsoft.Json.JsonConvert.SerializeObject(further));
+            PlayerPrefsManager.Commit();
+
+            Play.Seconds(31, 0.5f);
+            Assert.Equal(99999, LoginController.GetLocalSavedPlayer().Money);
+            Assert.NotEqual(99999, PlayerProfile.CurrentPlayer.Money);
+        }
+
+        [Fact]
+        public void AStartAfterAnHourAwayCatchesUpAndShowsTheWelcomeBackSummary()
+        {
+            string folder = Play.Start();
+            SkipTutorial();
+            Play.Seconds(40, 0.5f);
+            EngineHost.SendApplicationFocus(false);
+
+            // the game was closed an hour ago
+            long hourAgo = TimeManager.DateTimeToUnixTimeStamp(DateTime.UtcNow) - 3600;
+            PlayerPrefsManager.SetLocalLogoutTimestamp(hourAgo.ToString());
+            PlayerPrefsManager.Commit();
+
+            Play.Start(folder);
+
+            Assert.InRange(HospitalTimeSimulator.GetSecondsToSimulate(), 3600f, 3700f);
+            WelcomeUIController welcome = UIController.Instance.WelcomeUIController;
+            Assert.True(welcome.WelcomePanelElement.isVisible);
+            Assert.Equal(string.Format(LocalizationManager.GetText("UI_WELCOMEBACK_YOUHAVEBEENAWAY_TEXT"),
+                StringUtil.GetTimeString(HospitalTimeSimulator.GetSecondsToSimulate(), true)), welcome.AwayText.text);
+            Assert.True(int.Parse(welcome.PatientStatVisitsNumber.text) > 0);
+        }
+
+        [Fact]
+        public void ChangingTheLanguageReloadsTheHospitalInTheChosenLanguage()
+        {
+            Play.Start();
+            SkipTutorial();
+            long money = PlayerProfile.CurrentPlayer.Money;
+
+            // a language button of the settings screen
+            GameObject german = new GameObject("German", typeof(Button), typeof(LanguageSelectButton));
+            german.GetComponent<LanguageSelectButton>().ButtonLanguage = LanguageType.German;
+            new GameObject("Label", typeof(TMPro.TextMeshProUGUI)).transform.SetParent(german.transform, false);
+            Play.Seconds(0.1f);
+            Assert.Equal("Deutsch", german.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+            german.GetComponent<Button>().onClick.Invoke();
+
+            ReloadsTheHospital();
+            Assert.Equal(LanguageType.German, LocalizationManager.CurrentLanguage);
+            Assert.Equal("de", LocalizationManager.GetCurrentLanguageCode());
+            Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
+        }
+
+        [Fact]
+        public void SettingsToggleSoundMusicAndTipsLogOutAndResetTheHospital()
+        {
+            Play.Start();
+            SkipTutorial();
+            SettingsUIController settings = SettingsUIController.Instance;
+            string off = LocalizationManager.GetText("SYSTEM_OPTION_TURNED_OFF");
+            string on = LocalizationManager.GetText("SYSTEM_OPTION_TURNED_ON");
+            Assert.False(GeneralTipManager.TipsEnabled); // tips stay off until the player turns them on
+
+            settings.ToggleSoundButtonClicked();
+            settings.ToggleMusicButtonClicked();
+            settings.ToggleTipsButtonClicked();
+            Assert.True(AudioManager.SoundFxMuted);
+            Assert.True(AudioManager.MusicMuted);
+            Assert.True(GeneralTipManager.TipsEnabled);
+            Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_SOUND_TEXT") + ": " + off, settings.SoundFxInfoLabel.text);
+            Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_MUSIC_TEXT") + ": " + off, settings.MusicInfoLabel.text);
+            Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_TIPS_TEXT") + ": " + on, settings.TipsEnabledLabel.text);
+
+            // log out: back through the login into the same hospital, the settings kept
+            Assert.True(PlayerProfile.CurrentPlayer.Pay(500, Currency.Regular));
+            long money = PlayerProfile.CurrentPlayer.Money;
+            settings.LogoutButtonClicked();
+            ReloadsTheHospital();
+            Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
+            Assert.True(AudioManager.SoundFxMuted);
+            Assert.True(AudioManager.MusicMuted);
+            Assert.True(GeneralTipManager.TipsEnabled);
+
+            // reset the hospital, confirmed in the dialog: a new hospital with its first tutorial,
+            // every sound on again
+            SettingsUIController.Instance.ResetHospitalButtonClicked();
+            UnityEngine.Object.FindObjectOfType<GenericOptionDialog>().ConfirmButtonClicked();
+            ReloadsTheHospital();
+            Assert.Equal(HossimSettings.StartingMoney, PlayerProfile.CurrentPlayer.Money);
+            Assert.Equal(3, RoomManager.PlacedRooms.Count);
+            Assert.True(TutorialManager.Instance.IsGuidedTutorialActive);
+            Assert.False(AudioManager.SoundFxMuted);
+            Assert.False(AudioManager.MusicMuted);
+        }
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Hossim.Tests
+{
+    /// <summary>Purchases and ads: the shop, the store (answering unpaid), rewarded videos and interstitials.</summary>
+    public class ShopTests
+    {
+        static PlayerProfile StartPlaying()
+        {
+            Play.Start();
+            TutorialManager.Instance.SkipFirstTutorial();
+            Play.Seconds(1);
+            return PlayerProfile.CurrentPlayer;
+        }
+
+        static T Card<T>(Func<T, bool> which) where T : ShopCard
+        {
+            return UIController.Instance.ShopUIController.premiumListController.GetComponentsInChildren<T>().First(which);
+        }
+
+        static void Click(Component ui)
+        {
+            ui.GetComponentInChildren<Button>().onClick.Invoke();
+        }
+
+        /// <summary>Runs the action and answers what the game wrote to its log meanwhile.</summary>
+        static string Log(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return log.ToString();
+        }
+
+        [Fact]
+        public void BuysCoinsAndGiftBoxesWithDiamondsFromTheShop()
+        {
+            PlayerProfile player = StartPlaying();
+            player.ReceivePremiumMoney(100 - player.PremiumMoney);
+            UIController.Instance.ShopUIController.BuyCoinsButtonClicked();
+            Play.Seconds(0.5f);
+            long money = player.Money;
+
+            Click(Card<ShopCardMoneyPackage>(c => c.PackageType == CoinPackageType.CoinSmall));
+            GenericOptionDialog.Instance.ConfirmButtonClicked();
+            Assert.Equal(90, player.PremiumMoney);
+            Assert.Equal(money + 2000, player.Money);
+
+            int boxes = GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Epic);
+            Click(Card<ShopCardGiftBox>(c => c.GiftBoxType == GiftBoxType.Epic));
+            GenericOptionDialog.Instance.ConfirmButtonClicked();
+            Assert.Equal(40, player.PremiumMoney);
+            Assert.Equal(boxes + 1, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Epic));
+        }
+
+        [Fact]
+        public void WithTooFewDiamondsTheShopSaysSoAndSellsNothing()
+        {
+            PlayerProfile player = StartPlaying();
+            player.Pay(player.PremiumMoney - 15, Currency.Premium);
+            UIController.Instance.ShopUIController.BuyCoinsButtonClicked();
+            Play.Seconds(0.5f);
+            long money = player.Money;
+            int boxes = GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Super);
+
+            Click(Card<ShopCardGiftBox>(c => c.GiftBoxType == GiftBoxType.Super));
+            Assert.Equal(LocalizationManager.GetText("NO_MONEY_INFO_TEXT"), UIController.Instance.GeneralInfoMessage.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+            Click(Card<ShopCardMoneyPackage>(c => c.PackageType == CoinPackageType.CoinMedium));
+
+            Assert.Equal(15, player.PremiumMoney);
+            Assert.Equal(money, player.Money);
+            Assert.Equal(boxes, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Super));
+        }
+
+        [Fact]
+        public void BuyingDiamondsIsAnsweredUnpaidAndGrantsNone()
+        {
+            PlayerProfile player = StartPlaying();
+            long diamonds = player.PremiumMoney;
+            PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
+            ShopCardDiamondPackage card = (ShopCardDiamondPackage)UnityEngine.Object.Instantiate(list.DiamondPackageListPrefab, list.transform);
+            card.gameObject.SetActive(true);
+            card.Refresh(new DiamondPackageListData(DiamondPackageType.DiamondSmall));
+            Play.Seconds(0.5f);
+
+            string log = Log(() => { Click(card); Play.Seconds(2); });
+
+            Assert.Contains("answered unpaid", log);
+            Assert.Equal(diamonds, player.PremiumMoney);
+            Assert.False(GameStateManager.PlayerSentOutsideForDialog);
+
+            // a paid and validated purchase, handed on as the validator does (test code only)
+            PremiumShopManager.PlayerPurchasedPremiumPackage(new IapProduct { id = PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondSmall).IapID });
+            Assert.Equal(diamonds + 100, player.PremiumMoney);
+            PremiumShopManager.PlayerPurchasedPremiumPackage(new IapProduct { id = "no.such.product" });
+            Assert.Equal(diamonds + 100, player.PremiumMoney);
+        }
+
+        [Fact]
+        public void PremiumSubscriptionUnpaidStaysOffAndAPaidOneGivesDailyDiamonds()
+        {
+            PlayerProfile player = StartPlaying();
+            long diamonds = player.PremiumMoney;
+            PremiumSubPurchaseDialog dialog = UIController.Instance.ShopUIController.SubscriptionPurchaseDialog;
+
+            dialog.Refresh(SubscriptionPackageType.WeeklyDiamonds);
+            dialog.OnConfirmPurchaseButtonClicked();
+            Play.Seconds(1);
+            Assert.False(PremiumSubManager.IsPremiumSubActive());
+            Assert.Equal(diamonds, player.PremiumMoney);
+
+            // a paid and validated subscription, handed on as the validator does (test code only)
+            PremiumShopManager.PlayerPurchasedPremiumPackage(new IapProduct { id = PremiumPackageDefinitions.GetPremiumSubPackage(SubscriptionPackageType.WeeklyDiamonds).IapID });
+            Assert.True(PremiumSubManager.IsPremiumSubActive());
+            Assert.Equal(diamonds + 80, player.PremiumMoney);
+        }
+
+        [Fact]
+        public void RewardedVideosGiveDiamondsUpToTheirCap()
+        {
+            PlayerProfile player = StartPlaying();
+            long diamonds = player.PremiumMoney;
+            UIController.Instance.MainUIController.InboxButtonClicked();
+            Play.Seconds(0.5f);
+            DiamondRewardVideoActionButton button = UIController.Instance.InboxUIController.GetComponentInChildren<DiamondRewardVideoActionButton>();
+
+            Click(button);
+            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<RewardClaimParticle>()); // the claim's diamonds fly
+            for (int i = 1; i < 4; i++)
+            {
+                Play.Seconds(0.1f);
+                Click(button);
+            }
+            Play.Seconds(0.1f);
+
+            Assert.Equal(diamonds + 4 * RewardVideoDefinition.RVDiamondRewardVideo, player.PremiumMoney);
+            Assert.Null(button.GetComponentInChildren<Button>()); // none left: the button hides
+        }
+
+        [Fact]
+        public void RewardedVideosGiveBlueprintsAndTheMedicineOffer()
+        {
+            StartPlaying();
+            Warehouse warehouse = Warehouse.PlayerWarehouse;
+            int blueprints = warehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint);
+
+            Click(UIController.Instance.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem);
+            Assert.Equal(blueprints + 1, warehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint));
+
+            UIController.Instance.MainUIController.InboxButtonClicked();
+            Play.Seconds(0.5f);
+            MedicineOfferVideoPanel panel = UIController.Instance.InboxUIController.GetComponentInChildren<MedicineOfferVideoPanel>();
+            panel.Refresh(0);
+            WarehouseItemType medicine = RewardVideoMedicineOffer.GetOffer(0).ItemType;
+            int stock = warehouse.GetItemStocks(medicine);
+            Assert.True(panel.WatchVideoButton.activeSelf);
+            panel.WatchVideoButtonClicked();
+            Assert.Equal(stock + 1, warehouse.GetItemStocks(medicine));
+            Assert.False(panel.WatchVideoButton.activeSelf);
+        }
+
+        [Fact]
+        public void ARewardedVideoSpeedsUpARoomUnderConstruction()
+        {
+            PlayerProfile player = StartPlaying();
+            player.ReceiveMoney(10000);
+            RoomType roomType = EnumUtil.GetValues<RoomType>().First(r => r != RoomType.None && RoomManager.CanPurchaseRoom(r));
+            Assert.True(GameController.Instance.BuyNewRoom(roomType));
+            UIController.Instance.MovementBar.ConfirmClicked();
+            Room site = RoomManager.ConstructionSites.Last();
+            GameController.Instance.DetailsTapped(site);
+            Play.Seconds(0.5f);
+            Assert.Same(site, GameController.Instance.CurrentRoom);
+            float remaining = site.ConstructionTimer.TimeRemaining;
+            RoomConstructionVideoActionButton button = UIController.Instance.RoomUIController.GetComponentInChildren<RoomConstructionVideoActionButton>();
+
+            Click(button);
+
+            Assert.InRange(site.ConstructionTimer.TimeRemaining, 0, remaining - button.GetSpeedUpSeconds() + 1);
+        }
+
+        [Fact]
+        public void ARewardedVideoClaimsTheMoneyOfAllRooms()
+        {
+            PlayerProfile player = StartPlaying();
+            Assert.True(Play.Until(() => RoomManager.PlacedRooms.Any(r => r.StoredMoney > 0), 900, 0.5f), "no room earned money");
+            UIController.Instance.MainUIController.InboxButtonClicked();
+            Play.Seconds(0.5f);
+            ClaimAllVideoPanel panel = UIController.Instance.InboxUIController.GetComponentInChildren<ClaimAllVideoPanel>();
+            panel.Refresh();
+            long money = player.Money;
+            int stored = RoomManager.PlacedRooms.Sum(r => r.StoredMoney);
+
+            panel.WatchVideoButtonClicked();
+
+            Assert.Equal(money + stored, player.Money);
+            Assert.All(RoomManager.PlacedRooms, r => Assert.Equal(0, r.StoredMoney));
+            Assert.False(panel.WatchVideoButton.activeSelf);
+        }
+
+        [Fact]
+        public void ACheaterSeesAnInterstitialEveryTwoMinutes()
+        {
+            PlayerProfile player = StartPlaying();
+            Assert.DoesNotContain("Interstitial requested", Log(() => Play.Seconds(130)));
+            player.IsCheater = true;
+            Assert.Contains("Interstitial requested", Log(() => Play.Seconds(130)));
+        }
+
+        [Fact]
+        public void ThePrivacyDialogRecordsConsentAndARefusalQuitsTheGame()
+        {
+            StartPlaying();
+            ProtocolController dialog = ProtocolController.Instance;
+
+            dialog.ShowDialog();
+            Assert.True(dialog.Dialog.activeSelf);
+            dialog.AcceptButton.onClick.Invoke();
+            Assert.False(dialog.Dialog.activeSelf);
+            Assert.Equal(1, PlayerPrefs.GetInt("YinSi"));
+            Assert.False(EngineHost.QuitRequested);
+
+            dialog.ShowDialog();
+            dialog.RefuseButton.onClick.Invoke();
+            Assert.False(dialog.Dialog.activeSelf);
+            Play.Seconds(1.5f);
+            Assert.True(EngineHost.QuitRequested);
+        }
+
+        [Fact]
+        public void OpeningTheWarehouseShowsAnInterstitial()
+        {
+            StartPlaying();
+            Assert.Contains("Interstitial requested", Log(() => UIController.Instance.WarehouseButtonClicked()));
+        }
+    }
+}
