@@ -29,6 +29,7 @@ namespace Hossim.Tests
         {
             dataFolder = dataFolder ?? NewDataFolder();
             EngineHost.Reset();
+            UnityEngine.Random.InitState(1); // the same patients in every run
             EngineHost.PersistentDataPath = dataFolder;
             Environment.SetEnvironmentVariable(ServerSettings.ServerUrlEnvironmentVariable, server);
             Player.Scenes.Start();
