@@ -1,13 +1,15 @@
 // Stand-in for the Unity player: registers what each scene holds (Scenes), loads the first scene and
 // runs frames in real time until stopped, the game's log on the console. Nothing of the game is here.
 //
-//   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--seconds N]
+//   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--seconds N] [--skip-tutorial]
 //
 //   --data DIR     folder that holds PlayerPrefs and the saves (Application.persistentDataPath);
 //                  default: ./player-data
 //   --server URL   the game server, e.g. http://127.0.0.1:8787 (sets HOSSIM_SERVER_URL, which the
 //                  game's ServerSettings reads); default: this machine's loopback
 //   --seconds N    stop after N seconds of play (default: run until Ctrl+C)
+//   --skip-tutorial  answer yes to the skip dialog of a new game's first tutorial, as a player would:
+//                  the player has no input, and no patients come while the guided tutorial waits for it
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -22,8 +24,20 @@ namespace Player
         {
             string data = Path.Combine(Directory.GetCurrentDirectory(), "player-data");
             double seconds = 0;
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            bool skipTutorial = false;
+            for (int i = 0; i < args.Length; i += 2)
             {
+                if (args[i] == "--skip-tutorial")
+                {
+                    skipTutorial = true;
+                    i--;
+                    continue;
+                }
+                if (i + 1 == args.Length)
+                {
+                    Console.Error.WriteLine("option " + args[i] + " needs a value");
+                    return 2;
+                }
                 switch (args[i])
                 {
                     case "--data": data = Path.GetFullPath(args[i + 1]); break;
@@ -47,6 +61,12 @@ namespace Player
                 double now = clock.Elapsed.TotalSeconds;
                 EngineHost.Step((float)(now - last));
                 last = now;
+                if (skipTutorial && SceneController.IsCurrentSceneGame() && GameStateManager.HospitalLoadedSuccessfully
+                    && TutorialManager.Instance.IsGuidedTutorialActive && TutorialManager.Instance.CurrentTutorialIndex == TutorialManager.FirstTutorial)
+                {
+                    TutorialManager.Instance.SkipFirstTutorial();
+                    skipTutorial = false;
+                }
             }
             EngineHost.Quit();
             return 0;

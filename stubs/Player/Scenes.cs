@@ -287,6 +287,9 @@ namespace Player
             beautyElement.elementName = "beauty_level_dialog";
             beautyElement.onShow.AddListener(beautyDialog.OnShow);
             beautyElement.onHide.AddListener(beautyDialog.OnHide);
+            DoozyUI.UIElement inboxElement = ui.InboxUIController.gameObject.AddComponent<DoozyUI.UIElement>();
+            inboxElement.onShow.AddListener(ui.InboxUIController.OnShow);
+            inboxElement.onHide.AddListener(ui.InboxUIController.OnHide);
             NamedPanels(ui.LevelUpUIController, ui.LevelUpUIController.OnShow, ui.LevelUpUIController.OnHide);
             NamedPanels(ui.ReputationLevelUpUIController, ui.ReputationLevelUpUIController.OnShow, ui.ReputationLevelUpUIController.OnHide);
             NamedPanels(ui.DailyStreakUIPanel, ui.DailyStreakUIPanel.OnShow, ui.DailyStreakUIPanel.OnHide);

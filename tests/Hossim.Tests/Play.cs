@@ -43,6 +43,14 @@ namespace Hossim.Tests
             EngineHost.RunFor(seconds, deltaTime);
         }
 
+        /// <summary>Lets hours of play pass in minute-long frames, the fixed step as long.</summary>
+        public static void Hours(float seconds)
+        {
+            Time.fixedDeltaTime = 60;
+            try { EngineHost.RunFor(seconds, 60); }
+            finally { Time.fixedDeltaTime = 0.02f; }
+        }
+
         /// <summary>Steps frames until the condition holds or the time runs out.</summary>
         public static bool Until(Func<bool> condition, float maxSeconds, float deltaTime = 0.25f)
         {

@@ -259,5 +259,33 @@ namespace Hossim.Tests
             QuestListItem nextRow = quests.QuestList.GetComponentsInChildren<QuestListItem>().Single(r => Text(r, "questGoalTitle") == nextTitle);
             Assert.False(nextRow.transform.Find("completeQuestButton").gameObject.activeSelf);
         }
+
+        [Fact]
+        public void InboxOpensOnItsOffersAndItsLibraryShowsTheChosenTutorial()
+        {
+            StartPastTutorials();
+            InboxUIController inbox = UIController.Instance.InboxUIController;
+
+            InboxTutorialPanel library = inbox.GetComponentsInChildren<InboxTutorialPanel>(true).Single();
+            InboxOffersPanel offers = inbox.GetComponentsInChildren<InboxOffersPanel>(true).Single();
+
+            UIController.Instance.MainUIController.InboxButtonClicked();
+            Assert.True(inbox.GetComponent<DoozyUI.UIElement>().isVisible);
+            Assert.True(offers.gameObject.activeSelf);
+            Assert.False(library.gameObject.activeSelf);
+
+            inbox.ShowTutorialPanel();
+            InboxTutorialTabButton[] tabs = library.GetComponentsInChildren<InboxTutorialTabButton>();
+            int unlocked = Enum.GetValues(typeof(DetailedTutorialType)).Cast<DetailedTutorialType>().Count(DetailedTutorial.IsTutorialUnlocked);
+            Assert.Equal(unlocked, tabs.Length);
+            Assert.True(unlocked > 1);
+            Transform pages = library.transform.Find("TutorialPanelsParent");
+            Assert.Equal(1, pages.childCount); // the first tutorial's page
+
+            tabs[1].GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.Equal(2, pages.childCount);
+            Assert.False(pages.GetChild(0).gameObject.activeSelf);
+            Assert.True(pages.GetChild(1).gameObject.activeSelf);
+        }
     }
 }

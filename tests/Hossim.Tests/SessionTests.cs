@@ -146,6 +146,15 @@ namespace Hossim.Tests
             string off = LocalizationManager.GetText("SYSTEM_OPTION_TURNED_OFF");
             string on = LocalizationManager.GetText("SYSTEM_OPTION_TURNED_ON");
             Assert.False(GeneralTipManager.TipsEnabled); // tips stay off until the player turns them on
+            AudioManager audio = AudioManager.Instance;
+            Play.Seconds(3); // the music starts two seconds after the hospital loaded
+            Assert.True(audio.MusicSource.isPlaying);
+            Assert.False(audio.FxSource.isPlaying);
+            GiftManager.Instance.AddGiftBox(GiftBoxType.Basic);
+            GiftBoxUIController.Instance.GiftBoxClicked(GiftBoxType.Basic);
+            Assert.True(audio.FxSource.isPlaying); // the box opens with a sound
+            GiftBoxUIController.Instance.ConfirmRewardsButtonClicked();
+            Play.Seconds(3);
 
             settings.ToggleSoundButtonClicked();
             settings.ToggleMusicButtonClicked();
@@ -156,6 +165,11 @@ namespace Hossim.Tests
             Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_SOUND_TEXT") + ": " + off, settings.SoundFxInfoLabel.text);
             Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_MUSIC_TEXT") + ": " + off, settings.MusicInfoLabel.text);
             Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_TIPS_TEXT") + ": " + on, settings.TipsEnabledLabel.text);
+            Assert.Equal(0, audio.MusicSource.volume);
+            GiftManager.Instance.AddGiftBox(GiftBoxType.Basic);
+            GiftBoxUIController.Instance.GiftBoxClicked(GiftBoxType.Basic);
+            Assert.False(audio.FxSource.isPlaying);
+            GiftBoxUIController.Instance.ConfirmRewardsButtonClicked();
 
             // log out: back through the login into the same hospital, the settings kept
             Assert.True(PlayerProfile.CurrentPlayer.Pay(500, Currency.Regular));

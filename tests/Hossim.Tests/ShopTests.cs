@@ -142,6 +142,12 @@ namespace Hossim.Tests
 
             Assert.Equal(diamonds + 4 * RewardVideoDefinition.RVDiamondRewardVideo, player.PremiumMoney);
             Assert.Null(button.GetComponentInChildren<Button>()); // none left: the button hides
+
+            // one comes back every five hours
+            Play.Hours(RewardVideoDefinition.RVIncrementInterval + 60);
+            Click(button);
+            Play.Seconds(0.1f);
+            Assert.Equal(diamonds + 5 * RewardVideoDefinition.RVDiamondRewardVideo, player.PremiumMoney);
         }
 
         [Fact]

@@ -114,6 +114,12 @@ namespace Hossim.Tests
             oldList = StaffHiringManager.DoctorSelection.ToList();
             HiringPanel.InstantRefreshListButtonClicked();
             Assert.Equal(oldList, StaffHiringManager.DoctorSelection);
+
+            // ... and renew by themselves every two hours
+            Play.Hours(HossimSettings.StaffListRefreshTime - 120);
+            Assert.Equal(oldList, StaffHiringManager.DoctorSelection);
+            Play.Hours(180);
+            Assert.Empty(StaffHiringManager.DoctorSelection.Intersect(oldList));
         }
 
         [Fact]

@@ -63,12 +63,27 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            Object o = Load(path, typeof(T));
-            return o is T t ? new T[] { t } : new T[0];
+            return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o);
         }
 
+        /// <summary>One asset per file of the folder when it is in EngineHost.ResourcesPath (in name order), else
+        /// the one asset at the path.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
+            string root = EngineHost.ResourcesPath;
+            string folder = string.IsNullOrEmpty(root) || path == null ? null : Path.Combine(root, path.Replace('/', Path.DirectorySeparatorChar));
+            if (folder != null && Directory.Exists(folder))
+            {
+                List<Object> assets = new List<Object>();
+                string[] files = Directory.GetFiles(folder);
+                Array.Sort(files, StringComparer.Ordinal);
+                foreach (string file in files)
+                {
+                    Object asset = Load(path.TrimEnd('/') + "/" + Path.GetFileNameWithoutExtension(file), systemTypeInstance);
+                    if (asset != null) assets.Add(asset);
+                }
+                return assets.ToArray();
+            }
             Object o = Load(path, systemTypeInstance);
             return o != null ? new Object[] { o } : new Object[0];
         }
