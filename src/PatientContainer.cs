@@ -342,7 +342,7 @@ public class PatientContainer : PersonContainer
 				var adjustedValue = Mathf.Abs(SatedNeeds[i]);
 				var needType = (PatientNeedType) adjustedValue;
 				var isSuccess = SatedNeeds[i] > 0; //this is so we can store whether or not it was successful in the same integer
-				patient.SateNeed(need : needType, success : false);
+				patient.SateNeed(need : needType, success : isSuccess);
 			}
 		}
 

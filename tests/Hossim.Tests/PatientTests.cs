@@ -313,6 +313,48 @@ namespace Hossim.Tests
         }
 
         [Fact]
+        public void PatientsMissTheDrinksToiletAndCafeTheirReputationExpectsUntilThePlayerPlacesThem()
+        {
+            PlayerProfile player = StartWithPatients();
+            player.ReceiveReputation(700); // a local celebrity's patients expect drinks, a toilet and a cafe
+            player.ReceiveMoney(100000);
+            player.ReceivePremiumMoney(1000);
+            var needs = new Dictionary<ThoughtType, (PatientNeedType need, int level, System.Func<bool> buy)>
+            {
+                { ThoughtType.NoDrink, (PatientNeedType.Drinks, PropDefinition.GetPropUnlockLevel(PropType.VendingMachine, 0),
+                    () => GameController.Instance.BuyNewProp(PropType.VendingMachine, 0)) },
+                { ThoughtType.NoToilet, (PatientNeedType.Toilet, RoomDefinition.GetRoomUnlockLevel(RoomType.Toilet),
+                    () => GameController.Instance.BuyNewRoom(RoomType.Toilet)) },
+                { ThoughtType.NoCafe, (PatientNeedType.Cafe, RoomDefinition.GetRoomUnlockLevel(RoomType.Cafe),
+                    () => GameController.Instance.BuyNewRoom(RoomType.Cafe)) },
+            };
+            var placed = new HashSet<ThoughtType>();
+            var sated = new HashSet<PatientNeedType>();
+            Assert.True(Play.Until(() =>
+            {
+                // once patients think they miss a need, the player reaches its level and places what sates it
+                foreach (ThoughtType thought in needs.Keys.Where(t => !placed.Contains(t) && PatientThoughtManager.Instance.GetPatientThoughtsCount(t) > 0).ToList())
+                {
+                    placed.Add(thought);
+                    LevelUpTo(player, needs[thought].level);
+                    Assert.True(needs[thought].buy());
+                    Room room = GameController.Instance.CurrentRoom;
+                    UIController.Instance.MovementBar.ConfirmClicked();
+                    if (room == null) continue;
+                    GameController.Instance.DetailsTapped(room); // built at once for diamonds, then opened by a tap
+                    UIController.Instance.RoomUIController.ToggleVisibility(true);
+                    UIController.Instance.RoomUIController.InstantButtonClicked();
+                    GameController.Instance.RevertToIdle();
+                    GameController.Instance.DetailsTapped(room);
+                    GameController.Instance.RevertToIdle();
+                    Assert.True(room.IsRoomOpen);
+                }
+                sated.UnionWith(needs.Values.Select(n => n.need).Where(n => PersonManager.PatientsInHospital.Any(p => p.IsNeedSatedSuccessfully(n))));
+                return placed.Count == needs.Count && sated.Count == needs.Count;
+            }, 1200, 0.5f), "patients did not miss and then use a vending machine, a toilet and a cafe");
+        }
+
+        [Fact]
         public void NewIllnessPopsUpAndTheLibraryListsItsStatistics()
         {
             StartWithPatients();

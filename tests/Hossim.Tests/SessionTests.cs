@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -63,6 +64,8 @@ namespace Hossim.Tests
             Assert.Equal(money, LoginController.GetLocalSavedPlayer().Money);
             int patients = LoginController.GetLocalSavedHospital().People.Patients.Count;
             Assert.True(patients > 0);
+            int satedNeeds = SatedNeeds();
+            Assert.True(satedNeeds > 0);
             EngineHost.SendApplicationFocus(true);
             Assert.False(GameStateManager.ApplicationSentToBackground);
 
@@ -72,7 +75,16 @@ namespace Hossim.Tests
             Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
             Assert.Equal(patients, PersonManager.PatientCount);
+            Assert.Equal(satedNeeds, SatedNeeds());
             Assert.False(TutorialManager.Instance.IsGuidedTutorialActive);
+        }
+
+        /// <summary>The patients' needs met well, but for the need numbered 0: the save keeps a need's
+        /// success as the sign of its number, which 0 cannot carry.</summary>
+        static int SatedNeeds()
+        {
+            return PersonManager.PatientsInHospital.Sum(p => Enum.GetValues(typeof(PatientNeedType)).Cast<PatientNeedType>()
+                .Count(n => n > 0 && p.IsNeedSatedSuccessfully(n)));
         }
 
         [Fact]
