@@ -93,13 +93,7 @@ namespace Hossim.Tests
             Player.ReceiveMoney(RoomDefinition.GetRoomPrice(type));
             Player.ReceivePremiumMoney(1000);
             Room room = PlaceNewRoom(type);
-            GameController.Instance.DetailsTapped(room);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
-            UIController.Instance.RoomUIController.InstantButtonClicked();
-            GameController.Instance.RevertToIdle();
-            GameController.Instance.DetailsTapped(room);
-            GameController.Instance.RevertToIdle();
-            Assert.True(room.IsRoomOpen);
+            Play.FinishAndOpen(room);
             return room;
         }
 

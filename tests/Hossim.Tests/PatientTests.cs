@@ -341,13 +341,7 @@ namespace Hossim.Tests
                     Room room = GameController.Instance.CurrentRoom;
                     UIController.Instance.MovementBar.ConfirmClicked();
                     if (room == null) continue;
-                    GameController.Instance.DetailsTapped(room); // built at once for diamonds, then opened by a tap
-                    UIController.Instance.RoomUIController.ToggleVisibility(true);
-                    UIController.Instance.RoomUIController.InstantButtonClicked();
-                    GameController.Instance.RevertToIdle();
-                    GameController.Instance.DetailsTapped(room);
-                    GameController.Instance.RevertToIdle();
-                    Assert.True(room.IsRoomOpen);
+                    Play.FinishAndOpen(room); // built at once for diamonds, then opened by a tap
                 }
                 sated.UnionWith(needs.Values.Select(n => n.need).Where(n => PersonManager.PatientsInHospital.Any(p => p.IsNeedSatedSuccessfully(n))));
                 return placed.Count == needs.Count && sated.Count == needs.Count;

@@ -43,6 +43,18 @@ namespace Hossim.Tests
             EngineHost.RunFor(seconds, deltaTime);
         }
 
+        /// <summary>Finishes a placed room at once for diamonds and opens it by tapping it.</summary>
+        public static void FinishAndOpen(Room room)
+        {
+            GameController.Instance.DetailsTapped(room);
+            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.RoomUIController.InstantButtonClicked();
+            GameController.Instance.RevertToIdle();
+            GameController.Instance.DetailsTapped(room);
+            GameController.Instance.RevertToIdle();
+            Assert.True(room.IsRoomOpen);
+        }
+
         /// <summary>Lets hours of play pass in minute-long frames, the fixed step as long.</summary>
         public static void Hours(float seconds)
         {

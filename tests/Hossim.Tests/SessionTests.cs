@@ -201,6 +201,7 @@ namespace Hossim.Tests
             Assert.Equal(HossimSettings.StartingMoney, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
             Assert.True(TutorialManager.Instance.IsGuidedTutorialActive);
+            Assert.Equal(0, AchievementsManager.Instance.GetProgress(AchievementType.OpenBox)); // the opened boxes were the old hospital's
             Assert.False(AudioManager.SoundFxMuted);
             Assert.False(AudioManager.MusicMuted);
         }
