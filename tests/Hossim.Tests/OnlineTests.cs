@@ -379,7 +379,7 @@ namespace Hossim.Tests
         }
 
         [Fact]
-        public void TheServersSaleTimedOffersAndMessagesReachTheGame()
+        public void TheServersSaleTimedOffersMessagesAndGroupSettingsReachTheGame()
         {
             var server = new HossimGameServer.GameServer();
             long end = DateTimeOffset.UtcNow.AddHours(5).ToUnixTimeSeconds();
@@ -390,6 +390,7 @@ namespace Hossim.Tests
                 ["content_data"] = "{\"props\":[\"" + PropType.LobbyDesk + "\"],\"prop_variations\":[1],\"outer_walls\":[],\"inner_walls\":[],\"floors\":[]}",
             });
             server.Messages.Add(new JObject { ["id"] = 1, ["title"] = "Welcome", ["body"] = "Hello doctor" });
+            server.GroupSettings = JObject.Parse("{\"group_id\":\"B\",\"reward_video_settings\":{\"rv_diamond_reward\":3}}");
             server.Start(0);
             try
             {
@@ -399,6 +400,7 @@ namespace Hossim.Tests
                 Assert.Equal(PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondMedium).DiamondValue, PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondMedium));
                 Assert.True(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 1));
                 Assert.False(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 2));
+                Assert.True(Play.Until(() => RewardVideoDefinition.RVDiamondRewardVideo == 3, 10)); // the group's video reward
 
                 UIController.Instance.MainUIController.InboxButtonClicked();
                 UIController.Instance.InboxUIController.ShowMessagesPanel();
