@@ -91,6 +91,15 @@ public class CityPatientGroupManager
     }
 
     /// <summary>
+    /// Forgets the waiting groups and the wait for the next one, so that the next hospital starts without them.
+    /// </summary>
+    public void Clear()
+    {
+        PatientGroups.Clear();
+        newGroupTimer = null;
+    }
+
+    /// <summary>
     /// A group with illnesses the hospital can fully treat, or null if it can treat none yet.
     /// </summary>
     private CityPatientGroup CreateRandomPatientGroup()

@@ -268,6 +268,7 @@ public class Hospital : MonoBehaviour
         PatientBlockerManager.Instance.ClearBlockers();
         HospitalAlertManager.Instance.ClearAlerts();
         PatientGenerator.Instance.ClearGenerator();
+        CityPatientGroupManager.Instance.Clear();
 
         // gifts, research, stores and quests start anew in InitHospital
         Warehouse.PlayerWarehouse.ClearWarehouse();

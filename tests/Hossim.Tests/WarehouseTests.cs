@@ -154,7 +154,7 @@ namespace Hossim.Tests
             Shop.OnUnlockSlotButtonClick();
             player.Pay(player.Money, Currency.Regular);
             Order(WarehouseItemType.Booster_HerbalTea);
-            Assert.Single(production.ProductionSlots.Where(s => s.IsAvailable));
+            Assert.Single(production.ProductionSlots, s => s.IsAvailable);
         }
 
         [Fact]
