@@ -25,12 +25,11 @@ namespace Player
             string data = Path.Combine(Directory.GetCurrentDirectory(), "player-data");
             double seconds = 0;
             bool skipTutorial = false;
-            for (int i = 0; i < args.Length; i += 2)
+            for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--skip-tutorial")
                 {
                     skipTutorial = true;
-                    i--;
                     continue;
                 }
                 if (i + 1 == args.Length)
@@ -45,6 +44,7 @@ namespace Player
                     case "--seconds": seconds = double.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
+                i++; // past the option's value
             }
 
             bool stop = false;

@@ -283,13 +283,8 @@ namespace Player
             var tutorialTabs = (EnhancedListController)typeof(InboxTutorialPanel).GetField("TutorialsListController", fieldFlags).GetValue(inboxTutorials);
             cellPrefab.SetValue(tutorialTabs, CardPrefab(tutorialTabs, typeof(InboxTutorialTabButton)));
             BeautyLevelDialog beautyDialog = singletons.BeautyLevelDialogPrefab;
-            DoozyUI.UIElement beautyElement = beautyDialog.gameObject.AddComponent<DoozyUI.UIElement>();
-            beautyElement.elementName = "beauty_level_dialog";
-            beautyElement.onShow.AddListener(beautyDialog.OnShow);
-            beautyElement.onHide.AddListener(beautyDialog.OnHide);
-            DoozyUI.UIElement inboxElement = ui.InboxUIController.gameObject.AddComponent<DoozyUI.UIElement>();
-            inboxElement.onShow.AddListener(ui.InboxUIController.OnShow);
-            inboxElement.onHide.AddListener(ui.InboxUIController.OnHide);
+            ShownPanel(beautyDialog, beautyDialog.OnShow, beautyDialog.OnHide).elementName = "beauty_level_dialog";
+            ShownPanel(ui.InboxUIController, ui.InboxUIController.OnShow, ui.InboxUIController.OnHide);
             NamedPanels(ui.LevelUpUIController, ui.LevelUpUIController.OnShow, ui.LevelUpUIController.OnHide);
             NamedPanels(ui.ReputationLevelUpUIController, ui.ReputationLevelUpUIController.OnShow, ui.ReputationLevelUpUIController.OnHide);
             NamedPanels(ui.DailyStreakUIPanel, ui.DailyStreakUIPanel.OnShow, ui.DailyStreakUIPanel.OnHide);
@@ -303,6 +298,15 @@ namespace Player
             {
                 panel.DisplayItems.Add(Child(panel, "RewardSlot" + i, typeof(RewardsListItem)).GetComponent<RewardsListItem>());
             }
+        }
+
+        /// <summary>The UIElement that shows and hides the panel, its show and hide wired to the panel.</summary>
+        static DoozyUI.UIElement ShownPanel(Component panel, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide)
+        {
+            DoozyUI.UIElement element = panel.gameObject.AddComponent<DoozyUI.UIElement>();
+            element.onShow.AddListener(onShow);
+            element.onHide.AddListener(onHide);
+            return element;
         }
 
         /// <summary>One UIElement under the popup for each name in its static doozy element list; the first one

@@ -70,8 +70,7 @@ namespace UnityEngine
         /// the one asset at the path.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
-            string root = EngineHost.ResourcesPath;
-            string folder = string.IsNullOrEmpty(root) || path == null ? null : Path.Combine(root, path.Replace('/', Path.DirectorySeparatorChar));
+            string folder = LocalPath(path);
             if (folder != null && Directory.Exists(folder))
             {
                 List<Object> assets = new List<Object>();
@@ -113,11 +112,18 @@ namespace UnityEngine
             return i >= 0 ? path.Substring(i + 1) : path;
         }
 
-        static string FindTextFile(string path)
+        /// <summary>Where the path lies in EngineHost.ResourcesPath; null without that folder.</summary>
+        static string LocalPath(string path)
         {
             string root = EngineHost.ResourcesPath;
-            if (string.IsNullOrEmpty(root) || !Directory.Exists(root)) return null;
-            string bare = Path.Combine(root, path.Replace('/', Path.DirectorySeparatorChar));
+            if (string.IsNullOrEmpty(root) || path == null || !Directory.Exists(root)) return null;
+            return Path.Combine(root, path.Replace('/', Path.DirectorySeparatorChar));
+        }
+
+        static string FindTextFile(string path)
+        {
+            string bare = LocalPath(path);
+            if (bare == null) return null;
             foreach (string ext in TextExtensions)
                 if (File.Exists(bare + ext)) return bare + ext;
             if (File.Exists(bare)) return bare;
