@@ -1,6 +1,6 @@
 /// <summary>
 /// Defines and tracks a quest goal tied to an achievement. The definition stores only the
-/// achievement type, with a placeholder target of 1 counted as a total, not a delta. The goal replaces its target
+/// achievement type, with a default amount of 1 that is not a delta. The goal replaces its target
 /// with the achievement manager's current target when it is built. It reads progress from the
 /// manager and builds its title from the localized achievement name formatted with that target. On
 /// completion it asks the manager to check the unlock.

@@ -83,11 +83,6 @@ public abstract class PersonModelController : MonoBehaviour, IPersonModelControl
 
     public void Destroy()
     {
-        // a model already destroyed with its scene has nothing left to tear down
-        if (this == null)
-        {
-            return;
-        }
         UnscaleObject();
         DestroyModel();
         DestroyBaseObject();
