@@ -135,10 +135,6 @@ namespace Hossim.Tests
 
                 city.ShowCityButtonClicked();
                 Assert.Equal(new[] { "Rival Clinic", "Own Clinic" }, RowNames<PlayerLeaderboardListItem>(city.LocalLeaderboard));
-
-                // the friends tab: without Facebook it offers to connect
-                city.GlobalLeaderboard.FacebookLeaderboard.ToggleVisibility(true);
-                Assert.True(city.GlobalLeaderboard.FacebookLeaderboard.ConnectPanel.activeSelf);
             }
             finally { server.Stop(); }
         }

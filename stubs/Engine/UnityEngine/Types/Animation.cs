@@ -1,6 +1,7 @@
 // Stands in for the Unity engine's Animator, Animation, AnimationClip and AnimationState (written
 // from the game's calls, not Unity's source). They hold parameters and which state was asked for;
-// no pose is computed.
+// no pose is computed. No art ships: Animation answers a blank clip for any name it is asked for,
+// as Resources answers blank art.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,15 +58,16 @@ namespace UnityEngine
         public bool enabled { get; set; }
     }
 
-    // A legacy Animation holds named clips; playing one marks it as playing until Stop.
+    // A legacy Animation holds named clips; playing one marks it as playing until Stop, but for a
+    // blank clip (length 0), which has nothing to play and is done at once.
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         AnimationState m_Playing;
 
-        public bool isPlaying { get { return m_Playing != null; } }
+        public bool isPlaying { get { return m_Playing != null && m_Playing.length > 0f; } }
 
-        public bool IsPlaying(string name) { return m_Playing != null && m_Playing.name == name; }
+        public bool IsPlaying(string name) { return isPlaying && m_Playing.name == name; }
 
         public AnimationState this[string name] { get { return Find(name); } }
 
@@ -84,8 +86,8 @@ namespace UnityEngine
 
         public AnimationClip GetClip(string name)
         {
-            AnimationState s = Find(name);
-            return s != null ? s.clip : null;
+            if (Find(name) == null) AddClip(new AnimationClip { name = name }, name);
+            return Find(name).clip;
         }
 
         public bool Play(string animation, PlayMode mode)
@@ -104,7 +106,7 @@ namespace UnityEngine
         {
             AnimationState s = Find(animation);
             if (s == null) return null;
-            if (queue == QueueMode.PlayNow || m_Playing == null) Play(animation);
+            if (queue == QueueMode.PlayNow || !isPlaying) Play(animation);
             return s;
         }
 
