@@ -8,8 +8,9 @@
 //   --server URL   the game server, e.g. http://127.0.0.1:8787 (sets HOSSIM_SERVER_URL, which the
 //                  game's ServerSettings reads); default: this machine's loopback
 //   --seconds N    stop after N seconds of play (default: run until Ctrl+C)
-//   --skip-tutorial  answer yes to the skip dialog of a new game's first tutorial, as a player would:
-//                  the player has no input, and no patients come while the guided tutorial waits for it
+//   --skip-tutorial  skip a new game's first tutorials, in place of playing them through, which the
+//                  Player has no input for (no patients come while the guided tutorial waits; the
+//                  game's own skip button never shows)
 using System;
 using System.Diagnostics;
 using System.IO;
