@@ -234,8 +234,7 @@ public class LoginController
 			}
 			else 
 			{
-				// without a server, time away is measured on the device's clock (as TimeManager.Init(0) does)
-				timeSpentAway = GetLocalTimeSpentAway (TimeManager.DateTimeToUnixTimeStamp (DateTime.UtcNow));
+				timeSpentAway = GetLocalTimeSpentAway (0);
 				serverUtc = 0;
 			}
         }

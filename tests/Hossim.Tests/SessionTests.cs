@@ -69,9 +69,14 @@ namespace Hossim.Tests
             EngineHost.SendApplicationFocus(true);
             Assert.False(GameStateManager.ApplicationSentToBackground);
 
+            // without a server no time away is simulated at the next start, however long ago the save
+            long hourAgo = TimeManager.DateTimeToUnixTimeStamp(DateTime.UtcNow) - 3600;
+            PlayerPrefsManager.SetLocalLogoutTimestamp(hourAgo.ToString());
+            PlayerPrefsManager.Commit();
             Play.Start(folder);
 
             Assert.True(GameStateManager.LocalPlay);
+            Assert.Equal(0, HospitalTimeSimulator.GetSecondsToSimulate());
             Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
             Assert.Equal(patients, PersonManager.PatientCount);
@@ -108,24 +113,31 @@ namespace Hossim.Tests
         [Fact]
         public void AStartAfterAnHourAwayCatchesUpAndShowsTheWelcomeBackSummary()
         {
-            string folder = Play.Start();
-            SkipTutorial();
-            Play.Seconds(40, 0.5f);
-            EngineHost.SendApplicationFocus(false);
+            // the time away is measured against the server's clock
+            var server = new HossimGameServer.GameServer();
+            server.Start(0);
+            try
+            {
+                string folder = Play.Start(null, server.Url);
+                SkipTutorial();
+                Play.Seconds(40, 0.5f);
+                EngineHost.SendApplicationFocus(false);
+                // the game was closed an hour ago, by the game's clock
+                DateTime hourLater = TimeManager.Now.AddHours(1);
+                Play.Seconds(1);
 
-            // the game was closed an hour ago
-            long hourAgo = TimeManager.DateTimeToUnixTimeStamp(DateTime.UtcNow) - 3600;
-            PlayerPrefsManager.SetLocalLogoutTimestamp(hourAgo.ToString());
-            PlayerPrefsManager.Commit();
+                server.UtcNow = () => hourLater;
+                Play.Start(folder, server.Url);
 
-            Play.Start(folder);
-
-            Assert.InRange(HospitalTimeSimulator.GetSecondsToSimulate(), 3600f, 3700f);
-            WelcomeUIController welcome = UIController.Instance.WelcomeUIController;
-            Assert.True(welcome.WelcomePanelElement.isVisible);
-            Assert.Equal(string.Format(LocalizationManager.GetText("UI_WELCOMEBACK_YOUHAVEBEENAWAY_TEXT"),
-                StringUtil.GetTimeString(HospitalTimeSimulator.GetSecondsToSimulate(), true)), welcome.AwayText.text);
-            Assert.True(int.Parse(welcome.PatientStatVisitsNumber.text) > 0);
+                Assert.False(GameStateManager.LocalPlay);
+                Assert.InRange(HospitalTimeSimulator.GetSecondsToSimulate(), 3600f, 3700f);
+                WelcomeUIController welcome = UIController.Instance.WelcomeUIController;
+                Assert.True(welcome.WelcomePanelElement.isVisible);
+                Assert.Equal(string.Format(LocalizationManager.GetText("UI_WELCOMEBACK_YOUHAVEBEENAWAY_TEXT"),
+                    StringUtil.GetTimeString(HospitalTimeSimulator.GetSecondsToSimulate(), true)), welcome.AwayText.text);
+                Assert.True(int.Parse(welcome.PatientStatVisitsNumber.text) > 0);
+            }
+            finally { server.Stop(); }
         }
 
         [Fact]
