@@ -34,10 +34,9 @@ namespace Hossim.Tests
                 Assert.True(Play.Until(() => (long?)Ask(server, "Login")["data"]["player"]["money"] >= money, 10),
                     "the autosave did not reach the server");
 
-                string folder = Play.NewDataFolder();
-                File.WriteAllText(Path.Combine(folder, "PlayerPrefs.json"),
-                    new JObject { ["DeviceId"] = new JObject { ["Type"] = "string", ["Value"] = deviceId } }.ToString());
-                Play.Start(folder, server.Url);
+                // a new device (a new data folder), signed into the same Google account
+                Play.Start(null, server.Url);
+                Assert.NotEqual(deviceId, ServerSettings.GetDeviceId());
                 Assert.False(GameStateManager.LocalPlay);
                 Assert.Equal(1, server.PlayerCount);
                 Assert.True(PlayerProfile.CurrentPlayer.Money >= money);
@@ -191,11 +190,13 @@ namespace Hossim.Tests
             server.Start(0);
             try
             {
+                EngineHost.LocalUserId = "neighbour"; // the neighbour's own Google account
                 Play.Start(null, server.Url);
                 PlayerProfile.CurrentPlayer.Name = "Neighbour Clinic";
                 GameLoopController.Instance.AutoSaveGame();
                 Assert.True(Play.Until(() => (string)Ask(server, "Login")["data"]["player"]["player_name"] == "Neighbour Clinic", 10));
 
+                EngineHost.LocalUserId = "local-user";
                 Play.Start(null, server.Url);
                 Assert.Equal(2, server.PlayerCount);
                 string ownName = PlayerProfile.CurrentPlayer.Name;
@@ -216,7 +217,7 @@ namespace Hossim.Tests
                 Assert.Equal(ownName, PlayerProfile.CurrentPlayer.Name);
                 Assert.True(PlayerProfile.CurrentPlayer.Money >= ownMoney);
             }
-            finally { server.Stop(); }
+            finally { server.Stop(); EngineHost.LocalUserId = "local-user"; }
         }
 
         static string InfoMessage()

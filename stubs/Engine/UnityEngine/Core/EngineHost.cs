@@ -51,6 +51,10 @@ namespace UnityEngine
         public static string AppVersion { get; set; } = "1.0";
         public static string AppIdentifier { get; set; } = "com.example.hossim";
 
+        /// <summary>The account the device's user signs in with (Social.localUser.id, the Google Play
+        /// Games account); the same on every data folder unless set.</summary>
+        public static string LocalUserId { get; set; } = "local-user";
+
         /// <summary>True once Application.Quit or EngineHost.Quit ran; the Player stops its loop.</summary>
         public static bool QuitRequested { get; private set; }
 

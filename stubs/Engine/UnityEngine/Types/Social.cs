@@ -1,6 +1,7 @@
 // Stands in for the Unity engine's UnityEngine.Social and UnityEngine.SocialPlatforms (written from
-// the game's calls, not Unity's source). A plain local sign-in: the local user is signed in at once
-// and has no friends; achievement reports and the achievements screen are logged.
+// the game's calls, not Unity's source). A plain local sign-in: the local user (the account of
+// EngineHost.LocalUserId) is signed in at once and has no friends; achievement reports and the
+// achievements screen are logged.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -31,7 +32,7 @@ namespace UnityEngine.SocialPlatforms
         /// <summary>Signs the local user out (the Play Games stand-in's SignOut).</summary>
         internal static void SignOut() { m_Authenticated = false; }
 
-        public string id { get { return "local-user"; } }
+        public string id { get { return EngineHost.LocalUserId; } }
         public bool authenticated { get { return m_Authenticated; } }
         public IUserProfile[] friends { get { return new IUserProfile[0]; } }
 
