@@ -63,7 +63,7 @@ namespace Hossim.Tests
 
         /// <summary>Buys a room of the type where the game puts it and confirms the placement, as
         /// the shop card and the movement bar do; returns the new construction site.</summary>
-        static Room PlaceNewRoom(RoomType type)
+        internal static Room PlaceNewRoom(RoomType type)
         {
             AllowAnother(type);
             Assert.True(GameController.Instance.BuyNewRoom(type));

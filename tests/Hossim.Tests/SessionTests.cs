@@ -84,6 +84,35 @@ namespace Hossim.Tests
             Assert.False(TutorialManager.Instance.IsGuidedTutorialActive);
         }
 
+        [Fact]
+        public void FocusLossSchedulesTheTimersNotificationsAndTheReturnCancelsThem()
+        {
+            Play.Start();
+            SkipTutorial();
+            PlayerProfile.CurrentPlayer.ReceiveMoney(10000);
+            Room room = HospitalTests.PlaceNewRoom(RoomType.HandymanCloset);
+            WarehouseShopUIController shop = UIController.Instance.WarehouseShopController;
+            shop.ToggleVisibility(true);
+            shop.ShowProduction();
+            Play.Seconds(0.2f);
+            WarehouseTests.Order(WarehouseItemType.Booster_HerbalTea);
+            shop.ToggleVisibility(false);
+            Play.Seconds(10);
+
+            EngineHost.SendApplicationFocus(false);
+            var pending = Assets.SimpleAndroidNotifications.NotificationManager.Pending;
+            Func<string, double> delay = key => pending.Single(n => n.Message == LocalizationManager.GetText(key)).Delay.TotalSeconds;
+            Assert.All(pending, n => Assert.Equal(LocalizationManager.GetText(LocalizationKeys.NotificationsDreamhospitalHeadline), n.Title));
+            float building = RoomManager.GetRoomConstructionTime(RoomType.HandymanCloset) - 10;
+            Assert.InRange(delay(LocalizationKeys.NotificationsBuildingfinishedText), building - 1, building + 1);
+            float supplies = WarehouseItemDefinition.GetItemProductionTime(WarehouseItemType.Booster_HerbalTea) - 10;
+            Assert.InRange(delay(LocalizationKeys.NotificationsSuppliesarrivedText), supplies - 1, supplies + 1);
+            Assert.Equal(6 * 3600, delay(LocalizationKeys.NotificationsPatientsneedyouText));
+
+            EngineHost.SendApplicationFocus(true);
+            Assert.Empty(pending);
+        }
+
         /// <summary>The patients' needs met well, but for the need numbered 0: the save keeps a need's
         /// success as the sign of its number, which 0 cannot carry.</summary>
         static int SatedNeeds()

@@ -24,7 +24,7 @@ namespace Hossim.Tests
             Shop.ProductionSlotsList.GetComponentsInChildren<WarehouseProductionSlotUIItem>();
 
         /// <summary>Taps an item in the medical store's production list.</summary>
-        private static void Order(WarehouseItemType item)
+        internal static void Order(WarehouseItemType item)
         {
             Shop.ProducableItemsParent.GetComponentsInChildren<WarehouseUIItemProducableItem>().Single(i => i.ItemType == item).OnClick();
         }
