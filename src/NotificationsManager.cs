@@ -34,10 +34,8 @@ public class NotificationsManager
 
     public void FocusIsLost()
     {
-        if (scheduledIds.Count > 0)
-        {
-            return;
-        }
+        // what an earlier focus loss scheduled is replaced by the timers as they are now
+        FocusIsGained();
 
         foreach (Room room in RoomManager.ConstructionSites)
         {
