@@ -37,6 +37,7 @@ namespace Player
 
         static void BuildGame()
         {
+            GridBlockPrefab();
             GameObject camera = Root("Main Camera", typeof(Camera), typeof(CameraManager));
             camera.tag = "MainCamera";
             camera.GetComponent<Camera>().orthographic = true;
@@ -80,6 +81,10 @@ namespace Player
             RewardVideoParts(ui);
             OnlineLists(ui);
             ProgressPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            RoomPanelButtons(ui);
+            LanguageButtons(UnityEngine.Object.FindObjectOfType<UISingletonManager>().SettingsUIPrefab);
+            ListsAndTabs(ui);
+            SpeedUpVideoButtons(ui);
             Root("ProtocolController", typeof(ProtocolController)).GetComponent<ProtocolController>().Dialog.SetActive(false);
         }
 
@@ -95,6 +100,83 @@ namespace Player
             rewardType.SetValue(Child(offers, typeof(DiamondRewardVideoActionButton)), RewardVideoType.DiamondReward);
             rewardType.SetValue(ui.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem, RewardVideoType.BlueprintReward);
             rewardType.SetValue(Child(ui.RoomUIController.ConstructionButtonsPanel, typeof(RoomConstructionVideoActionButton)), RewardVideoType.RoomConstructionTime);
+        }
+
+        /// <summary>Prefab data of a grid block: its collider on the Grid layer, where the finger finds the cell
+        /// under it, a box (a unit high) whose top is the floor.</summary>
+        static void GridBlockPrefab()
+        {
+            GridBlockObject block = Resources.Load<GameObject>("Prefabs/Grid/Block").GetComponent<GridBlockObject>();
+            block.BlockCollider.gameObject.layer = LayerMask.NameToLayer(LayerManager.GridLayerName);
+            block.BlockCollider.transform.localPosition = new Vector3(0, -0.5f, 0);
+        }
+
+        /// <summary>Scene data of the room panel: its Upgrade button opens the upgrade panel (whose own Upgrade
+        /// button upgrades the room), its staff button opens the room's staff panel.</summary>
+        static void RoomPanelButtons(UIController ui)
+        {
+            RoomUpgradeUIController upgrade = ui.RoomUpgradeUIController;
+            ui.RoomUIController.UpgradeButton.onClick.AddListener(() => upgrade.ToggleVisibility(true));
+            upgrade.UpgradeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(upgrade.UpgradeButtonClicked);
+            ui.RoomUIController.StaffButtonPanel.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ui.RoomStaffUIController.Refresh(0));
+        }
+
+        /// <summary>Scene data of the settings screen: a language button for each language, with its label.</summary>
+        static void LanguageButtons(SettingsUIController settings)
+        {
+            foreach (LanguageType language in Enum.GetValues(typeof(LanguageType)))
+            {
+                GameObject button = Child(settings, language.ToString(), typeof(UnityEngine.UI.Button));
+                button.AddComponent<LanguageSelectButton>().ButtonLanguage = language;
+                Child(button.transform, "Label", typeof(TMPro.TextMeshProUGUI));
+            }
+        }
+
+        /// <summary>Scene and prefab data of the blueprint offer, the advisor and the inbox: the slots of the items
+        /// the offer asks for (a price has up to three), the cards the advisor's general and patient alert lists
+        /// make their rows from, and the inbox's messages tab, which shows the messages panel and its first
+        /// message, with the title on each message's row.</summary>
+        static void ListsAndTabs(UIController ui)
+        {
+            BlueprintStoreUIPanel offer = ui.InboxUIController.GetComponentInChildren<BlueprintStoreUIPanel>(true);
+            for (int i = 0; i < 3; i++)
+            {
+                offer.RequiredItems.Add(Child(offer, "RequiredItem" + i, typeof(WarehouseUIItemWithCount)).GetComponent<WarehouseUIItemWithCount>());
+            }
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
+            cellPrefab.SetValue(typeof(AdvisorUIController).GetField("GeneralAlertsList", fieldFlags).GetValue(ui.AdvisorUIController), CardPrefab(typeof(PatientThoughtListItem)));
+            cellPrefab.SetValue(typeof(AdvisorUIController).GetField("PatientAlertsList", fieldFlags).GetValue(ui.AdvisorUIController), CardPrefab(typeof(PatientListItem)));
+            InboxMessagesPanel messages = (InboxMessagesPanel)typeof(InboxUIController).GetField("MessagesPanel", fieldFlags).GetValue(ui.InboxUIController);
+            UnityEngine.UI.Button messagesTab = Child(ui.InboxUIController, "MessagesTab", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>();
+            messagesTab.onClick.AddListener(ui.InboxUIController.ShowMessagesPanel);
+            messagesTab.onClick.AddListener(messages.OnShow);
+            // the title of a message's row (the row is a prefab asset, which outlives a reload of the scene)
+            InboxMessagesListItem messageRow = Resources.Load<GameObject>("Prefabs/Online/" + nameof(InboxMessagesListItem)).GetComponent<InboxMessagesListItem>();
+            FieldInfo titles = typeof(InboxMessagesListItem).GetField("MessageTitleTexts", fieldFlags);
+            if (((Array)titles.GetValue(messageRow)).Length == 0)
+            {
+                titles.SetValue(messageRow, new[] { Child(messageRow, "Title", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>() });
+            }
+        }
+
+        /// <summary>Scene and prefab data of the speed-up videos: a video button in each production slot of the
+        /// medical store and of the crafting labs, shown while the slot produces, and one in the upgrade panel's
+        /// progress part, each set to its video type.</summary>
+        static void SpeedUpVideoButtons(UIController ui)
+        {
+            FieldInfo rewardType = typeof(RewardVideoActionButton).GetField("RewardType", BindingFlags.Instance | BindingFlags.NonPublic);
+            // the slot's prefab outlives a reload of the scene: its button is made once
+            WarehouseProductionSlotUIItem slot = Resources.Load<GameObject>("Prefabs/UI/Warehouse/items/medical_store_production_slot").GetComponent<WarehouseProductionSlotUIItem>();
+            if (slot.GetComponentInChildren<ProductionSlotVideoActionButton>(true) == null)
+            {
+                rewardType.SetValue(Child(slot.InProductionPanel.transform, typeof(ProductionSlotVideoActionButton)), RewardVideoType.MedicalProductionTime);
+            }
+            foreach (CraftingProductionSlotUIItem craftingSlot in ui.WarehouseShopController.CraftingUIController.GetComponentsInChildren<CraftingProductionSlotUIItem>(true))
+            {
+                rewardType.SetValue(Child(craftingSlot.InProductionPanel.transform, typeof(CraftingSlotVideoActionButton)), RewardVideoType.MedicalProductionTime);
+            }
+            rewardType.SetValue(Child(ui.RoomUpgradeUIController.UpgradeProgressPanel, typeof(RoomUpgradeVideoActionButton)), RewardVideoType.RoomUpgrade);
         }
 
         /// <summary>Scene and prefab data of the online screens: the rows of the local leaderboard and of the city

@@ -73,16 +73,26 @@ namespace Hossim.Tests
             return room;
         }
 
-        /// <summary>Drags the item being moved, as the finger does, to the nearest other cell where it
-        /// may be placed.</summary>
+        /// <summary>Drags the item being moved with the finger, from where it stands to the cell.</summary>
+        static void Drag(GridItem item, GridCell cell)
+        {
+            Play.Seconds(0.1f);
+            Lean.LeanTouch.SimulateFingerDown(0, Camera.main.WorldToScreenPoint(item.Position));
+            Lean.LeanTouch.SimulateFingerMove(0, Camera.main.WorldToScreenPoint(cell.Position));
+            Play.Seconds(0.1f);
+            Lean.LeanTouch.SimulateFingerUp(0);
+        }
+
+        /// <summary>Drags the item being moved with the finger to the nearest other cell where it may be
+        /// placed.</summary>
         static void DragToAnotherPlace(GridItem item)
         {
             GridCell from = item.CenterCell;
             foreach (GridCell cell in GridManager.Instance.GetCellsInRange(from, 12).OrderBy(c => c.GridDistance(from)))
             {
                 if (cell == from) continue;
-                GameController.Instance.MoveGridItemToCell(item, cell, false);
-                if (GameController.Instance.CanPlaceCurrentItem()) return;
+                Drag(item, cell);
+                if (item.CenterCell == cell && GameController.Instance.CanPlaceCurrentItem()) return;
             }
             Assert.Fail("no other place for " + item.GetDebugDesc());
         }
@@ -185,10 +195,12 @@ namespace Hossim.Tests
 
             Assert.Equal(plants + 1, PropManager.GetPlacedPropsCount(PropType.Plant));
             Assert.Equal(money - price, Player.Money);
-            // placing goes on with another plant, which costs nothing until placed and cannot stand
-            // where the first one does
+            // placing goes on with another plant, which costs nothing until placed and, dragged with
+            // the finger onto the first one, cannot stand there
             Assert.Equal(GameState.PropPlacement, GameStateManager.Instance.CurrentGameState);
-            GameController.Instance.MoveGridItemToCell(GameController.Instance.CurrentProp, plant.CenterCell, false);
+            Prop next = GameController.Instance.CurrentProp;
+            Drag(next, plant.CenterCell);
+            Assert.Equal(plant.CenterCell, next.CenterCell);
             UIController.Instance.MovementBar.ConfirmClicked();
             Assert.Equal(GameState.PropPlacement, GameStateManager.Instance.CurrentGameState);
             Assert.Equal(plants + 1, PropManager.GetPlacedPropsCount(PropType.Plant));
@@ -309,19 +321,32 @@ namespace Hossim.Tests
             Room room = BuildOpenRoom(RoomType.GP);
             GameController.Instance.DetailsTapped(room);
             Assert.Equal(room, GameController.Instance.CurrentRoom);
+            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            RoomUpgradeUIController panel = UIController.Instance.RoomUpgradeUIController;
+            UIController.Instance.RoomUIController.UpgradeButton.onClick.Invoke();
+            Play.Seconds(0.1f);
+            Assert.Equal(LocalizationManager.GetText("ROOM_UPGRADE_UPGRADETOLEVEL_TEXT"), panel.RoomNameText.text);
 
             ReachLevel(room.GetNextUpgradeLevel().GetRequiredLevel(room.RoomType));
             int cost = room.GetUpgradeCost();
             int blueprints = room.GetUpgradeBlueprintCost();
             Player.Money = cost;
-            UIController.Instance.RoomUpgradeUIController.UpgradeButtonClicked();
+            panel.UpgradeButton.GetComponent<Button>().onClick.Invoke();
             Assert.False(room.IsBeingUpgraded);
 
             Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Misc_Blueprint, blueprints);
-            UIController.Instance.RoomUpgradeUIController.UpgradeButtonClicked();
+            panel.UpgradeButton.GetComponent<Button>().onClick.Invoke();
             Assert.True(room.IsBeingUpgraded);
             Assert.Equal(0, Player.Money);
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint));
+
+            // a rewarded video shortens the upgrade
+            Play.Seconds(0.1f);
+            float remaining = room.UpgradeTimer.TimeRemaining;
+            RoomUpgradeVideoActionButton video = panel.GetComponentInChildren<RoomUpgradeVideoActionButton>();
+            video.GetComponentInChildren<Button>().onClick.Invoke();
+            Assert.True(video.GetSpeedUpSeconds() > 0);
+            Assert.InRange(room.UpgradeTimer.TimeRemaining, 0, remaining - video.GetSpeedUpSeconds() + 1);
 
             Play.Seconds(RoomManager.GetRoomUpgradeTime(0) + 10, 5f);
             Assert.False(room.IsBeingUpgraded);

@@ -403,9 +403,11 @@ namespace Hossim.Tests
                 Assert.True(Play.Until(() => RewardVideoDefinition.RVDiamondRewardVideo == 3, 10)); // the group's video reward
 
                 UIController.Instance.MainUIController.InboxButtonClicked();
-                UIController.Instance.InboxUIController.ShowMessagesPanel();
+                UIController.Instance.InboxUIController.transform.Find("MessagesTab").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                Play.Seconds(0.1f);
                 InboxMessagesPanel messages = UIController.Instance.InboxUIController.GetComponentInChildren<InboxMessagesPanel>();
-                messages.OnShow();
+                InboxMessagesListItem row = Assert.Single(messages.GetComponentsInChildren<InboxMessagesListItem>());
+                Assert.Contains(row.GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text == "Welcome");
                 Assert.Contains(messages.GetComponentsInChildren<TMPro.TextMeshProUGUI>(true), t => t.text == "Hello doctor");
             }
             finally { server.Stop(); }

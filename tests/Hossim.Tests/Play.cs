@@ -29,6 +29,8 @@ namespace Hossim.Tests
         {
             dataFolder = dataFolder ?? NewDataFolder();
             EngineHost.Reset();
+            // the game's ResourcesManager keeps the prefabs it loaded for the life of the process: each start is a new one
+            typeof(ResourcesManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             UnityEngine.Random.InitState(1); // the same patients in every run
             EngineHost.PersistentDataPath = dataFolder;
             Environment.SetEnvironmentVariable(ServerSettings.ServerUrlEnvironmentVariable, server);

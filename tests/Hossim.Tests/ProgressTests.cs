@@ -203,6 +203,23 @@ namespace Hossim.Tests
             row.OnButtonClick();
 
             Assert.Equal("@HOSPITAL_ALERTS_RENAMEHOSPITAL_ADVISOR@", GenericAdvisorDialog.Instance.DialogText.text);
+
+            // the general alerts: a row for each kind of thought the patients have; the patient alerts: a row for
+            // each patient waiting on the player
+            advisor.ToggleVisibility(false);
+            GenericAdvisorDialog.Instance.CloseButtonClicked();
+            Func<TextMeshProUGUI, int> count = text => int.TryParse(text.text, out int n) ? n : 0;
+            Assert.True(Play.Until(() => count(advisor.GeneralAlertsCountText) > 0 && count(advisor.PatientAlertsCountText) > 0, 900, 0.5f),
+                "no alerts: " + advisor.GeneralAlertsCountText.text + " / " + advisor.PatientAlertsCountText.text);
+            advisor.ToggleVisibility(true);
+            advisor.ShowGeneralAlerts();
+            PatientThoughtListItem[] thoughts = advisor.GetComponentsInChildren<PatientThoughtListItem>();
+            Assert.Equal(count(advisor.GeneralAlertsCountText), thoughts.Length);
+            Assert.All(thoughts, t => Assert.NotEmpty(t.TitleText.text));
+            advisor.ShowPatientAlerts();
+            PatientListItem[] patients = advisor.GetComponentsInChildren<PatientListItem>();
+            Assert.Equal(count(advisor.PatientAlertsCountText), patients.Length);
+            Assert.All(patients, p => Assert.Contains(PersonManager.PatientsInHospital, h => h.GetName() == p.Name.text));
         }
 
         [Fact]

@@ -135,11 +135,12 @@ namespace Hossim.Tests
             SkipTutorial();
             long money = PlayerProfile.CurrentPlayer.Money;
 
-            // a language button of the settings screen
-            GameObject german = new GameObject("German", typeof(Button), typeof(LanguageSelectButton));
-            german.GetComponent<LanguageSelectButton>().ButtonLanguage = LanguageType.German;
-            new GameObject("Label", typeof(TMPro.TextMeshProUGUI)).transform.SetParent(german.transform, false);
+            // the settings screen's language buttons, one a language
+            SettingsUIController.Instance.ToggleVisibility(true);
             Play.Seconds(0.1f);
+            LanguageSelectButton[] languages = SettingsUIController.Instance.GetComponentsInChildren<LanguageSelectButton>();
+            Assert.Equal(Enum.GetValues(typeof(LanguageType)).Length, languages.Length);
+            LanguageSelectButton german = languages.Single(b => b.ButtonLanguage == LanguageType.German);
             Assert.Equal("Deutsch", german.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
             german.GetComponent<Button>().onClick.Invoke();
 

@@ -37,7 +37,9 @@ namespace Hossim.Tests
         private static void OpenRoomStaff(Room room)
         {
             GameController.Instance.DetailsTapped(room);
-            RoomStaffPanel.Refresh(0);
+            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.RoomUIController.StaffButtonPanel.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.Equal(string.Format(LocalizationManager.GetText("ROOM_STAFF_SELECTION_HEADLINE"), room.GetName()), RoomStaffPanel.HeadlineRoomText.text);
             RoomStaffPanel.ChangeTabUnassignedStaffList();
             Play.Seconds(0.2f);
         }

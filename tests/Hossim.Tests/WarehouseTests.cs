@@ -23,6 +23,16 @@ namespace Hossim.Tests
         private static WarehouseProductionSlotUIItem[] ProductionSlotItems() =>
             Shop.ProductionSlotsList.GetComponentsInChildren<WarehouseProductionSlotUIItem>();
 
+        /// <summary>Taps the video button of a producing slot: the slot's item is ready that much sooner.</summary>
+        private static void SpeedUpByAVideo<T>(T button, WarehouseProductionSlot slot, System.Func<T, int> speedUp) where T : RewardVideoActionButton
+        {
+            Play.Seconds(0.1f);
+            float remaining = slot.GetRemainingTime();
+            Assert.True(speedUp(button) > 0);
+            button.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.InRange(slot.GetRemainingTime(), 0, remaining - speedUp(button) + 1);
+        }
+
         /// <summary>Taps an item in the medical store's production list.</summary>
         private static void Order(WarehouseItemType item)
         {
@@ -116,6 +126,13 @@ namespace Hossim.Tests
             ProductionSlotItems()[0].OnInstantButtonClick();
             Assert.Equal(diamonds - price, player.PremiumMoney);
             Assert.Equal(2, Storage.GetItemStocks(WarehouseItemType.Booster_HerbalTea));
+
+            // a rewarded video shortens the next one
+            Order(WarehouseItemType.Booster_HerbalTea);
+            SpeedUpByAVideo(slot.GetComponentInChildren<ProductionSlotVideoActionButton>(), Storage.Production.ProductionSlots[0], b => b.GetSpeedUpSeconds());
+            Play.Seconds(0.1f);
+            slot.OnClaimButtonClick();
+            Assert.Equal(3, Storage.GetItemStocks(WarehouseItemType.Booster_HerbalTea));
         }
 
         [Fact]
@@ -263,6 +280,7 @@ namespace Hossim.Tests
             Assert.Equal(WarehouseItemType.Craft_BoosterTea, crafting.ActiveProduction.ProductionSlots[0].ItemType);
             Assert.Equal(0, Storage.GetItemStocks(WarehouseItemType.Booster_HerbalTea) + Storage.GetItemStocks(WarehouseItemType.Booster_Vitamins));
             var slot = crafting.GetComponentsInChildren<CraftingProductionSlotUIItem>(true)[0];
+            SpeedUpByAVideo(slot.GetComponentInChildren<CraftingSlotVideoActionButton>(), crafting.ActiveProduction.ProductionSlots[0], b => b.GetSpeedUpSeconds());
             slot.OnInstantButtonClick();
             Assert.Equal(2, Storage.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
         }
@@ -275,8 +293,10 @@ namespace Hossim.Tests
             var store = BlueprintStore.Instance;
             Assert.NotEmpty(store.ItemPrice);
             var inbox = UIController.Instance.InboxUIController;
-            inbox.ShowOffersPanel();
+            UIController.Instance.MainUIController.InboxButtonClicked(); // the inbox opens on its offers
             var offer = inbox.GetComponentInChildren<BlueprintStoreUIPanel>(true);
+            // the offer lists the medicines it asks for
+            Assert.Equal(store.ItemPrice.Keys, offer.RequiredItems.Where(i => i.gameObject.activeSelf).Select(i => i.ItemType));
 
             // without the medicines: no blueprint
             offer.OnPurchaseButtonClick();
