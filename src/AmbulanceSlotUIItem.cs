@@ -130,7 +130,7 @@ public class AmbulanceSlotUIItem : MonoBehaviour {
     /// </summary>
     protected virtual void UpdateLockedSlot() {
         UpdateAmbulanceStatusText("UI_AMBULANCE_STATUS_LOCKED_TEXT");
-        int cost = SpecialPatientGenerator.GetGenerator(PatientClass.Special).GetAmbulanceSlotUnlockCost();
+        int cost = SpecialPatientGenerator.GetGenerator(SlotType).GetAmbulanceSlotUnlockCost();
         AmbulanceLockedButtonLabel.text = StringUtil.GetPremiumCostString(cost);
         ToggleStatusPanels(true, false, false);
     }
