@@ -151,6 +151,7 @@ public class Hospital : MonoBehaviour
         QuestManager.Init();
         TreatmentManager.Init();
         IllnessManager.Init();
+        SpecialSymptomManager.Init();
         PlayerStatsManager.Init();
         SpecialPatientGenerator.InitGenerators();
     }

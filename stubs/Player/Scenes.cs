@@ -70,6 +70,8 @@ namespace Player
             DialogOptionButtons(ui.PatientDialogPanel);
             DialogOptionButtons(ui.VipPatientDialogPanel);
             PatientGroupPins(ui.CityUIController);
+            SpecialPatientPins(ui.CityUIController);
+            PatientScreens(ui);
             NamedPanels(ui.ManualCureUIController, ui.ManualCureUIController.OnShow, ui.ManualCureUIController.OnHide);
             RewardSlots(ui.ManualCureUIController.PatientInfoPanel.RewardsPanel);
             IllnessStatsList(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PatientLibraryPanelPrefab.IllnessStatsList);
@@ -323,7 +325,7 @@ namespace Player
             {
                 DoozyUI.UIElement element = Child(popup, names[i], typeof(DoozyUI.UIElement)).GetComponent<DoozyUI.UIElement>();
                 element.elementName = names[i];
-                if (i == 0)
+                if (i == 0 && onShow != null)
                 {
                     element.onShow.AddListener(onShow);
                     element.onHide.AddListener(onHide);
@@ -375,6 +377,81 @@ namespace Player
                 GameObject pin = new GameObject("PatientGroup" + i);
                 pin.transform.SetParent(pins.transform, false);
                 pin.AddComponent<MapPatientGroupItem>();
+            }
+        }
+
+        /// <summary>Scene data of the city map: a pin for each patient the ambulance and the helicopter can
+        /// fetch; each pin shows the waiting patient of its sibling index.</summary>
+        static void SpecialPatientPins(CityUIController city)
+        {
+            foreach (PatientClass vehicle in new[] { PatientClass.Special, PatientClass.Vip })
+            {
+                GameObject pins = new GameObject(vehicle + "PatientPins");
+                pins.transform.SetParent(city.CityMapPanel.transform, false);
+                for (int i = 0; i < 4; i++) // the city holds up to four waiting patients of each
+                {
+                    Child(pins.transform, vehicle + "Patient" + i, typeof(MapSpecialPatientItem)).GetComponent<MapSpecialPatientItem>().GeneratorType = vehicle;
+                }
+            }
+        }
+
+        /// <summary>Scene data of the patient screens: the slot rows of the ambulance and helicopter panels (an
+        /// instant button each), the room queue's rows in their drag group, the patient overview's named panels and
+        /// the timed boosters' screen with its slot rows, the list templates of both, the new-illness popup's named
+        /// panels, and the diagnosis panel's examination buttons.</summary>
+        static void PatientScreens(UIController ui)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            foreach (AmbulancePanelController panel in new[] { ui.AmbulanceUIController, ui.HelicopterUIController })
+            {
+                panel.ContentsPanel.onShow.AddListener(panel.OnShow);
+                panel.ContentsPanel.onHide.AddListener(panel.OnHide);
+                for (int i = 0; i < 3; i++)
+                {
+                    AmbulanceSlotUIItem row = Child(panel.AmbulanceSlotsParent.transform, "AmbulanceSlot" + i, typeof(AmbulanceSlotUIItem)).GetComponent<AmbulanceSlotUIItem>();
+                    RewardSlots((RewardsPanel)typeof(AmbulanceSlotUIItem).GetField("PatientRewardsPanel", fieldFlags).GetValue(row));
+                    row.InstantButtonPanel.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(row.InstantButtonClicked);
+                }
+            }
+            // the queue rows sit one under another in the view of the UI camera (orthographic, looking straight at
+            // the UI); a row dropped within half a row of another swaps their patients
+            Camera uiCamera = UnityEngine.Object.FindObjectOfType<CameraManager>().UICamera;
+            uiCamera.transform.rotation = Quaternion.identity;
+            uiCamera.orthographic = true;
+            RoomQueueController queue = ui.RoomUIController.QueueController;
+            queue.RoomQueuePanel.onShow.AddListener(queue.OnShow);
+            queue.RoomQueuePanel.onHide.AddListener(queue.OnHide);
+            GameObject queueRows = Child(queue, "QueueRows", typeof(DragDropGroup));
+            typeof(DragDropGroup).GetField("maxDropDistance", fieldFlags).SetValue(queueRows.GetComponent<DragDropGroup>(), 0.25f);
+            for (int i = 0; i <= HossimSettings.MaxQueuePositionForMedicalRooms; i++)
+            {
+                GameObject row = Child(queueRows.transform, "PersonQueueItem" + i, typeof(PersonQueueItem));
+                row.transform.localPosition = new Vector3(0f, -i, 0f);
+                queue.RoomQueueItems.Add(row.GetComponent<PersonQueueItem>());
+            }
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
+            PatientOverviewUIController overview = ui.PatientMassCureController.PatientOverviewUIController;
+            NamedPanels(overview, overview.OnShow, overview.OnHide);
+            cellPrefab.SetValue(typeof(PatientOverviewUIController).GetField("patientList", fieldFlags).GetValue(overview), CardPrefab(typeof(PatientDetailedListItem)));
+            GlobalInstantBoostUIPanel instant = (GlobalInstantBoostUIPanel)typeof(PatientOverviewUIController).GetField("instantBoostPanel", fieldFlags).GetValue(overview);
+            cellPrefab.SetValue(instant.boosterSelectionList.EquipmentList, CardPrefab(typeof(GlobalBoosterUIItem)));
+            GlobalEffectsUIController effects = ui.GlobalEffectsController;
+            ShownPanel(effects, effects.OnShow, effects.OnHide);
+            GlobalTimedBoostUIPanel timed = (GlobalTimedBoostUIPanel)typeof(GlobalEffectsUIController).GetField("TimedBoostPanel", fieldFlags).GetValue(effects);
+            ShownPanel(timed, timed.OnShow, timed.OnHide);
+            cellPrefab.SetValue(timed.boosterSelectionList.EquipmentList, CardPrefab(typeof(GlobalTimedBoosterUIItem)));
+            GameObject timedSlots = (GameObject)typeof(GlobalTimedBoostUIPanel).GetField("boosterSlotList", fieldFlags).GetValue(timed);
+            for (int i = 0; i < GlobalBoosterSlotComponent.MaxBoosterSlots; i++)
+            {
+                GameObject slot = Child(timedSlots.transform, "TimedBoosterSlot" + i, typeof(GlobalTimedBoosterSlotUIItem));
+                slot.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(slot.GetComponent<GlobalTimedBoosterSlotUIItem>().OnButtonClick);
+            }
+            NamedPanels(ui.PatientUnlockedPopup, null, null);
+            ManualCureDiagnosisPanel diagnosis = ui.ManualCureUIController.DiagnosisPanel;
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject button = Child(diagnosis.TreatmentButtonsParent.transform, "TreatmentButton" + i, typeof(ManualCureTreatmentButton));
+                button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(button.GetComponent<ManualCureTreatmentButton>().OnButtonClick);
             }
         }
 

@@ -82,12 +82,6 @@ namespace Hossim.Tests
             Assert.Null(patient.CurrentRoomSlot);
         }
 
-        /// <summary>An ambulance slot's list item showing the given slot.</summary>
-        class SlotItem : AmbulanceSlotUIItem
-        {
-            public void Show(AmbulanceSlot slot) { Slot = slot; }
-        }
-
         static void LevelUpTo(PlayerProfile player, int level)
         {
             while (player.Level < level)
@@ -114,32 +108,65 @@ namespace Hossim.Tests
             Assert.True(ambulance.GetAmbulanceSlot(0).IsTrackingPatient);
             Assert.True(PersonManager.SpecialPatientsInHospital[0].IsIllnessSpecial);
 
-            Assert.True(Play.Until(() => ambulance.GetSpecialPatientsCount() > 0, 120), "no special patient waits in the city");
+            Assert.True(Play.Until(() => ambulance.GetSpecialPatientsCount() >= 2, 300), "no two special patients wait in the city");
             Assert.False(ambulance.CanSendSpecialRequest());
 
-            // a second slot costs diamonds
+            // the ambulance panel shows its slots; a second one costs diamonds
+            AmbulancePanelController panel = UIController.Instance.AmbulanceUIController;
+            panel.ToggleVisibility(true);
+            Play.Seconds(0.1f);
+            AmbulanceSlotUIItem[] rows = panel.AmbulanceSlotsParent.GetComponentsInChildren<AmbulanceSlotUIItem>();
+            Assert.Equal(3, rows.Length);
+            Assert.True(rows[0].OnAssignmentPanel.activeSelf);
+            Assert.True(rows[1].LockedPanel.activeSelf);
             player.Pay(player.PremiumMoney, Currency.Premium);
-            Assert.Equal(-1, ambulance.TryUnlockNewSlot());
+            panel.UnlockNewSlotClicked();
+            Assert.Equal(1, ambulance.GetAmbulanceSlotsCount());
             player.ReceivePremiumMoney(100);
             int cost = ambulance.GetAmbulanceSlotUnlockCost();
-            Assert.Equal(cost, ambulance.TryUnlockNewSlot());
+            panel.UnlockNewSlotClicked();
             Assert.Equal(100 - cost, player.PremiumMoney);
             Assert.Equal(2, ambulance.GetAmbulanceSlotsCount());
 
-            int index = Enumerable.Range(0, 4).First(i => ambulance.GetSpecialPatient(i) != null);
-            ambulance.SendSpecialRequest(index);
+            // the map shows a pin for each waiting patient; a pin sends the free ambulance, another finds none free
+            panel.GoToMapButtonClicked();
+            Play.Seconds(0.1f);
+            MapSpecialPatientItem[] pins = CityPins(PatientClass.Special);
+            Assert.Equal(ambulance.GetSpecialPatientsCount(), pins.Length);
+            pins[0].OnSendButtonClick();
             AmbulanceSlot slot = ambulance.GetAmbulanceSlot(1);
             Assert.False(slot.IsAvailable);
+            Assert.Equal(pins[0].transform.GetSiblingIndex(), slot.PatientMapIndex);
+            int waiting = ambulance.GetSpecialPatientsCount();
+            pins[1].OnSendButtonClick();
+            Assert.Equal(waiting, ambulance.GetSpecialPatientsCount());
+            Assert.Equal(LocalizationManager.GetText("UI_CITY_SPECIAL_PATIENT_NO_AMBULANCES"), InfoMessage());
 
-            // the slot's instant button brings the patient at once for diamonds
-            SlotItem slotItem = new GameObject("slot").AddComponent<SlotItem>();
-            slotItem.Show(slot);
+            // the slot's instant button brings the patient at once for diamonds, and not without them
+            panel.ToggleVisibility(true);
+            Play.Seconds(0.1f);
+            Button instant = rows[1].InstantButtonPanel.GetComponent<Button>();
+            Assert.True(instant.gameObject.activeSelf);
+            player.Pay(player.PremiumMoney, Currency.Premium);
+            instant.onClick.Invoke();
+            Assert.False(slot.IsTrackingPatient);
             player.ReceivePremiumMoney(100);
-            long diamonds = player.PremiumMoney;
-            slotItem.InstantButtonClicked();
+            instant.onClick.Invoke();
             Assert.True(slot.IsTrackingPatient);
-            Assert.True(player.PremiumMoney < diamonds);
+            Assert.True(player.PremiumMoney < 100);
             Assert.Equal(2, PersonManager.SpecialPatientsInHospital.Count);
+        }
+
+        /// <summary>The city map's pins of the patients the ambulance or the helicopter can fetch, those shown.</summary>
+        static MapSpecialPatientItem[] CityPins(PatientClass vehicle)
+        {
+            return UIController.Instance.CityUIController.CityMapPanel.GetComponentsInChildren<MapSpecialPatientItem>(true)
+                .Where(p => p.GeneratorType == vehicle && p.transform.Find("DisplayObject").gameObject.activeSelf).ToArray();
+        }
+
+        static string InfoMessage()
+        {
+            return UIController.Instance.GeneralInfoMessage.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text;
         }
 
         [Fact]
@@ -153,27 +180,50 @@ namespace Hossim.Tests
             Assert.True(HospitalGlobalEffects.Instance.AreInstantBoostersUnlocked());
             Assert.True(HospitalGlobalEffects.Instance.AreTimedBoostersUnlocked());
 
-            // an instant booster heals the patients of its illnesses and is used up
-            GlobalInstantBoosterSlot instant = HospitalGlobalEffects.Instance.InstantBoosterSlot;
-            Assert.False(instant.EquipItem(WarehouseItemType.Craft_Omega3));
-            Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Craft_BoosterTea, 2);
-            patient.Health = 10;
-            Assert.True(instant.EquipItem(WarehouseItemType.Craft_BoosterTea));
-            Assert.True(instant.ActivateBooster());
-            Assert.Equal(10 + GlobalBoosterDefinition.GetPatientInstantHealthBoost(WarehouseItemType.Craft_BoosterTea, 0), patient.Health);
+            // Booster Tea researched at once on the research screen: one comes out of it
+            Play.ResearchAtOnce(ResearchCraftType.Research_BoosterTea);
             Assert.Equal(1, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
-            Assert.False(instant.HasEquipment());
 
-            // a timed booster blocks the patients' happiness loss until its time runs out
-            GlobalTimedBoosterSlot timed = HospitalGlobalEffects.Instance.TimedBoosterSlots.BoosterSlots[0];
-            Assert.False(timed.EquipItem(WarehouseItemType.Craft_BoosterTea));
+            // the patient overview: picking the tea lists the patients it heals; its button heals them and uses it up
+            UIController.Instance.PatientMassCureController.ToggleVisibility(true);
+            Play.Seconds(0.1f);
+            PatientOverviewUIController overview = UIController.Instance.PatientMassCureController.PatientOverviewUIController;
+            GlobalInstantBoosterSlotUIItem instant = overview.GetComponentInChildren<GlobalInstantBoosterSlotUIItem>();
+            Assert.Same(HospitalGlobalEffects.Instance.InstantBoosterSlot, instant.Slot);
+            overview.GetComponentsInChildren<GlobalBoosterUIItem>().Single(c => c.ItemType == WarehouseItemType.Craft_BoosterTea)
+                .GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(WarehouseItemType.Craft_BoosterTea, instant.GetCurrentEquipment());
+            Assert.Contains(overview.GetComponentsInChildren<PatientDetailedListItem>(), row => row.Name.text == patient.GetName());
+            Assert.True(instant.ActivateBoostButton.activeSelf);
+            patient.Health = 10;
+            instant.ActivateBoostButtonClicked();
+            Assert.Equal(10 + GlobalBoosterDefinition.GetPatientInstantHealthBoost(WarehouseItemType.Craft_BoosterTea, 0), patient.Health);
+            Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
+            Assert.False(instant.ActivateBoostButton.activeSelf); // none left: the produce button instead
+            Assert.True(instant.ProduceBoostButton.activeSelf);
+
+            // the timed boosters' screen: with none in stock a booster has no apply button; with one, it runs in
+            // the free slot and blocks the patients' happiness loss until its time runs out
+            GlobalEffectsUIController effects = UIController.Instance.GlobalEffectsController;
+            System.Func<GameObject> applyOmega3 = () => effects.GetComponentsInChildren<GlobalTimedBoosterUIItem>()
+                .Single(c => c.ItemType == WarehouseItemType.Craft_Omega3).transform.Find("ActivateBoostButton").gameObject;
+            effects.ToggleVisibility(true);
+            Play.Seconds(0.1f);
+            Assert.False(applyOmega3().activeSelf);
+            effects.ToggleVisibility(false);
             Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Craft_Omega3, 1);
-            Assert.True(timed.EquipItem(WarehouseItemType.Craft_Omega3));
-            Assert.True(timed.ActivateItem());
+            effects.ToggleVisibility(true);
+            Play.Seconds(0.1f);
+            Assert.True(applyOmega3().activeSelf);
+            applyOmega3().GetComponentInParent<GlobalTimedBoosterUIItem>().OnApplyButtonClick();
+            GlobalTimedBoosterSlot timed = HospitalGlobalEffects.Instance.TimedBoosterSlots.BoosterSlots[0];
+            Assert.True(timed.IsActive);
             Assert.True(HospitalGlobalEffects.Instance.PatientHappinessLossBlocked);
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_Omega3));
             Assert.Equal(GlobalBoosterDefinition.GetTimedBoosterDuration(WarehouseItemType.Craft_Omega3, 0),
                 (float)(timed.BoosterTimer.EndTime - TimeManager.Now).TotalSeconds, 0);
+            Play.Seconds(0.1f);
+            Assert.True(effects.GetComponentsInChildren<GlobalTimedBoosterSlotUIItem>()[0].ActiveSlotPanel.activeSelf);
         }
 
         [Fact]
@@ -273,6 +323,30 @@ namespace Hossim.Tests
             Assert.True(vip.VipData.GetTotalScore() > score);
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(cure));
             Assert.NotNull(vip.VipData.GetReceivedRewards());
+
+            // a VIP waiting in the city: his pin finds no free helicopter while the one there is is out
+            Assert.True(Play.Until(() => helicopter.GetSpecialPatientsCount() > 0, 300), "no VIP waits in the city");
+            AmbulancePanelController panel = UIController.Instance.HelicopterUIController;
+            panel.GoToMapButtonClicked();
+            Play.Seconds(0.1f);
+            MapSpecialPatientItem pin = CityPins(PatientClass.Vip).First();
+            pin.OnSendButtonClick();
+            Assert.Equal(LocalizationManager.GetText("UI_CITY_VIP_PATIENT_NO_HELICOPTERS"), InfoMessage());
+            Assert.True(helicopter.GetAmbulanceSlot(0).IsTrackingPatient);
+
+            // a second helicopter bought on its panel: the locked third slot shows the helicopter's own price
+            panel.ToggleVisibility(true);
+            player.ReceivePremiumMoney(helicopter.GetAmbulanceSlotUnlockCost());
+            panel.UnlockNewSlotClicked();
+            Play.Seconds(0.1f);
+            Assert.NotEqual(SpecialPatientGenerator.GetGenerator(PatientClass.Special).GetAmbulanceSlotUnlockCost(), helicopter.GetAmbulanceSlotUnlockCost());
+            Assert.Equal(StringUtil.GetPremiumCostString(helicopter.GetAmbulanceSlotUnlockCost()),
+                panel.AmbulanceSlotsParent.GetComponentsInChildren<AmbulanceSlotUIItem>()[2].AmbulanceLockedButtonLabel.text);
+
+            // now the pin sends it
+            pin.OnSendButtonClick();
+            Assert.Equal(pin.transform.GetSiblingIndex(), helicopter.GetAmbulanceSlot(1).PatientMapIndex);
+            Assert.False(helicopter.GetAmbulanceSlot(1).IsAvailable);
         }
 
         [Fact]
@@ -287,6 +361,15 @@ namespace Hossim.Tests
             UIController.Instance.UpdateUIState();
             UIController.Instance.PatientInfoController.SpecialPatientPanel.OnDiagnoseButtonClick();
             ManualCureUIController manualCure = UIController.Instance.ManualCureUIController;
+
+            // the cough's examination buttons, as the tutorial shows them: one whose room is there sends the patient to it
+            manualCure.BodyPanel.SelectNodeWithSymptom(SpecialSymptomType.Cough);
+            ManualCureTreatmentButton[] examinations = manualCure.DiagnosisPanel.TreatmentButtonsParent.GetComponentsInChildren<ManualCureTreatmentButton>();
+            Assert.Equal(3, examinations.Length);
+            ManualCureTreatmentButton examination = examinations.First(b => b.IsTreatmentPossible);
+            examination.GetComponent<Button>().onClick.Invoke();
+            Assert.True(patient.CurrentTreatment == examination.TreatmentType || patient.TreatmentsReceived.Contains(examination.TreatmentType));
+
             manualCure.DecisionButtonClicked();
 
             Button right = manualCure.DecisionPanel.DecisionCardsParent.GetComponentsInChildren<Button>(true)
@@ -355,6 +438,8 @@ namespace Hossim.Tests
             Patient patient = FirstPatient(p => true, 60);
             Assert.NotNull(patient);
             Assert.Equal(patient.Illness.Name, UIController.Instance.PatientUnlockedPopup.IllnessNameText.text);
+            Assert.True(UIController.Instance.PatientUnlockedPopup.GetComponentsInChildren<DoozyUI.UIElement>(true)
+                .Single(e => e.elementName == "patient_popup_panel").isVisible);
             IllnessStats stats = PlayerStatsManager.GetIllnessStats(patient.Illness.IllnessType);
             Assert.True(Play.Until(() => stats.PatientsCured >= 1, 600), "no patient was cured");
 
@@ -371,21 +456,38 @@ namespace Hossim.Tests
         {
             StartWithPatients();
             Room room = null;
-            Assert.True(Play.Until(() => (room = RoomManager.GetPlacedRoomsOfType(RoomType.GP).FirstOrDefault(r => r.PersonQueue.Count >= 2)) != null, 600),
-                "no queue of two");
-            Patient first = (Patient)room.PersonQueue[0];
-            Patient second = (Patient)room.PersonQueue[1];
+            Assert.True(Play.Until(() => (room = RoomManager.GetPlacedRoomsOfType(RoomType.GP).FirstOrDefault(
+                r => r.PersonQueue.Count(p => p.CurrentRoomSlot == null) >= 2)) != null, 600), "no queue of two");
+            Patient[] waiting = room.PersonQueue.Where(p => p.CurrentRoomSlot == null).Cast<Patient>().Take(2).ToArray();
+            int firstPlace = room.PersonQueue.IndexOf(waiting[0]), secondPlace = room.PersonQueue.IndexOf(waiting[1]);
 
-            GameController.Instance.DetailsTapped(second);
+            GameController.Instance.DetailsTapped(waiting[1]);
             UIController.Instance.UpdateUIState();
             UIController.Instance.PatientInfoController.QueueButtonClicked();
             Assert.Same(room, GameController.Instance.CurrentRoom);
 
-            room.SwapPeopleInQueue(first, second);
-            Assert.Same(second, room.PersonQueue[0]);
-            Assert.Same(first, room.PersonQueue[1]);
+            // the first waiting patient's row dragged onto the second's swaps their places
+            RoomQueueController queue = UIController.Instance.RoomUIController.QueueController;
+            Drag(queue.RoomQueueItems.Single(r => r.IsDisplayingPerson(waiting[0])), queue.RoomQueueItems.Single(r => r.IsDisplayingPerson(waiting[1])));
+            Assert.Equal(secondPlace, room.PersonQueue.IndexOf(waiting[0]));
+            Assert.Equal(firstPlace, room.PersonQueue.IndexOf(waiting[1]));
+            Assert.True(queue.RoomQueueItems.Single(r => r.IsDisplayingPerson(waiting[1])).transform.GetSiblingIndex()
+                < queue.RoomQueueItems.Single(r => r.IsDisplayingPerson(waiting[0])).transform.GetSiblingIndex());
             Play.Seconds(0.5f);
-            Assert.Equal(room.PersonQueue.Count.ToString(), UIController.Instance.RoomUIController.QueueController.RoomQueueCounter.text);
+            Assert.Equal(room.PersonQueue.Count.ToString(), queue.RoomQueueCounter.text);
+        }
+
+        /// <summary>A finger on the row drags it onto the other row and lifts, as the event system reports it.</summary>
+        static void Drag(PersonQueueItem row, PersonQueueItem onto)
+        {
+            Camera uiCamera = CameraManager.Instance.UICamera;
+            var drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+            Lean.LeanTouch.SimulateFingerDown(0, uiCamera.WorldToScreenPoint(row.transform.position), true);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(row.gameObject, drag, UnityEngine.EventSystems.ExecuteEvents.beginDragHandler);
+            Lean.LeanTouch.SimulateFingerMove(0, uiCamera.WorldToScreenPoint(onto.transform.position));
+            UnityEngine.EventSystems.ExecuteEvents.Execute(row.gameObject, drag, UnityEngine.EventSystems.ExecuteEvents.dragHandler);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(row.gameObject, drag, UnityEngine.EventSystems.ExecuteEvents.endDragHandler);
+            Lean.LeanTouch.SimulateFingerUp(0);
         }
 
         [Fact]

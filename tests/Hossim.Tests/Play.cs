@@ -55,6 +55,17 @@ namespace Hossim.Tests
             Assert.True(room.IsRoomOpen);
         }
 
+        /// <summary>Researches a recipe at once for diamonds on the research screen.</summary>
+        public static void ResearchAtOnce(ResearchCraftType recipe)
+        {
+            var tree = UIController.Instance.ResearchUIController.ResearchTreePanel;
+            var info = tree.GetComponentInChildren<ResearchItemInfoPanel>(true);
+            PlayerProfile.CurrentPlayer.ReceivePremiumMoney(100);
+            tree.ResearchTreeItemClicked(recipe);
+            info.BeginResearchClicked();
+            info.InstantButtonClicked();
+        }
+
         /// <summary>Lets hours of play pass in minute-long frames, the fixed step as long.</summary>
         public static void Hours(float seconds)
         {

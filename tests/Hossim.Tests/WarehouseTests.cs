@@ -234,14 +234,8 @@ namespace Hossim.Tests
         public void CraftingADiscoveredRecipeInThePharmaFactory()
         {
             Play.Start();
-            var player = PlayerProfile.CurrentPlayer;
             ReachLevel(12);
-            var tree = UIController.Instance.ResearchUIController.ResearchTreePanel;
-            var info = tree.GetComponentInChildren<ResearchItemInfoPanel>(true);
-            player.ReceivePremiumMoney(100);
-            tree.ResearchTreeItemClicked(ResearchCraftType.Research_BoosterTea);
-            info.BeginResearchClicked();
-            info.InstantButtonClicked();
+            Play.ResearchAtOnce(ResearchCraftType.Research_BoosterTea);
             Assert.Equal(1, Storage.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
 
             Shop.ToggleVisibility(true);

@@ -1,12 +1,16 @@
 // Stands in for the Unity engine's Input and KeyCode (written from the game's calls, not Unity's
-// source). No device is read: nothing is pressed and axes are 0.
+// source). No device is read: nothing is pressed and axes are 0; as on a phone, the mouse position follows the
+// first touch (the first finger reported to the Lean Touch stand-in).
 using System;
 
 namespace UnityEngine
 {
     public static class Input
     {
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector3 mousePosition
+        {
+            get { return Lean.LeanTouch.Fingers.Count > 0 ? (Vector3)Lean.LeanTouch.Fingers[0].ScreenPosition : Vector3.zero; }
+        }
 
         public static float GetAxis(string axisName) { return 0f; }
 
