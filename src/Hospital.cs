@@ -173,11 +173,26 @@ public class Hospital : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes the ids given to new items (e.g. the props of the loaded rooms) start above every id
-    /// in the save, so they cannot clash with items loaded later.
+    /// Makes the ids given to new items (e.g. the props of the loaded rooms) and new persons start
+    /// above every id in the save, so they cannot clash with those loaded later.
     /// </summary>
     private static void ReserveSavedItemIds(HospitalContainer container)
     {
+        HospitalPeopleContainer people = container.People;
+        if (people != null)
+        {
+            foreach (IEnumerable<PersonContainer> persons in new IEnumerable<PersonContainer>[] { people.Patients, people.Doctors, people.Handymen })
+            {
+                foreach (PersonContainer person in persons ?? new PersonContainer[0])
+                {
+                    if (person != null && person.ItemId >= Person.IdGenerator)
+                    {
+                        Person.IdGenerator = person.ItemId + 1;
+                    }
+                }
+            }
+        }
+
         if (container.StaticItems == null)
         {
             return;
