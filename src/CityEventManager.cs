@@ -237,10 +237,6 @@ public class CityEventManager
 			return;
 		}
 
-		// update local score
-		int illnessValue = CurrentEvent.GetIllnessValue(patient.Illness.IllnessType);
-		CurrentEventScore += illnessValue;
-
 		// report in the event what kind of patient player cured
 		CurrentEvent.PlayerCuredIllness(patient.Illness.IllnessType);
 	}
@@ -251,10 +247,6 @@ public class CityEventManager
 		{
 			return;
 		}
-
-		// update local score
-		int itemValue = CurrentEvent.GetItemValue(itemType);
-		CurrentEventScore += itemValue;
 
 		// report in the event what type of item player gave
 		CurrentEvent.PlayerGaveItem(itemType);

@@ -324,7 +324,7 @@ namespace Hossim.Tests
                 CityEventGoalListItem goal = panel.GetComponentsInChildren<CityEventGoalListItem>().First();
                 goal.OnGiveItemButtonClick();
                 int score = CityEventManager.CurrentEventScore;
-                Assert.True(score >= 5);
+                Assert.Equal(5, score);
                 Assert.Equal(1, CityEventManager.CurrentEvent.Goals[0].TimesScored);
                 Assert.Equal(1, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Booster_Antidepressants));
 
