@@ -21,16 +21,6 @@ public class PremiumShopListController : EnhancedListController
 
 	private void InitData() 
 	{
-		foreach (SubscriptionPackageType subType in EnumUtil.GetValues<SubscriptionPackageType>()) {
-			Data.Add(new PremiumSubListData(subType));
-		}
-
-		Data.Add(new DiamondRewardVideoListData());
-
-		foreach (DiamondPackageType diamondType in EnumUtil.GetValues<DiamondPackageType>()) {
-			Data.Add(new DiamondPackageListData(diamondType));
-		}
-
 		IEnumerable<CoinPackageType> coinTypes = EnumUtil.GetValues<CoinPackageType>();
 		foreach (CoinPackageType packType in coinTypes) {
 			CoinPackageListData data = new CoinPackageListData(packType);
@@ -74,19 +64,7 @@ public class PremiumShopListController : EnhancedListController
         object obj = Data[dataIndex];
         EnhancedScrollerCellView cellview = null;
 
-        if (obj is PremiumSubListData) {
-            cellview = ScrollView.GetCellView(PremiumSubListPrefab);
-            (cellview as ShopCardPremiumSub).Refresh(obj as PremiumSubListData);
-        }
-        else if (obj is DiamondRewardVideoListData) {
-            cellview = ScrollView.GetCellView(DiamondRVListPrefab);
-            (cellview as ShopCardDiamondRewardVideo).Refresh();
-        }
-        else if (obj is DiamondPackageListData) {
-            cellview = ScrollView.GetCellView(DiamondPackageListPrefab);
-            (cellview as ShopCardDiamondPackage).Refresh(obj as DiamondPackageListData);
-        }
-        else if (obj is CoinPackageListData) {
+        if (obj is CoinPackageListData) {
             cellview = ScrollView.GetCellView(CoinPackageListPrefab);
             ShopCardMoneyPackage scmp = cellview as ShopCardMoneyPackage;
             scmp.Refresh(obj as CoinPackageListData);

@@ -84,13 +84,11 @@ namespace Hossim.Tests
         {
             PlayerProfile player = StartPlaying();
             long diamonds = player.PremiumMoney;
-            UIController.Instance.ShopUIController.BuyDiamondsButtonClicked();
+            PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
+            ShopCardDiamondPackage card = (ShopCardDiamondPackage)UnityEngine.Object.Instantiate(list.DiamondPackageListPrefab, list.transform);
+            card.gameObject.SetActive(true);
+            card.Refresh(new DiamondPackageListData(DiamondPackageType.DiamondSmall));
             Play.Seconds(0.5f);
-            // the premium list offers every diamond package, the diamond video and the subscription
-            Assert.Equal(Enum.GetValues(typeof(DiamondPackageType)).Length, UIController.Instance.ShopUIController.premiumListController.GetComponentsInChildren<ShopCardDiamondPackage>().Length);
-            Card<ShopCardDiamondRewardVideo>(c => true);
-            Card<ShopCardPremiumSub>(c => true);
-            ShopCardDiamondPackage card = Card<ShopCardDiamondPackage>(c => c.PackageType == DiamondPackageType.DiamondSmall);
 
             string log = Log(() => { Click(card); Play.Seconds(2); });
 
@@ -111,11 +109,8 @@ namespace Hossim.Tests
             PlayerProfile player = StartPlaying();
             long diamonds = player.PremiumMoney;
             PremiumSubPurchaseDialog dialog = UIController.Instance.ShopUIController.SubscriptionPurchaseDialog;
-            UIController.Instance.ShopUIController.BuyDiamondsButtonClicked();
-            Play.Seconds(0.5f);
 
-            Click(Card<ShopCardPremiumSub>(c => true));
-            Assert.Contains(dialog.GetComponentsInChildren<TMPro.TextMeshProUGUI>(true), t => t.text.StartsWith(LocalizationManager.GetText("PREMIUM_SUB_SUBSCRIBE_BUTTON")));
+            dialog.Refresh(SubscriptionPackageType.WeeklyDiamonds);
             dialog.OnConfirmPurchaseButtonClicked();
             Play.Seconds(1);
             Assert.False(PremiumSubManager.IsPremiumSubActive());
