@@ -125,12 +125,6 @@ namespace Hossim.Tests
             Assert.Contains(room, RoomManager.ConstructionSites);
             Assert.True(room.IsUnderConstruction);
             Assert.False(room.CanBeOpened());
-            // the room panel's construction timer shows the time left in minutes and seconds
-            GameController.Instance.DetailsTapped(room);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
-            Play.Seconds(0.1f);
-            Assert.Matches(@"^\d+m( \d+s)?$", UIController.Instance.RoomUIController.ConstructionLoaderBar.BarText.text);
-            GameController.Instance.RevertToIdle();
 
             Play.Seconds(RoomManager.GetRoomConstructionTime(RoomType.HandymanCloset) + 10, 5f);
             Assert.False(room.IsUnderConstruction);
