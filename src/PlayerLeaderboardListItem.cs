@@ -20,6 +20,7 @@ public class PlayerLeaderboardListItem : EnhancedScrollerCellView {
     public TextColorChangePanel PlayerTextsPanel;
 
     public void RefreshListItem(int index, string playerId, string playerName, long reputation, int level, int beauty, bool isOwnPlayer) {
+        playerName = StringUtil.DecodeEncodedNonAsciiCharacters(playerName);
         // has index number text assigned
         if (IndexText != null) {
             if(index < 0){

@@ -211,7 +211,8 @@ public class PlayerProfile {
 	{
 		if (container == null) return;
 		
-		PlayerProfile.CurrentPlayer = new PlayerProfile(container.PlayerName, container.Money, container.Exp, container.PremiumMoney, container.Reputation, container.PlayerId, container.HospitalId, container.FriendlyId, container.DeviceId, container.IsPayer, container.IsCheater);
+		string name = container.PlayerName != null ? StringUtil.DecodeEncodedNonAsciiCharacters(container.PlayerName) : null;
+		PlayerProfile.CurrentPlayer = new PlayerProfile(name, container.Money, container.Exp, container.PremiumMoney, container.Reputation, container.PlayerId, container.HospitalId, container.FriendlyId, container.DeviceId, container.IsPayer, container.IsCheater);
 		PlayerProfile.CurrentPlayer.IsNewlyRegistered = newlyRegistered;
 	    CrashManager.SetPlayerId(container.FriendlyId);
 	}

@@ -125,13 +125,14 @@ namespace Hossim.Tests
             {
                 AddRival(server, "rival-device", "Rival Clinic", 900);
                 Play.Start(null, server.Url);
+                string defaultName = PlayerProfile.CurrentPlayer.Name;
                 PlayerProfile.CurrentPlayer.Name = "Own Clinic";
                 CityUIController city = UIController.Instance.CityUIController;
 
                 city.ShowGlobalLeaderboardButtonClicked();
                 GlobalLeaderboardList global = city.GlobalLeaderboard.GlobalLeaderboard;
                 Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(global).Length == 2, 10));
-                Assert.Equal("Rival Clinic", RowNames<PlayerLeaderboardListItem>(global)[0]);
+                Assert.Equal(new[] { "Rival Clinic", defaultName }, RowNames<PlayerLeaderboardListItem>(global));
 
                 city.ShowCityButtonClicked();
                 Assert.Equal(new[] { "Rival Clinic", "Own Clinic" }, RowNames<PlayerLeaderboardListItem>(city.LocalLeaderboard));
@@ -170,7 +171,7 @@ namespace Hossim.Tests
             try
             {
                 AddRival(server, "rival-device", "Rival Clinic", 900);
-                Play.Start(null, server.Url);
+                string folder = Play.Start(null, server.Url);
                 PlayerNameDialog dialog = UIController.Instance.PlayerNameDialog;
                 dialog.ToggleVisibility(true);
 
@@ -178,12 +179,20 @@ namespace Hossim.Tests
                 dialog.OnConfirmButtonClick();
                 Assert.True(Play.Until(() => GenericOptionDialog.Instance.BodyText.text == "That name is taken.", 10));
 
-                dialog.NameInputField.text = "  Sunny Hill  ";
+                dialog.NameInputField.text = "  Clínica São José  ";
                 dialog.OnConfirmButtonClick();
-                Assert.True(Play.Until(() => PlayerProfile.CurrentPlayer.Name == "Sunny Hill", 10));
-                Assert.Equal("Sunny Hill", UIController.Instance.MainUIController.HospitalSignNameText.text);
+                Assert.True(Play.Until(() => PlayerProfile.CurrentPlayer.Name == "Clínica São José", 10));
+                Assert.Equal("Clínica São José", UIController.Instance.MainUIController.HospitalSignNameText.text);
                 Assert.False(dialog.NamePanel.isVisible);
-                Assert.Equal("Sunny Hill", (string)Ask(server, "Login")["data"]["player"]["player_name"]);
+                Assert.Equal("Cl\\u00ednica S\\u00e3o Jos\\u00e9", (string)Ask(server, "Login")["data"]["player"]["player_name"]);
+
+                // after the next autosave, the next start reads the name back as it was given, on the sign and on the leaderboard
+                Play.Seconds(31, 0.5f);
+                Play.Start(folder, server.Url);
+                Assert.Equal("Clínica São José", UIController.Instance.MainUIController.HospitalSignNameText.text);
+                CityUIController city = UIController.Instance.CityUIController;
+                city.ShowGlobalLeaderboardButtonClicked();
+                Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(city.GlobalLeaderboard.GlobalLeaderboard).Contains("Clínica São José"), 10));
             }
             finally { server.Stop(); }
         }

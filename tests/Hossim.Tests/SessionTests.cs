@@ -68,10 +68,12 @@ namespace Hossim.Tests
             Assert.True(satedNeeds > 0);
             EngineHost.SendApplicationFocus(true);
             Assert.False(GameStateManager.ApplicationSentToBackground);
+            string name = PlayerProfile.CurrentPlayer.Name;
 
             Play.Start(folder);
 
             Assert.True(GameStateManager.LocalPlay);
+            Assert.Equal(name, PlayerProfile.CurrentPlayer.Name);
             Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
             Assert.Equal(patients, PersonManager.PatientCount);
