@@ -32,6 +32,14 @@ public class ProtocolController : MonoBehaviour
         
     }
 
+    private void Start()
+    {
+        if (PlayerPrefs.GetInt("YinSi", 0) != 1)
+        {
+            ShowDialog();
+        }
+    }
+
     private void Show()
     {
         Dialog.SetActive(true);

@@ -223,17 +223,22 @@ namespace Hossim.Tests
         [Fact]
         public void ThePrivacyDialogRecordsConsentAndARefusalQuitsTheGame()
         {
-            StartPlaying();
+            // a first start asks; once accepted, the next start does not
+            string folder = Play.Start();
             ProtocolController dialog = ProtocolController.Instance;
-
-            dialog.ShowDialog();
             Assert.True(dialog.Dialog.activeSelf);
             dialog.AcceptButton.onClick.Invoke();
             Assert.False(dialog.Dialog.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("YinSi"));
+            Play.Seconds(1.5f);
             Assert.False(EngineHost.QuitRequested);
+            EngineHost.Quit(); // the player closes the game
+            Play.Start(folder);
+            Assert.False(ProtocolController.Instance.Dialog.activeSelf);
 
-            dialog.ShowDialog();
+            Play.Start();
+            dialog = ProtocolController.Instance;
+            Assert.True(dialog.Dialog.activeSelf);
             dialog.RefuseButton.onClick.Invoke();
             Assert.False(dialog.Dialog.activeSelf);
             Play.Seconds(1.5f);
