@@ -21,10 +21,20 @@ public class PremiumShopListController : EnhancedListController
 
 	private void InitData() 
 	{
+		Data.Add(new DiamondRewardVideoListData());
+
 		IEnumerable<CoinPackageType> coinTypes = EnumUtil.GetValues<CoinPackageType>();
 		foreach (CoinPackageType packType in coinTypes) {
 			CoinPackageListData data = new CoinPackageListData(packType);
 			Data.Add(data);
+		}
+
+		foreach (DiamondPackageType diamondType in EnumUtil.GetValues<DiamondPackageType>()) {
+			Data.Add(new DiamondPackageListData(diamondType));
+		}
+
+		foreach (SubscriptionPackageType subType in EnumUtil.GetValues<SubscriptionPackageType>()) {
+			Data.Add(new PremiumSubListData(subType));
 		}
 
 		List<GiftBoxType> giftBoxTypes = GiftManager.PurchasableGifts;
@@ -73,6 +83,18 @@ public class PremiumShopListController : EnhancedListController
             cellview = ScrollView.GetCellView(GiftBoxListPrefab);
             ShopCardGiftBox scmp = cellview as ShopCardGiftBox;
             scmp.Refresh(obj as GiftBoxListData);
+        }
+        else if (obj is DiamondPackageListData) {
+            cellview = ScrollView.GetCellView(DiamondPackageListPrefab);
+            (cellview as ShopCardDiamondPackage).Refresh(obj as DiamondPackageListData);
+        }
+        else if (obj is DiamondRewardVideoListData) {
+            cellview = ScrollView.GetCellView(DiamondRVListPrefab);
+            (cellview as ShopCardDiamondRewardVideo).Refresh();
+        }
+        else if (obj is PremiumSubListData) {
+            cellview = ScrollView.GetCellView(PremiumSubListPrefab);
+            (cellview as ShopCardPremiumSub).Refresh(obj as PremiumSubListData);
         }
 
         if (cellview != null) {

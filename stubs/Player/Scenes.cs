@@ -164,6 +164,7 @@ namespace Player
             premium.GiftBoxListPrefab = CardPrefab(premium, typeof(ShopCardGiftBox));
             premium.DiamondRVListPrefab = CardPrefab(premium, typeof(ShopCardDiamondRewardVideo));
             premium.PremiumSubListPrefab = CardPrefab(premium, typeof(ShopCardPremiumSub));
+            premium.CellSize = 300; // a card's width, by which the list scrolls
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
             foreach (string listName in new[] { "roomListController", "propListController" })

@@ -407,6 +407,13 @@ namespace Hossim.Tests
                 int plain = PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondSmall).DiamondValue;
                 Assert.True(Play.Until(() => PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondSmall) > plain, 10));
                 Assert.Equal(PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondMedium).DiamondValue, PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondMedium));
+                // the sale's Buy now opens the premium list at the package on sale
+                UISingleton<PremiumSaleUIDialog>.Instance.OnConfirmButtonClick();
+                PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
+                ShopCard[] cards = list.GetComponentsInChildren<ShopCard>();
+                ShopCardDiamondPackage onSale = cards.OfType<ShopCardDiamondPackage>().Single(c => c.PackageType == DiamondPackageType.DiamondSmall);
+                Assert.True(onSale.SaleCardOverlay.activeSelf);
+                Assert.Equal((float)onSale.dataIndex / cards.Length - 0.1f, list.GetComponentInChildren<EnhancedUI.EnhancedScroller.EnhancedScroller>().NormalizedScrollPosition, 3);
                 Assert.True(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 1));
                 Assert.False(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 2));
                 Assert.True(Play.Until(() => RewardVideoDefinition.RVDiamondRewardVideo == 3, 10)); // the group's video reward

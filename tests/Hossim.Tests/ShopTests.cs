@@ -84,11 +84,14 @@ namespace Hossim.Tests
         {
             PlayerProfile player = StartPlaying();
             long diamonds = player.PremiumMoney;
-            PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
-            ShopCardDiamondPackage card = (ShopCardDiamondPackage)UnityEngine.Object.Instantiate(list.DiamondPackageListPrefab, list.transform);
-            card.gameObject.SetActive(true);
-            card.Refresh(new DiamondPackageListData(DiamondPackageType.DiamondSmall));
+            UIController.Instance.ShopUIController.BuyDiamondsButtonClicked();
             Play.Seconds(0.5f);
+            // the premium list offers every diamond package, the diamond video and the subscription
+            PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
+            Assert.Equal(EnumUtil.GetValues<DiamondPackageType>(), list.GetComponentsInChildren<ShopCardDiamondPackage>().Select(c => c.PackageType));
+            Assert.Single(list.GetComponentsInChildren<ShopCardDiamondRewardVideo>());
+            Assert.Single(list.GetComponentsInChildren<ShopCardPremiumSub>());
+            ShopCardDiamondPackage card = Card<ShopCardDiamondPackage>(c => c.PackageType == DiamondPackageType.DiamondSmall);
 
             string log = Log(() => { Click(card); Play.Seconds(2); });
 
@@ -109,8 +112,11 @@ namespace Hossim.Tests
             PlayerProfile player = StartPlaying();
             long diamonds = player.PremiumMoney;
             PremiumSubPurchaseDialog dialog = UIController.Instance.ShopUIController.SubscriptionPurchaseDialog;
+            UIController.Instance.ShopUIController.BuyDiamondsButtonClicked();
+            Play.Seconds(0.5f);
 
-            dialog.Refresh(SubscriptionPackageType.WeeklyDiamonds);
+            Click(Card<ShopCardPremiumSub>(c => true));
+            Assert.True(dialog.GetComponent<DoozyUI.UIElement>().isVisible);
             dialog.OnConfirmPurchaseButtonClicked();
             Play.Seconds(1);
             Assert.False(PremiumSubManager.IsPremiumSubActive());
