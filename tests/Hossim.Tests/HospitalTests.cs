@@ -115,6 +115,10 @@ namespace Hossim.Tests
             Assert.Contains(room, RoomManager.ConstructionSites);
             Assert.True(room.IsUnderConstruction);
             Assert.False(room.CanBeOpened());
+            // the timer over the site counts down its minutes
+            Play.Seconds(0.5f);
+            System.TimeSpan left = System.TimeSpan.FromSeconds(room.ConstructionTimer.TimeRemaining + 1);
+            Assert.StartsWith(left.Minutes + "m", ((WorldUI.RoomUIController)room.RoomUIController).roomLoaderBar.BarText.text);
 
             Play.Seconds(RoomManager.GetRoomConstructionTime(RoomType.HandymanCloset) + 10, 5f);
             Assert.False(room.IsUnderConstruction);
