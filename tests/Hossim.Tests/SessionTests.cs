@@ -68,6 +68,7 @@ namespace Hossim.Tests
             Assert.True(satedNeeds > 0);
             EngineHost.SendApplicationFocus(true);
             Assert.False(GameStateManager.ApplicationSentToBackground);
+            string name = PlayerProfile.CurrentPlayer.Name;
 
             // without a server no time away is simulated at the next start, however long ago the save
             long hourAgo = TimeManager.DateTimeToUnixTimeStamp(DateTime.UtcNow) - 3600;
@@ -77,6 +78,7 @@ namespace Hossim.Tests
 
             Assert.True(GameStateManager.LocalPlay);
             Assert.Equal(0, HospitalTimeSimulator.GetSecondsToSimulate());
+            Assert.Equal(name, PlayerProfile.CurrentPlayer.Name);
             Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
             Assert.Equal(patients, PersonManager.PatientCount);
