@@ -16,6 +16,12 @@ namespace Hossim.Tests
             return server.HandleRequest(request);
         }
 
+        /// <summary>Waits until the autosave that ends the hospital's load is on the server (requests are served in any order).</summary>
+        static void UntilTheLoadsSaveArrived(HossimGameServer.GameServer server)
+        {
+            Assert.True(Play.Until(() => Ask(server, "Login")["data"]["player"]["player_name"].Type == JTokenType.String, 10), "the load's autosave did not reach the server");
+        }
+
         [Fact]
         public void LogsInAutosavesToTheServerAndASecondDeviceStartLoadsThatSave()
         {
@@ -124,6 +130,7 @@ namespace Hossim.Tests
             {
                 AddRival(server, "rival-device", "Rival Clinic", 900);
                 Play.Start(null, server.Url);
+                UntilTheLoadsSaveArrived(server);
                 string defaultName = PlayerProfile.CurrentPlayer.Name;
                 PlayerProfile.CurrentPlayer.Name = "Own Clinic";
                 CityUIController city = UIController.Instance.CityUIController;
@@ -201,6 +208,7 @@ namespace Hossim.Tests
             {
                 EngineHost.LocalUserId = "neighbour"; // the neighbour's own Google account
                 Play.Start(null, server.Url);
+                UntilTheLoadsSaveArrived(server);
                 PlayerProfile.CurrentPlayer.Name = "Neighbour Clinic";
                 GameLoopController.Instance.AutoSaveGame();
                 Assert.True(Play.Until(() => (string)Ask(server, "Login")["data"]["player"]["player_name"] == "Neighbour Clinic", 10));
