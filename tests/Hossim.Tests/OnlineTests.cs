@@ -174,6 +174,7 @@ namespace Hossim.Tests
             {
                 AddRival(server, "rival-device", "Rival Clinic", 900);
                 string folder = Play.Start(null, server.Url);
+                UntilTheLoadsSaveArrived(server);
                 PlayerNameDialog dialog = UIController.Instance.PlayerNameDialog;
                 dialog.ToggleVisibility(true);
 
