@@ -541,13 +541,16 @@ public abstract class GridItem : IInfoObject
         StoredMoney = 0;
 
         PlayerProfile.CurrentPlayer.ReceiveMoney(amount);
-        UIController.Instance.PlayerReceivedMoney(amount);
 
         if (createParticles)
         {
             VFXManager.Instance.CreateClaimParticles(Position, ClaimVFXType.Coin, amount, true);
             VFXManager.Instance.CreateWorldTextParticles(Position, WorldVFXType.WorldMoneyStringUp, amount, 0f, 1f, 0.5f);
             AudioManager.Instance.PlaySoundFX(AudioManager.SoundFXType.CoinJingle, -1f, Position);
+        }
+        else
+        {
+            UIController.Instance.PlayerReceivedMoney(amount);
         }
 
         if (GridItemUIController != null)

@@ -273,7 +273,6 @@ public class Hospital : MonoBehaviour
             GameController.Instance.RevertToIdle();
         }
 
-        ForgetPeopleWithoutModels();
         PersonManager.ClearPatients();
         StaffManager.Instance.ClearStaff();
         RoomManager.ClearRooms();
@@ -327,27 +326,6 @@ public class Hospital : MonoBehaviour
 
         ownHospitalContainer = null;
         instance = null;
-    }
-
-    /// <summary>
-    /// Forgets the people whose models went with an earlier scene (a hospital that was not
-    /// cleared when its scene closed): nothing of them is left to tear down.
-    /// </summary>
-    private static void ForgetPeopleWithoutModels()
-    {
-        PersonManager.PatientsInHospital.RemoveAll(HasLostItsModel);
-        if (StaffManager.Instance.StaffMembers != null)
-        {
-            foreach (List<Staff> staff in StaffManager.Instance.StaffMembers.Values)
-            {
-                staff.RemoveAll(HasLostItsModel);
-            }
-        }
-    }
-
-    private static bool HasLostItsModel(Person person)
-    {
-        return person.ModelController is UnityEngine.Object model && model == null;
     }
 
     private static void DestroyGrid()

@@ -45,7 +45,10 @@ public class NotificationsManager
         ScheduleProduction(Warehouse.PlayerWarehouse.Production, LocalizationKeys.NotificationsSuppliesarrivedText);
         ScheduleProduction(ResearchCraftManager.Instance.TimedProduction, LocalizationKeys.NotificationsCraftingarrivedText);
         ScheduleProduction(ResearchCraftManager.Instance.InstantProduction, LocalizationKeys.NotificationsCraftingarrivedText);
-        Schedule(ResearchCraftManager.Instance.ResearchSlot.GetRemainingTime(), LocalizationKeys.NotificationsResearchfinishedText);
+        if (!ResearchCraftManager.Instance.ResearchSlot.IsAvailable)
+        {
+            Schedule(ResearchCraftManager.Instance.ResearchSlot.GetRemainingTime(), LocalizationKeys.NotificationsResearchfinishedText);
+        }
 
         SpecialPatientGenerator vipGenerator = SpecialPatientGenerator.GetGenerator(PatientClass.Vip);
         for (int i = 0; i < vipGenerator.GetAmbulanceSlotsCount(); i++)

@@ -1,12 +1,14 @@
 // Stand-in for the Unity player: registers what each scene holds (Scenes), loads the first scene and
 // runs frames in real time until stopped, the game's log on the console. Nothing of the game is here.
 //
-//   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--seconds N] [--skip-tutorial]
+//   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--account NAME] [--seconds N] [--skip-tutorial]
 //
 //   --data DIR     folder that holds PlayerPrefs and the saves (Application.persistentDataPath);
 //                  default: ./player-data
 //   --server URL   the game server, e.g. http://127.0.0.1:8787 (sets HOSSIM_SERVER_URL, which the
 //                  game's ServerSettings reads); default: this machine's loopback
+//   --account NAME the Google account signed in on this device (EngineHost.LocalUserId); default:
+//                  local-user. Two Players with one account are one player on two devices
 //   --seconds N    stop after N seconds of play (default: run until Ctrl+C)
 //   --skip-tutorial  skip a new game's first tutorials, in place of playing them through, which the
 //                  Player has no input for (no patients come while the guided tutorial waits; the
@@ -42,6 +44,7 @@ namespace Player
                 {
                     case "--data": data = Path.GetFullPath(args[i + 1]); break;
                     case "--server": Environment.SetEnvironmentVariable(ServerSettings.ServerUrlEnvironmentVariable, args[i + 1]); break;
+                    case "--account": EngineHost.LocalUserId = args[i + 1]; break;
                     case "--seconds": seconds = double.Parse(args[i + 1], System.Globalization.CultureInfo.InvariantCulture); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }

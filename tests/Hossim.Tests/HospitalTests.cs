@@ -399,8 +399,11 @@ namespace Hossim.Tests
             // a full room: the tap collects
             room.StoredMoney = room.MaxStoredMoney;
             int full = room.StoredMoney;
+            long shown = UIController.Instance.MainUIController.CurrentShownMoney;
             GameController.Instance.DetailsTapped(room);
             Assert.Equal(money + full, Player.Money);
+            Play.Seconds(3); // the coins fly to the counter
+            Assert.Equal(shown + full, UIController.Instance.MainUIController.CurrentShownMoney);
             Assert.Equal(0, room.StoredMoney);
             Assert.Equal(GameState.Idle, GameStateManager.Instance.CurrentGameState);
         }

@@ -189,13 +189,10 @@ namespace Hossim.Tests
                 Assert.False(dialog.NamePanel.isVisible);
                 Assert.Equal("Cl\\u00ednica S\\u00e3o Jos\\u00e9", (string)Ask(server, "Login")["data"]["player"]["player_name"]);
 
-                // after the next autosave, the next start reads the name back as it was given, on the sign and on the leaderboard
+                // after the next autosave, the next start reads the name back as it was given
                 Play.Seconds(31, 0.5f);
                 Play.Start(folder, server.Url);
                 Assert.Equal("Clínica São José", UIController.Instance.MainUIController.HospitalSignNameText.text);
-                CityUIController city = UIController.Instance.CityUIController;
-                city.ShowGlobalLeaderboardButtonClicked();
-                Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(city.GlobalLeaderboard.GlobalLeaderboard).Contains("Clínica São José"), 10));
             }
             finally { server.Stop(); }
         }

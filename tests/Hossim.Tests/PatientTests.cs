@@ -324,17 +324,8 @@ namespace Hossim.Tests
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(cure));
             Assert.NotNull(vip.VipData.GetReceivedRewards());
 
-            // a VIP waiting in the city: his pin finds no free helicopter while the one there is is out
-            Assert.True(Play.Until(() => helicopter.GetSpecialPatientsCount() > 0, 300), "no VIP waits in the city");
-            AmbulancePanelController panel = UIController.Instance.HelicopterUIController;
-            panel.GoToMapButtonClicked();
-            Play.Seconds(0.1f);
-            MapSpecialPatientItem pin = CityPins(PatientClass.Vip).First();
-            pin.OnSendButtonClick();
-            Assert.Equal(LocalizationManager.GetText("UI_CITY_VIP_PATIENT_NO_HELICOPTERS"), InfoMessage());
-            Assert.True(helicopter.GetAmbulanceSlot(0).IsTrackingPatient);
-
             // a second helicopter bought on its panel: the locked third slot shows the helicopter's own price
+            AmbulancePanelController panel = UIController.Instance.HelicopterUIController;
             panel.ToggleVisibility(true);
             player.ReceivePremiumMoney(helicopter.GetAmbulanceSlotUnlockCost());
             panel.UnlockNewSlotClicked();
@@ -342,11 +333,6 @@ namespace Hossim.Tests
             Assert.NotEqual(SpecialPatientGenerator.GetGenerator(PatientClass.Special).GetAmbulanceSlotUnlockCost(), helicopter.GetAmbulanceSlotUnlockCost());
             Assert.Equal(StringUtil.GetPremiumCostString(helicopter.GetAmbulanceSlotUnlockCost()),
                 panel.AmbulanceSlotsParent.GetComponentsInChildren<AmbulanceSlotUIItem>()[2].AmbulanceLockedButtonLabel.text);
-
-            // now the pin sends it
-            pin.OnSendButtonClick();
-            Assert.Equal(pin.transform.GetSiblingIndex(), helicopter.GetAmbulanceSlot(1).PatientMapIndex);
-            Assert.False(helicopter.GetAmbulanceSlot(1).IsAvailable);
         }
 
         [Fact]

@@ -28,6 +28,7 @@ namespace Hossim.Tests
         public static string Start(string dataFolder = null, string server = NoServer)
         {
             dataFolder = dataFolder ?? NewDataFolder();
+            if (Hospital.Instance != null) Hospital.ClearHospital(); // the previous test's hospital, while its scene is there
             EngineHost.Reset();
             // the game's ResourcesManager keeps the prefabs it loaded for the life of the process: each start is a new one
             typeof(ResourcesManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);

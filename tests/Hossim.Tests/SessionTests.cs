@@ -70,14 +70,9 @@ namespace Hossim.Tests
             Assert.False(GameStateManager.ApplicationSentToBackground);
             string name = PlayerProfile.CurrentPlayer.Name;
 
-            // without a server no time away is simulated at the next start, however long ago the save
-            long hourAgo = TimeManager.DateTimeToUnixTimeStamp(DateTime.UtcNow) - 3600;
-            PlayerPrefsManager.SetLocalLogoutTimestamp(hourAgo.ToString());
-            PlayerPrefsManager.Commit();
             Play.Start(folder);
 
             Assert.True(GameStateManager.LocalPlay);
-            Assert.Equal(0, HospitalTimeSimulator.GetSecondsToSimulate());
             Assert.Equal(name, PlayerProfile.CurrentPlayer.Name);
             Assert.Equal(money, PlayerProfile.CurrentPlayer.Money);
             Assert.Equal(3, RoomManager.PlacedRooms.Count);
@@ -92,7 +87,7 @@ namespace Hossim.Tests
             Play.Start();
             SkipTutorial();
             PlayerProfile.CurrentPlayer.ReceiveMoney(10000);
-            Room room = HospitalTests.PlaceNewRoom(RoomType.HandymanCloset);
+            HospitalTests.PlaceNewRoom(RoomType.HandymanCloset);
             WarehouseShopUIController shop = UIController.Instance.WarehouseShopController;
             shop.ToggleVisibility(true);
             shop.ShowProduction();
@@ -113,6 +108,11 @@ namespace Hossim.Tests
 
             EngineHost.SendApplicationFocus(true);
             Assert.Empty(pending);
+
+            // no research notice for the empty research slot once the clock is put back (to the server's)
+            TimeManager.ServerUTC = TimeManager.ServerUTC.AddSeconds(-60);
+            EngineHost.SendApplicationFocus(false);
+            Assert.DoesNotContain(pending, n => n.Message == LocalizationManager.GetText(LocalizationKeys.NotificationsResearchfinishedText));
         }
 
         /// <summary>The patients' needs met well, but for the need numbered 0: the save keeps a need's

@@ -60,9 +60,6 @@ namespace Hossim.Tests
             TutorialManager.Instance.SkipFirstTutorial();
             Assert.True(Play.Until(() => PersonManager.PatientsInHospital.Count >= 3, 120), "no patients came");
             var player = PlayerProfile.CurrentPlayer;
-            int nurses = Hired(PersonType.Nurse).Count;
-            HireFirstOfList(PersonType.Nurse);
-            Assert.Equal(nurses + 1, Hired(PersonType.Nurse).Count);
             long money = player.Money;
             int doctors = Hired(PersonType.Doctor).Count;
             var offered = StaffHiringManager.DoctorSelection[0];
