@@ -75,8 +75,10 @@ namespace Player
             PatientScreens(ui);
             NamedPanels(ui.ManualCureUIController, ui.ManualCureUIController.OnShow, ui.ManualCureUIController.OnHide);
             RewardSlots(ui.ManualCureUIController.PatientInfoPanel.RewardsPanel);
+            SymptomNodes(ui.ManualCureUIController);
             IllnessStatsList(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PatientLibraryPanelPrefab.IllnessStatsList);
             ShopCardPrefabs(ui.ShopUIController);
+            SaleBonusBadges(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PremiumSaleDialogPrefab);
             PaintShopCards(ui.PaintShopUIPanel);
             StaffPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             WarehouseScreens(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
@@ -87,6 +89,7 @@ namespace Player
             LanguageButtons(UnityEngine.Object.FindObjectOfType<UISingletonManager>().SettingsUIPrefab);
             ListsAndTabs(ui);
             SpeedUpVideoButtons(ui);
+            NoBlankCells(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             Root("ProtocolController", typeof(ProtocolController)).GetComponent<ProtocolController>().Dialog.SetActive(false);
         }
 
@@ -170,7 +173,7 @@ namespace Player
             FieldInfo rewardType = typeof(RewardVideoActionButton).GetField("RewardType", BindingFlags.Instance | BindingFlags.NonPublic);
             // the slot's prefab outlives a reload of the scene: its button is made once
             WarehouseProductionSlotUIItem slot = Resources.Load<GameObject>("Prefabs/UI/Warehouse/items/medical_store_production_slot").GetComponent<WarehouseProductionSlotUIItem>();
-            if (slot.GetComponentInChildren<ProductionSlotVideoActionButton>(true) == null)
+            if (slot.GetComponentsInChildren<ProductionSlotVideoActionButton>(true).Length == 0)
             {
                 rewardType.SetValue(Child(slot.InProductionPanel.transform, typeof(ProductionSlotVideoActionButton)), RewardVideoType.MedicalProductionTime);
             }
@@ -239,10 +242,11 @@ namespace Player
             ShopCardDiamondPackage diamonds = (ShopCardDiamondPackage)CardPrefab(premium, typeof(ShopCardDiamondPackage));
             if (diamonds.SaleBonusLabel.transform.parent == diamonds.transform)
             {
-                // the sale label sits in the badge that the card shows during a sale
+                // the sale label sits in the badge that the card shows during a sale, the sale title in its sale overlay
                 Transform badge = Resources.Load<GameObject>("Prefabs/Shop/SaleBadge").transform;
                 badge.SetParent(diamonds.transform, false);
                 diamonds.SaleBonusLabel.transform.SetParent(badge, false);
+                diamonds.SaleTitleLabel.transform.SetParent(diamonds.SaleCardOverlay.transform, false);
             }
             premium.DiamondPackageListPrefab = diamonds;
             premium.GiftBoxListPrefab = CardPrefab(premium, typeof(ShopCardGiftBox));
@@ -255,6 +259,36 @@ namespace Player
             {
                 EnhancedListController list = (EnhancedListController)typeof(ShopUIController).GetField(listName, fieldFlags).GetValue(shop);
                 cellPrefab.SetValue(list, CardPrefab(list, list is RoomListController ? typeof(ShopCardRoom) : typeof(ShopCardProp)));
+            }
+        }
+
+        /// <summary>Prefab data of the premium sale popup: each bonus label sits in its own badge, which the popup hides
+        /// while the sale has no such bonus.</summary>
+        static void SaleBonusBadges(PremiumSaleUIDialog popup)
+        {
+            foreach (string label in new[] { "BonusBlueprintsText", "BonusBoxesText", "BonusPaintsText" })
+            {
+                Component text = (Component)typeof(PremiumSaleUIDialog).GetField(label, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup);
+                GameObject badge = new GameObject(label.Replace("Text", "Badge"));
+                badge.transform.SetParent(popup.transform, false);
+                text.transform.SetParent(badge.transform, false);
+            }
+        }
+
+        /// <summary>Scene data of the lists: a list whose cells are made from a prefab holds no blank cell of its own
+        /// (the one the engine made for its CellPrefab before the prefab was set).</summary>
+        static void NoBlankCells(params Component[] roots)
+        {
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (Component root in roots)
+            {
+                foreach (EnhancedListController list in root.GetComponentsInChildren<EnhancedListController>(true))
+                {
+                    foreach (Transform child in list.transform)
+                    {
+                        if (child.name == "CellPrefab" && ((Component)cellPrefab.GetValue(list)).transform.parent != list.transform) UnityEngine.Object.DestroyImmediate(child.gameObject);
+                    }
+                }
             }
         }
 
@@ -536,6 +570,25 @@ namespace Player
                 GameObject button = Child(diagnosis.TreatmentButtonsParent.transform, "TreatmentButton" + i, typeof(ManualCureTreatmentButton));
                 button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(button.GetComponent<ManualCureTreatmentButton>().OnButtonClick);
             }
+        }
+
+        /// <summary>Scene data of the manual cure window: on the body a node for each symptom of the patient's illness
+        /// (each special illness has four), whose tap shows that symptom's examinations, and the decide button; on the
+        /// patient card a node for each symptom found.</summary>
+        static void SymptomNodes(ManualCureUIController manualCure)
+        {
+            ManualCureBodyPanel body = manualCure.BodyPanel;
+            ManualCurePatientInfoPanel card = manualCure.PatientInfoPanel;
+            // the card finds its nodes as it wakes (a card that woke before its nodes were built here gets them handed)
+            var found = (System.Collections.Generic.List<SpecialSymptomNode>)typeof(ManualCurePatientInfoPanel).GetField("foundSymptomNodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
+            for (int i = 0; i < 4; i++)
+            {
+                int index = i;
+                Child(body.SymptomNodesParent.transform, "SymptomNode" + i, typeof(SpecialSymptomNode)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => body.SymptomNodeClicked(index));
+                GameObject foundNode = Child(card.FoundSymptomNodesParent.transform, "FoundSymptomNode" + i, typeof(SpecialSymptomNode));
+                if (found != null) found.Add(foundNode.GetComponent<SpecialSymptomNode>());
+            }
+            body.DecideButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(body.DecideButtonClicked);
         }
 
         /// <summary>Scene data of a patient dialog panel: its option buttons (a dialog offers up to three

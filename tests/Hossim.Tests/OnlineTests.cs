@@ -413,12 +413,16 @@ namespace Hossim.Tests
                 int plain = PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondSmall).DiamondValue;
                 Assert.True(Play.Until(() => PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondSmall) > plain, 10));
                 Assert.Equal(PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondMedium).DiamondValue, PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondMedium));
-                // the sale's Buy now opens the premium list at the package on sale
+                // the sale's popup stays open on a sale with no boxes; its Buy now opens the premium list at the package
+                // on sale, whose sale title only that card shows
+                UISingleton<PremiumSaleUIDialog>.Instance.ToggleVisibility(true);
+                Assert.True(UISingleton<PremiumSaleUIDialog>.Instance.gameObject.activeInHierarchy);
                 UISingleton<PremiumSaleUIDialog>.Instance.OnConfirmButtonClick();
                 PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
                 ShopCard[] cards = list.GetComponentsInChildren<ShopCard>();
                 ShopCardDiamondPackage onSale = cards.OfType<ShopCardDiamondPackage>().Single(c => c.PackageType == DiamondPackageType.DiamondSmall);
                 Assert.True(onSale.SaleCardOverlay.activeSelf);
+                Assert.False(cards.OfType<ShopCardDiamondPackage>().First(c => c != onSale).SaleTitleLabel.gameObject.activeInHierarchy);
                 Assert.Equal((float)onSale.dataIndex / cards.Length - 0.1f, list.GetComponentInChildren<EnhancedUI.EnhancedScroller.EnhancedScroller>().NormalizedScrollPosition, 3);
                 Assert.True(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 1));
                 Assert.False(TimedContentManager.Instance.IsPropAvailable(PropType.LobbyDesk, 2));

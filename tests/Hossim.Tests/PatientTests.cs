@@ -362,15 +362,19 @@ namespace Hossim.Tests
             UIController.Instance.PatientInfoController.SpecialPatientPanel.OnDiagnoseButtonClick();
             ManualCureUIController manualCure = UIController.Instance.ManualCureUIController;
 
-            // the cough's examination buttons, as the tutorial shows them: one whose room is there sends the patient to it
-            manualCure.BodyPanel.SelectNodeWithSymptom(SpecialSymptomType.Cough);
+            // the patient card shows the symptoms found; the tap on the body's node of the cough (not found yet) shows its
+            // examination buttons, as the tutorial shows them: one whose room is there sends the patient to it
+            Assert.Equal(patient.SpecialSymptoms.Count, manualCure.PatientInfoPanel.FoundSymptomNodesParent.GetComponentsInChildren<SpecialSymptomNode>().Length);
+            SpecialSymptomNode node = manualCure.BodyPanel.SymptomNodesParent.GetComponentsInChildren<SpecialSymptomNode>()
+                [((SpecialIllness)patient.Illness).SpecialSymptoms.IndexOf(SpecialSymptomType.Cough)];
+            node.GetComponent<Button>().onClick.Invoke();
             ManualCureTreatmentButton[] examinations = manualCure.DiagnosisPanel.TreatmentButtonsParent.GetComponentsInChildren<ManualCureTreatmentButton>();
             Assert.Equal(3, examinations.Length);
             ManualCureTreatmentButton examination = examinations.First(b => b.IsTreatmentPossible);
             examination.GetComponent<Button>().onClick.Invoke();
             Assert.True(patient.CurrentTreatment == examination.TreatmentType || patient.TreatmentsReceived.Contains(examination.TreatmentType));
 
-            manualCure.DecisionButtonClicked();
+            manualCure.BodyPanel.DecideButton.GetComponent<Button>().onClick.Invoke();
 
             Button right = manualCure.DecisionPanel.DecisionCardsParent.GetComponentsInChildren<Button>(true)
                 .First(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text == patient.Illness.Name);

@@ -131,6 +131,7 @@ namespace Hossim.Tests
 
             quests.ToggleVisibility(true);
             quests.OnCategoryButtonClick(QuestChainCategoryType.Daily);
+            Assert.All(quests.QuestList.GetComponentsInChildren<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(), c => Assert.IsType<QuestListItem>(c)); // no blank cell
             Assert.NotEmpty(repRows("questGoalProgress"));
             Assert.Empty(repRows("completeQuestButton"));
 

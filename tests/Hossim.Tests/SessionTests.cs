@@ -94,8 +94,7 @@ namespace Hossim.Tests
             PlayerProfile.CurrentPlayer.ReceiveMoney(10000);
             Room room = HospitalTests.PlaceNewRoom(RoomType.HandymanCloset);
             WarehouseShopUIController shop = UIController.Instance.WarehouseShopController;
-            shop.ToggleVisibility(true);
-            shop.ShowProduction();
+            UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             Play.Seconds(0.2f);
             WarehouseTests.Order(WarehouseItemType.Booster_HerbalTea);
             shop.ToggleVisibility(false);

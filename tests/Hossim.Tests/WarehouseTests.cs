@@ -102,8 +102,7 @@ namespace Hossim.Tests
             Play.Start();
             var player = PlayerProfile.CurrentPlayer;
             long money = player.Money;
-            Shop.ToggleVisibility(true);
-            Shop.ShowProduction();
+            UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             Play.Seconds(0.2f);
 
             Order(WarehouseItemType.Booster_HerbalTea);
@@ -127,9 +126,12 @@ namespace Hossim.Tests
             Assert.Equal(diamonds - price, player.PremiumMoney);
             Assert.Equal(2, Storage.GetItemStocks(WarehouseItemType.Booster_HerbalTea));
 
-            // a rewarded video shortens the next one
+            // a rewarded video shortens the next one and uses up one of the day's videos; an idle slot shows no video button
             Order(WarehouseItemType.Booster_HerbalTea);
+            int videos = MobusiImplementation.Instance.GetAvailableRv(RewardVideoType.MedicalProductionTime);
             SpeedUpByAVideo(slot.GetComponentInChildren<ProductionSlotVideoActionButton>(), Storage.Production.ProductionSlots[0], b => b.GetSpeedUpSeconds());
+            Assert.Equal(videos - 1, MobusiImplementation.Instance.GetAvailableRv(RewardVideoType.MedicalProductionTime));
+            Assert.False(ProductionSlotItems()[1].GetComponentInChildren<ProductionSlotVideoActionButton>(true).gameObject.activeInHierarchy);
             Play.Seconds(0.1f);
             slot.OnClaimButtonClick();
             Assert.Equal(3, Storage.GetItemStocks(WarehouseItemType.Booster_HerbalTea));
@@ -140,8 +142,7 @@ namespace Hossim.Tests
         {
             Play.Start();
             var player = PlayerProfile.CurrentPlayer;
-            Shop.ToggleVisibility(true);
-            Shop.ShowProduction();
+            UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             var production = Storage.Production;
             Assert.Equal(HossimSettings.InitialWarehouseProductionSlots, production.ProductionSlots.Count);
 
@@ -179,7 +180,7 @@ namespace Hossim.Tests
         {
             Play.Start();
             var player = PlayerProfile.CurrentPlayer;
-            Shop.ToggleVisibility(true);
+            UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             Shop.ShowDaily();
             var store = WarehouseDailyStore.Instance;
             var cards = Shop.DailyStorePanel.ItemCards;
@@ -255,7 +256,7 @@ namespace Hossim.Tests
             Play.ResearchAtOnce(ResearchCraftType.Research_BoosterTea);
             Assert.Equal(1, Storage.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
 
-            Shop.ToggleVisibility(true);
+            UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             Shop.ShowPharmaFactory();
             var crafting = Shop.CraftingUIController;
             Assert.Same(ResearchCraftManager.Instance.InstantProduction, crafting.ActiveProduction);
