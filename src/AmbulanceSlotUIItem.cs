@@ -299,7 +299,7 @@ public class AmbulanceSlotUIItem : MonoBehaviour {
             CameraManager.Instance.AnimateCameraOverTarget(Slot.TrackedPatient.Position);
             GameController.Instance.DetailsTapped(Slot.TrackedPatient);
             UIController.Instance.UpdateUIState();
-            UIController.Instance.AmbulanceUIController.ToggleVisibility(false);
+            (SlotType == PatientClass.Vip ? UIController.Instance.HelicopterUIController : UIController.Instance.AmbulanceUIController).ToggleVisibility(false);
         }
     }
 

@@ -114,13 +114,17 @@ namespace Player
         }
 
         /// <summary>Scene data of the room panel: its Upgrade button opens the upgrade panel (whose own Upgrade
-        /// button upgrades the room), its staff button opens the room's staff panel.</summary>
+        /// button upgrades the room), its staff button opens the room's staff panel, its queue button the room's
+        /// queue (whose instant button treats the patient in treatment at once).</summary>
         static void RoomPanelButtons(UIController ui)
         {
             RoomUpgradeUIController upgrade = ui.RoomUpgradeUIController;
             ui.RoomUIController.UpgradeButton.onClick.AddListener(() => upgrade.ToggleVisibility(true));
             upgrade.UpgradeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(upgrade.UpgradeButtonClicked);
             ui.RoomUIController.StaffButtonPanel.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ui.RoomStaffUIController.Refresh(0));
+            RoomQueueController queue = ui.RoomUIController.QueueController;
+            ui.RoomUIController.QueueButton.onClick.AddListener(() => queue.ToggleVisibility(true));
+            queue.InstantTreatmentButton.onClick.AddListener(queue.InstantTreatmentButtonClicked);
         }
 
         /// <summary>Scene data of the settings screen: a language button for each language, with its label.</summary>
@@ -203,14 +207,16 @@ namespace Player
             object eventLeaderboard = typeof(CityEventLeaderboardPanel).GetField("LeaderboardList", fieldFlags).GetValue(ui.CityEventsPanel.EventLeaderboardPanel);
             cellPrefab.SetValue(eventLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
             // the city event's goal rows, which the goals panel finds under its list parent as it wakes (a panel
-            // that woke before its rows were built here gets them handed)
+            // that woke before its rows were built here gets them handed), each with its give and go-to buttons
             CityEventGoalsPanel goals = (CityEventGoalsPanel)typeof(CityEventPanel).GetField("EventGoalsPanel", fieldFlags).GetValue(ui.CityEventsPanel);
             GameObject goalRows = (GameObject)typeof(CityEventGoalsPanel).GetField("EventGoalsListParent", fieldFlags).GetValue(goals);
             var goalList = (System.Collections.Generic.List<CityEventGoalListItem>)typeof(CityEventGoalsPanel).GetField("eventGoalsList", fieldFlags).GetValue(goals);
             for (int i = 0; i < 4; i++)
             {
-                GameObject row = Child(goalRows.transform, "CityEventGoal" + i, typeof(CityEventGoalListItem));
-                if (goalList != null) goalList.Add(row.GetComponent<CityEventGoalListItem>());
+                CityEventGoalListItem row = Child(goalRows.transform, "CityEventGoal" + i, typeof(CityEventGoalListItem)).GetComponent<CityEventGoalListItem>();
+                ((UnityEngine.UI.Button)typeof(CityEventGoalListItem).GetField("GiveItemButton", fieldFlags).GetValue(row)).onClick.AddListener(row.OnGiveItemButtonClick);
+                ((UnityEngine.UI.Button)typeof(CityEventGoalListItem).GetField("GoToButton", fieldFlags).GetValue(row)).onClick.AddListener(row.OnGoToButtonClick);
+                if (goalList != null) goalList.Add(row);
             }
         }
 
@@ -267,14 +273,15 @@ namespace Player
         }
 
         /// <summary>Prefab data of the staff panels (a room's staff, the staff list, a staff member's info): the
-        /// cards their staff and gear lists make their cells from, and on each staff card one gear slot (with the
-        /// Button that taps it) a gear slot of a staff member.</summary>
+        /// named panels that show the room's staff panel, the cards their staff and gear lists make their cells
+        /// from, and on each staff card one gear slot (with the Button that taps it) a gear slot of a staff member.</summary>
         static void StaffPanels(UIController ui, UISingletonManager singletons)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
             StaffSelectionUIController roomStaff = ui.RoomStaffUIController;
             StaffPanelController staffList = singletons.StaffPanelController;
             StaffInfoUIController staffInfo = singletons.StaffInfoPrefab;
+            NamedPanels(roomStaff, roomStaff.OnShow, roomStaff.OnHide);
             cellPrefab.SetValue(roomStaff.StaffListController, CardPrefab(roomStaff.StaffListController, typeof(StaffSelectionListItem)));
             cellPrefab.SetValue(staffList.StaffListController, CardPrefab(staffList.StaffListController, typeof(StaffListItem)));
             foreach (EquippableItemsListPanel items in new[] { roomStaff.EquippableItemsList, staffList.EquippableItemsPanel, staffInfo.EquippableItemsList })
@@ -341,8 +348,9 @@ namespace Player
         }
 
         /// <summary>Scene and prefab data of the progress screens: the cells of the quest and beauty level lists, the
-        /// reward cards of the gift box dialog (with their card animation), and the named panels that the level-up,
-        /// reputation-up and daily streak popups show by name, their show and hide wired to the popup.</summary>
+        /// reward cards of the gift box dialog (with their card animation) and its confirm button, and the named
+        /// panels that the level-up, reputation-up and daily streak popups show by name, their show and hide wired
+        /// to the popup.</summary>
         static void ProgressPanels(UIController ui, UISingletonManager singletons)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -361,6 +369,7 @@ namespace Player
                 card.AddComponent<DG.Tweening.DOTweenAnimation>();
                 gifts.RewardItems.Add(card.GetComponent<GiftRewardDisplayItem>());
             }
+            gifts.ConfirmRewardButton.onClick.AddListener(gifts.ConfirmRewardsButtonClicked);
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             var alerts = (EnhancedListController)typeof(AdvisorUIController).GetField("InfoAlertsList", fieldFlags).GetValue(ui.AdvisorUIController);
             cellPrefab.SetValue(alerts, CardPrefab(alerts, typeof(HospitalAlertListItem)));
@@ -479,9 +488,9 @@ namespace Player
         }
 
         /// <summary>Scene data of the patient screens: the slot rows of the ambulance and helicopter panels (an
-        /// instant button each), the room queue's rows in their drag group, the patient overview's named panels and
-        /// the timed boosters' screen with its slot rows, the list templates of both, the new-illness popup's named
-        /// panels, and the diagnosis panel's examination buttons.</summary>
+        /// instant button each), the room queue's rows in their drag group, the patient overview's named panels (its
+        /// instant boosters' panel one of them) and the timed boosters' screen with its slot rows, the list templates
+        /// of both, the new-illness popup's named panels, and the diagnosis panel's examination buttons.</summary>
         static void PatientScreens(UIController ui)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -517,6 +526,12 @@ namespace Player
             NamedPanels(overview, overview.OnShow, overview.OnHide);
             cellPrefab.SetValue(typeof(PatientOverviewUIController).GetField("patientList", fieldFlags).GetValue(overview), CardPrefab(typeof(PatientDetailedListItem)));
             GlobalInstantBoostUIPanel instant = (GlobalInstantBoostUIPanel)typeof(PatientOverviewUIController).GetField("instantBoostPanel", fieldFlags).GetValue(overview);
+            // the instant boosters' panel is part of the overview's window: hidden with it until it shows
+            DoozyUI.UIElement instantPanel = instant.gameObject.AddComponent<DoozyUI.UIElement>();
+            instantPanel.elementName = "patient_overview_window";
+            instantPanel.Hide(true);
+            instantPanel.onShow.AddListener(instant.OnShow);
+            instantPanel.onHide.AddListener(instant.OnHide);
             cellPrefab.SetValue(instant.boosterSelectionList.EquipmentList, CardPrefab(typeof(GlobalBoosterUIItem)));
             GlobalEffectsUIController effects = ui.GlobalEffectsController;
             ShownPanel(effects, effects.OnShow, effects.OnHide);

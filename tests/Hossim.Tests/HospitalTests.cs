@@ -149,7 +149,7 @@ namespace Hossim.Tests
             Room room = PlaceNewRoom(RoomType.GP);
             GameController.Instance.DetailsTapped(room);
             Assert.Equal(GameState.RoomDetails, GameStateManager.Instance.CurrentGameState);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.UpdateUIState();
 
             Player.PremiumMoney = 0;
             UIController.Instance.RoomUIController.InstantButtonClicked();
@@ -325,7 +325,7 @@ namespace Hossim.Tests
             Room room = BuildOpenRoom(RoomType.GP);
             GameController.Instance.DetailsTapped(room);
             Assert.Equal(room, GameController.Instance.CurrentRoom);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.UpdateUIState();
             RoomUpgradeUIController panel = UIController.Instance.RoomUpgradeUIController;
             UIController.Instance.RoomUIController.UpgradeButton.onClick.Invoke();
             Play.Seconds(0.1f);

@@ -330,14 +330,14 @@ namespace Hossim.Tests
                 Assert.True(registration.ParticipateButton.activeSelf);
 
                 long money = PlayerProfile.CurrentPlayer.Money;
+                Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Booster_Antidepressants, 2);
                 registration.ParticipateButtonClicked();
                 Assert.True(Play.Until(() => CityEventManager.IsParticipatingInEvent, 10));
                 Assert.Equal(money - 100, PlayerProfile.CurrentPlayer.Money);
                 Assert.False(registration.gameObject.activeSelf);
 
-                Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Booster_Antidepressants, 2);
                 CityEventGoalListItem goal = panel.GetComponentsInChildren<CityEventGoalListItem>().First();
-                goal.OnGiveItemButtonClick();
+                goal.transform.Find("GiveItemButton").GetComponent<UnityEngine.UI.Button>().Press();
                 int score = CityEventManager.CurrentEventScore;
                 Assert.Equal(5, score);
                 Assert.Equal(1, CityEventManager.CurrentEvent.Goals[0].TimesScored);

@@ -72,12 +72,18 @@ namespace Hossim.Tests
                 && p.CurrentTargetRoom.RoomType != RoomType.Reception, 300);
             Assert.NotNull(patient);
 
+            // the room's queue, opened by the room panel's queue button: its instant button treats the patient
+            GameController.Instance.DetailsTapped(patient.CurrentTargetRoom);
+            UIController.Instance.UpdateUIState();
+            UIController.Instance.RoomUIController.QueueButton.Press();
+            Button instant = UIController.Instance.RoomUIController.QueueController.InstantTreatmentButton;
             player.Pay(player.PremiumMoney, Currency.Premium);
-            Assert.False(PatientUIHelpers.InstantTreatPerson(patient));
+            instant.Press();
+            Assert.NotNull(patient.CurrentRoomSlot);
 
             player.ReceivePremiumMoney(100);
             int cost = PersonManager.GetInstantTreatmentCost(patient.CurrentRoomSlot.GetRemainingTime());
-            Assert.True(PatientUIHelpers.InstantTreatPerson(patient));
+            instant.Press();
             Assert.Equal(100 - cost, player.PremiumMoney);
             Assert.Null(patient.CurrentRoomSlot);
         }
@@ -201,6 +207,10 @@ namespace Hossim.Tests
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
             Assert.False(instant.ActivateBoostButton.activeSelf); // none left: the produce button instead
             Assert.True(instant.ProduceBoostButton.activeSelf);
+            // closing the overview takes the picked booster out of its slot
+            Assert.Equal(WarehouseItemType.Craft_BoosterTea, instant.GetCurrentEquipment());
+            UIController.Instance.PatientMassCureController.ToggleVisibility(false);
+            Assert.Equal(WarehouseItemType.NONE, instant.GetCurrentEquipment());
 
             // the timed boosters' screen: with none in stock a booster has no apply button; with one, it runs in
             // the free slot and blocks the patients' happiness loss until its time runs out
@@ -347,6 +357,13 @@ namespace Hossim.Tests
             pin.OnSendButtonClick();
             Assert.Equal(pin.transform.GetSiblingIndex(), helicopter.GetAmbulanceSlot(1).PatientMapIndex);
             Assert.False(helicopter.GetAmbulanceSlot(1).IsAvailable);
+
+            // the first helicopter's row goes to its VIP and closes the helicopter panel
+            AmbulanceSlotUIItem row = panel.AmbulanceSlotsParent.GetComponentsInChildren<AmbulanceSlotUIItem>()[0];
+            Assert.True(row.GoToButton.activeSelf);
+            row.GoToButtonClicked();
+            Assert.Same(vip, GameController.Instance.CurrentPerson);
+            Assert.False(panel.ContentsPanel.isVisible);
         }
 
         [Fact]

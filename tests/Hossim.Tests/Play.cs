@@ -49,7 +49,7 @@ namespace Hossim.Tests
         public static void FinishAndOpen(Room room)
         {
             GameController.Instance.DetailsTapped(room);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.UpdateUIState();
             UIController.Instance.RoomUIController.InstantButtonClicked();
             GameController.Instance.RevertToIdle();
             GameController.Instance.DetailsTapped(room);

@@ -195,7 +195,7 @@ namespace Hossim.Tests
             AdvisorUIController advisor = UIController.Instance.AdvisorUIController;
             Assert.Contains(HospitalAlertManager.Instance.Alerts, a => a.AlertType == HospitalAlertType.RenameHospital);
             Assert.Equal(HospitalAlertManager.Instance.Alerts.Count.ToString(), advisor.InfoAlertsCountText.text);
-            advisor.ToggleVisibility(true);
+            advisor.MainAlertsButtonClicked();
             advisor.ShowInfoAlerts();
             HospitalAlertListItem row = advisor.GetComponentsInChildren<HospitalAlertListItem>()
                 .Single(r => r.NameText.text == "@HOSPITAL_ALERTS_RENAMEHOSPITAL_NAME@");
@@ -211,7 +211,7 @@ namespace Hossim.Tests
             Func<TextMeshProUGUI, int> count = text => int.TryParse(text.text, out int n) ? n : 0;
             Assert.True(Play.Until(() => count(advisor.GeneralAlertsCountText) > 0 && count(advisor.PatientAlertsCountText) > 0, 900, 0.5f),
                 "no alerts: " + advisor.GeneralAlertsCountText.text + " / " + advisor.PatientAlertsCountText.text);
-            advisor.ToggleVisibility(true);
+            advisor.MainAlertsButtonClicked();
             advisor.ShowGeneralAlerts();
             PatientThoughtListItem[] thoughts = advisor.GetComponentsInChildren<PatientThoughtListItem>();
             Assert.Equal(count(advisor.GeneralAlertsCountText), thoughts.Length);
@@ -255,7 +255,8 @@ namespace Hossim.Tests
             {
                 GiftManager.Instance.AddGiftBox(GiftBoxType.Basic);
                 gifts.GiftBoxClicked(GiftBoxType.Basic);
-                gifts.ConfirmRewardsButtonClicked();
+                Play.Seconds(0.1f); // the confirm button shows once the cards are dealt
+                gifts.ConfirmRewardButton.Press();
             }
             QuestUIController quests = UIController.Instance.QuestUIController;
             string title = string.Format(LocalizationManager.GetText(AchievementDefinition.GetDefinition(AchievementType.OpenBox).LocalizationName), target);

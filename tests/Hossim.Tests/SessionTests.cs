@@ -179,7 +179,7 @@ namespace Hossim.Tests
             long money = PlayerProfile.CurrentPlayer.Money;
 
             // the settings screen's language buttons, one a language
-            SettingsUIController.Instance.ToggleVisibility(true);
+            UIController.Instance.MainUIController.SettingsButtonClicked();
             Play.Seconds(0.1f);
             LanguageSelectButton[] languages = SettingsUIController.Instance.GetComponentsInChildren<LanguageSelectButton>();
             Assert.Equal(Enum.GetValues(typeof(LanguageType)).Length, languages.Length);

@@ -37,7 +37,7 @@ namespace Hossim.Tests
         private static void OpenRoomStaff(Room room)
         {
             GameController.Instance.DetailsTapped(room);
-            UIController.Instance.RoomUIController.ToggleVisibility(true);
+            UIController.Instance.UpdateUIState();
             UIController.Instance.RoomUIController.StaffButtonPanel.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Assert.Equal(string.Format(LocalizationManager.GetText("ROOM_STAFF_SELECTION_HEADLINE"), room.GetName()), RoomStaffPanel.HeadlineRoomText.text);
             RoomStaffPanel.ChangeTabUnassignedStaffList();
@@ -139,6 +139,13 @@ namespace Hossim.Tests
             PlayerProfile.CurrentPlayer.ReceiveMoney(100000);
             HireFirstOfList(PersonType.Doctor);
             Staff second = StaffManager.Instance.GetInactiveStaffMembersOfType(PersonType.Doctor).Single();
+
+            // a pick left in a closed panel is gone when the next room's panel opens
+            OpenRoomStaff(room);
+            RoomStaffPanel.SelectStaffListItem(0);
+            RoomStaffPanel.ToggleVisibility(false);
+            OpenRoomStaff(RoomManager.GetPlacedRoomsOfType(RoomType.Pharmacy).First());
+            Assert.False(RoomStaffPanel.StaffListController.IsAnySelected());
 
             // the swap button puts the selected idle doctor in and sends the old one out
             OpenRoomStaff(room);

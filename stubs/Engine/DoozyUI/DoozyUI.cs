@@ -50,12 +50,14 @@ namespace DoozyUI
         /// <summary>Shown, and its GameObject active.</summary>
         public bool isVisible { get { return m_visible && gameObject != null && gameObject.activeSelf; } }
 
-        /// <summary>Shows the element at once (instant or not: there is no animation).</summary>
+        /// <summary>Shows the element at once (instant or not: there is no animation); onShow is raised
+        /// only when the element was hidden.</summary>
         public void Show(bool instantAction)
         {
+            bool wasVisible = isVisible;
             m_visible = true;
             if (!gameObject.activeSelf) gameObject.SetActive(true);
-            onShow.Invoke();
+            if (!wasVisible) onShow.Invoke();
         }
 
         /// <summary>Hides the element at once (instant or not: there is no animation); onHide is raised
