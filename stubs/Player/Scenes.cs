@@ -130,9 +130,11 @@ namespace Player
             queue.InstantTreatmentButton.onClick.AddListener(queue.InstantTreatmentButtonClicked);
         }
 
-        /// <summary>Scene data of the settings screen: a language button for each language, with its label.</summary>
+        /// <summary>Scene data of the settings screen: its named panels, the first calling its show, and a language
+        /// button for each language, with its label.</summary>
         static void LanguageButtons(SettingsUIController settings)
         {
+            NamedPanels(settings, settings.OnShow, null);
             foreach (LanguageType language in Enum.GetValues(typeof(LanguageType)))
             {
                 GameObject button = Child(settings, language.ToString(), typeof(UnityEngine.UI.Button));
@@ -537,6 +539,7 @@ namespace Player
                     AmbulanceSlotUIItem row = Child(panel.AmbulanceSlotsParent.transform, "AmbulanceSlot" + i, typeof(AmbulanceSlotUIItem)).GetComponent<AmbulanceSlotUIItem>();
                     RewardSlots((RewardsPanel)typeof(AmbulanceSlotUIItem).GetField("PatientRewardsPanel", fieldFlags).GetValue(row));
                     row.InstantButtonPanel.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(row.InstantButtonClicked);
+                    row.GoToButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(row.GoToButtonClicked);
                 }
             }
             // the queue rows sit one under another in the view of the UI camera (orthographic, looking straight at

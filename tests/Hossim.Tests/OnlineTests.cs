@@ -259,7 +259,7 @@ namespace Hossim.Tests
 
                 settings.LinkFacebookButtonClicked();
                 Assert.True(Play.Until(() => InfoMessage() == LocalizationManager.GetText("INFOMESSAGES_SUCCESSFULLY_LINKED_TEXT"), 10));
-                settings.OnShow();
+                UIController.Instance.MainUIController.SettingsButtonClicked();
                 Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_FB_CONNECTED_TEXT"), settings.FacebookLinkLabel.text);
                 Assert.Equal("p1", PlayerOfAccount(server, "facebook_id", FacebookManager.GetFacebookId()));
 
@@ -268,7 +268,7 @@ namespace Hossim.Tests
                 Assert.True(Play.Until(() => !SceneController.IsCurrentSceneGame(), 5));
                 Assert.True(Play.Until(() => SceneController.IsCurrentSceneGame() && GameStateManager.HospitalLoadedSuccessfully && !GameStateManager.IsLoadingSavingHospital, 60));
                 Assert.False(GameStateManager.LocalPlay);
-                UISingleton<SettingsUIController>.Instance.OnShow();
+                UIController.Instance.MainUIController.SettingsButtonClicked();
                 Assert.Equal(LocalizationManager.GetText("SETTINGS_UI_FB_NOT_CONNECTED_TEXT"), UISingleton<SettingsUIController>.Instance.FacebookLinkLabel.text);
             }
             finally { server.Stop(); }

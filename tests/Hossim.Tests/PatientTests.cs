@@ -347,7 +347,7 @@ namespace Hossim.Tests
             // the first helicopter's row goes to its VIP and closes the helicopter panel
             AmbulanceSlotUIItem row = panel.AmbulanceSlotsParent.GetComponentsInChildren<AmbulanceSlotUIItem>()[0];
             Assert.True(row.GoToButton.activeSelf);
-            row.GoToButtonClicked();
+            row.GoToButton.GetComponent<Button>().onClick.Invoke();
             Assert.Same(vip, GameController.Instance.CurrentPerson);
             Assert.False(panel.ContentsPanel.isVisible);
         }
