@@ -79,6 +79,7 @@ namespace Player
             IllnessStatsList(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PatientLibraryPanelPrefab.IllnessStatsList);
             ShopCardPrefabs(ui.ShopUIController);
             SaleBonusBadges(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PremiumSaleDialogPrefab);
+            SaleButton(ui);
             PaintShopCards(ui.PaintShopUIPanel);
             StaffPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             WarehouseScreens(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
@@ -273,6 +274,14 @@ namespace Player
                 badge.transform.SetParent(popup.transform, false);
                 text.transform.SetParent(badge.transform, false);
             }
+        }
+
+        /// <summary>Scene data of the main screen's sale button: shown while a premium sale runs, its tap opens the sale popup.</summary>
+        static void SaleButton(UIController ui)
+        {
+            PremiumSaleUIController sale = (PremiumSaleUIController)Child(ui, typeof(PremiumSaleUIController));
+            GameObject button = (GameObject)typeof(PremiumSaleUIController).GetField("SaleDialogButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sale);
+            button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(sale.PremiumSaleButtonClicked);
         }
 
         /// <summary>Scene data of the lists: a list whose cells are made from a prefab holds no blank cell of its own
@@ -574,7 +583,8 @@ namespace Player
 
         /// <summary>Scene data of the manual cure window: on the body a node for each symptom of the patient's illness
         /// (each special illness has four), whose tap shows that symptom's examinations, and the decide button; on the
-        /// patient card a node for each symptom found.</summary>
+        /// patient card a node for each symptom found; the examination results panel, shown by name, with a result card
+        /// for each special illness (as many as the results can list), each with its illness's four symptom nodes.</summary>
         static void SymptomNodes(ManualCureUIController manualCure)
         {
             ManualCureBodyPanel body = manualCure.BodyPanel;
@@ -589,6 +599,14 @@ namespace Player
                 if (found != null) found.Add(foundNode.GetComponent<SpecialSymptomNode>());
             }
             body.DecideButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(body.DecideButtonClicked);
+            ManualCureDiagnosisResultsPanel results = manualCure.DiagnosisResultsPanel;
+            NamedPanels(results, results.OnShow, null);
+            foreach (IllnessType illness in Enum.GetValues(typeof(IllnessType)))
+            {
+                if (!IllnessManager.IsIllnessTypeSpecial(illness)) continue;
+                GameObject resultCard = Child(results.ResultCardsParent.transform, "ResultCard", typeof(ManualCureDiagnosisResultCard));
+                for (int i = 0; i < 4; i++) Child(resultCard.GetComponent<ManualCureDiagnosisResultCard>().SymptomNodesParent.transform, "SymptomNode" + i, typeof(SpecialSymptomNode));
+            }
         }
 
         /// <summary>Scene data of a patient dialog panel: its option buttons (a dialog offers up to three

@@ -410,11 +410,17 @@ namespace Hossim.Tests
                 int plain = PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondSmall).DiamondValue;
                 Assert.True(Play.Until(() => PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondSmall) > plain, 10));
                 Assert.Equal(PremiumPackageDefinitions.GetDiamondPackage(DiamondPackageType.DiamondMedium).DiamondValue, PremiumSaleManager.Instance.GetPremiumPurchaseAmount(DiamondPackageType.DiamondMedium));
-                // the sale's popup stays open on a sale with no boxes; its Buy now opens the premium list at the package
-                // on sale, whose sale title only that card shows
-                UISingleton<PremiumSaleUIDialog>.Instance.ToggleVisibility(true);
-                Assert.True(UISingleton<PremiumSaleUIDialog>.Instance.gameObject.activeInHierarchy);
-                UISingleton<PremiumSaleUIDialog>.Instance.OnConfirmButtonClick();
+                // once the popup shown on load is closed, the main screen's sale button, shown during the sale, opens it again; it
+                // stays open on a sale with no boxes; its Buy now opens the premium list at the package on sale, whose sale
+                // title only that card shows
+                PremiumSaleUIDialog popup = UISingleton<PremiumSaleUIDialog>.Instance;
+                popup.ToggleVisibility(false);
+                Play.Seconds(0.1f);
+                UnityEngine.UI.Button saleButton = UIController.Instance.GetComponentInChildren<PremiumSaleUIController>().GetComponentInChildren<UnityEngine.UI.Button>(true);
+                Assert.True(saleButton.gameObject.activeInHierarchy);
+                saleButton.onClick.Invoke();
+                Assert.True(popup.gameObject.activeInHierarchy && popup.GetComponentInChildren<DoozyUI.UIElement>(true).isVisible);
+                popup.OnConfirmButtonClick();
                 PremiumShopListController list = UIController.Instance.ShopUIController.premiumListController;
                 ShopCard[] cards = list.GetComponentsInChildren<ShopCard>();
                 ShopCardDiamondPackage onSale = cards.OfType<ShopCardDiamondPackage>().Single(c => c.PackageType == DiamondPackageType.DiamondSmall);

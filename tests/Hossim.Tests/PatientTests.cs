@@ -359,6 +359,12 @@ namespace Hossim.Tests
             ManualCureTreatmentButton examination = examinations.First(b => b.IsTreatmentPossible);
             examination.GetComponent<Button>().onClick.Invoke();
             Assert.True(patient.CurrentTreatment == examination.TreatmentType || patient.TreatmentsReceived.Contains(examination.TreatmentType));
+            // once examined, the window opened again shows the examination's results, a card for the real illness among them
+            Assert.True(Play.Until(() => patient.TreatmentsReceived.Contains(examination.TreatmentType) && patient.CurrentTargetRoom == null, 600), "the examination did not end");
+            GameController.Instance.DetailsTapped(patient);
+            UIController.Instance.UpdateUIState();
+            UIController.Instance.PatientInfoController.SpecialPatientPanel.OnDiagnoseButtonClick();
+            Assert.Contains(manualCure.DiagnosisResultsPanel.ResultCardsParent.GetComponentsInChildren<ManualCureDiagnosisResultCard>(), c => c.IllnessNameText.text == patient.Illness.Name);
 
             manualCure.BodyPanel.DecideButton.GetComponent<Button>().onClick.Invoke();
 
