@@ -73,7 +73,9 @@ namespace Player
             PatientGroupPins(ui.CityUIController);
             SpecialPatientPins(ui.CityUIController);
             PatientScreens(ui);
-            NamedPanels(ui.ManualCureUIController, ui.ManualCureUIController.OnShow, ui.ManualCureUIController.OnHide);
+            NamedPanels(ui.ManualCureUIController, null, null);
+            // the window's show runs once its opening animation has finished
+            ui.ManualCureUIController.transform.Find("manual_cure_panel").GetComponent<DoozyUI.UIElement>().onInAnimationsFinish.AddListener(ui.ManualCureUIController.OnShow);
             RewardSlots(ui.ManualCureUIController.PatientInfoPanel.RewardsPanel);
             SymptomNodes(ui.ManualCureUIController);
             IllnessStatsList(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PatientLibraryPanelPrefab.IllnessStatsList);

@@ -363,6 +363,7 @@ namespace Hossim.Tests
             GameController.Instance.DetailsTapped(patient);
             UIController.Instance.UpdateUIState();
             UIController.Instance.PatientInfoController.SpecialPatientPanel.OnDiagnoseButtonClick();
+            Play.Seconds(0.1f); // the window's show runs once it has opened
             ManualCureUIController manualCure = UIController.Instance.ManualCureUIController;
 
             // the patient card shows the symptoms found; the tap on the body's node of the cough (not found yet) shows its
@@ -376,11 +377,14 @@ namespace Hossim.Tests
             ManualCureTreatmentButton examination = examinations.First(b => b.IsTreatmentPossible);
             examination.GetComponent<Button>().onClick.Invoke();
             Assert.True(patient.CurrentTreatment == examination.TreatmentType || patient.TreatmentsReceived.Contains(examination.TreatmentType));
+            manualCure.ToggleVisibility(false); // closed by its close button
             // once examined, the window opened again shows the examination's results, a card for the real illness among them
             Assert.True(Play.Until(() => patient.TreatmentsReceived.Contains(examination.TreatmentType) && patient.CurrentTargetRoom == null, 600), "the examination did not end");
             GameController.Instance.DetailsTapped(patient);
             UIController.Instance.UpdateUIState();
             UIController.Instance.PatientInfoController.SpecialPatientPanel.OnDiagnoseButtonClick();
+            Play.Seconds(0.1f);
+            Assert.True(manualCure.DiagnosisResultsPanel.transform.Find("manual_cure_diag_results").gameObject.activeSelf);
             Assert.Contains(manualCure.DiagnosisResultsPanel.ResultCardsParent.GetComponentsInChildren<ManualCureDiagnosisResultCard>(), c => c.IllnessNameText.text == patient.Illness.Name);
 
             manualCure.BodyPanel.DecideButton.GetComponent<Button>().onClick.Invoke();

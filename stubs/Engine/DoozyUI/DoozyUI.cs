@@ -33,6 +33,9 @@ namespace DoozyUI
         /// <summary>Raised when the element is shown / hidden.</summary>
         public UnityEvent onShow = new UnityEvent();
         public UnityEvent onHide = new UnityEvent();
+        /// <summary>Raised when the element's opening animation has finished: with no animation, at the frame after
+        /// the show, if it is still shown.</summary>
+        public UnityEvent onInAnimationsFinish = new UnityEvent();
 
         bool m_visible = true;
 
@@ -57,7 +60,15 @@ namespace DoozyUI
             bool wasVisible = isVisible;
             m_visible = true;
             if (!gameObject.activeSelf) gameObject.SetActive(true);
-            if (!wasVisible) onShow.Invoke();
+            if (wasVisible) return;
+            onShow.Invoke();
+            if (onInAnimationsFinish.m_listeners.Count > 0) StartCoroutine(InAnimationsFinish());
+        }
+
+        System.Collections.IEnumerator InAnimationsFinish()
+        {
+            yield return null;
+            if (isVisible) onInAnimationsFinish.Invoke();
         }
 
         /// <summary>Hides the element at once (instant or not: there is no animation); onHide is raised
