@@ -2,7 +2,8 @@
 // shown and hidden by name through UIManager, UIManager's sound switch, UIButton, UIAnimator and the small data
 // types that the game's DoozyUI_Data asset lists. Showing or hiding plays no animation: it sets the element's
 // visibility (isVisible and its GameObject's active state) at once and raises the element's onShow/onHide events,
-// to which a scene builder can hook the panels' OnShow/OnHide handlers.
+// to which a scene builder can hook the panels' OnShow/OnHide handlers (onInAnimationsFinish follows a show a frame
+// later).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
