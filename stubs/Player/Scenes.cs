@@ -609,14 +609,11 @@ namespace Player
         {
             ManualCureBodyPanel body = manualCure.BodyPanel;
             ManualCurePatientInfoPanel card = manualCure.PatientInfoPanel;
-            // the card finds its nodes as it wakes (a card that woke before its nodes were built here gets them handed)
-            var found = (System.Collections.Generic.List<SpecialSymptomNode>)typeof(ManualCurePatientInfoPanel).GetField("foundSymptomNodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card);
             for (int i = 0; i < 4; i++)
             {
                 int index = i;
                 Child(body.SymptomNodesParent.transform, "SymptomNode" + i, typeof(SpecialSymptomNode)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => body.SymptomNodeClicked(index));
-                GameObject foundNode = Child(card.FoundSymptomNodesParent.transform, "FoundSymptomNode" + i, typeof(SpecialSymptomNode));
-                if (found != null) found.Add(foundNode.GetComponent<SpecialSymptomNode>());
+                Child(card.FoundSymptomNodesParent.transform, "FoundSymptomNode" + i, typeof(SpecialSymptomNode));
             }
             body.DecideButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(body.DecideButtonClicked);
             ManualCureDiagnosisResultsPanel results = manualCure.DiagnosisResultsPanel;
