@@ -249,8 +249,8 @@ namespace Player
         static void ShopCardPrefabs(ShopUIController shop)
         {
             PremiumShopListController premium = shop.premiumListController;
-            premium.CoinPackageListPrefab = CardPrefab(premium, typeof(ShopCardMoneyPackage));
-            ShopCardDiamondPackage diamonds = (ShopCardDiamondPackage)CardPrefab(premium, typeof(ShopCardDiamondPackage));
+            premium.CoinPackageListPrefab = CardPrefab(typeof(ShopCardMoneyPackage));
+            ShopCardDiamondPackage diamonds = (ShopCardDiamondPackage)CardPrefab(typeof(ShopCardDiamondPackage));
             if (diamonds.SaleBonusLabel.transform.parent == diamonds.transform)
             {
                 // the sale label sits in the badge that the card shows during a sale, the sale title in its sale overlay
@@ -260,16 +260,16 @@ namespace Player
                 diamonds.SaleTitleLabel.transform.SetParent(diamonds.SaleCardOverlay.transform, false);
             }
             premium.DiamondPackageListPrefab = diamonds;
-            premium.GiftBoxListPrefab = CardPrefab(premium, typeof(ShopCardGiftBox));
-            premium.DiamondRVListPrefab = CardPrefab(premium, typeof(ShopCardDiamondRewardVideo));
-            premium.PremiumSubListPrefab = CardPrefab(premium, typeof(ShopCardPremiumSub));
+            premium.GiftBoxListPrefab = CardPrefab(typeof(ShopCardGiftBox));
+            premium.DiamondRVListPrefab = CardPrefab(typeof(ShopCardDiamondRewardVideo));
+            premium.PremiumSubListPrefab = CardPrefab(typeof(ShopCardPremiumSub));
             premium.CellSize = 300; // a card's width, by which the list scrolls
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
             foreach (string listName in new[] { "roomListController", "propListController" })
             {
                 EnhancedListController list = (EnhancedListController)typeof(ShopUIController).GetField(listName, fieldFlags).GetValue(shop);
-                cellPrefab.SetValue(list, CardPrefab(list, list is RoomListController ? typeof(ShopCardRoom) : typeof(ShopCardProp)));
+                cellPrefab.SetValue(list, CardPrefab(list is RoomListController ? typeof(ShopCardRoom) : typeof(ShopCardProp)));
             }
         }
 
@@ -329,11 +329,11 @@ namespace Player
             StaffPanelController staffList = singletons.StaffPanelController;
             StaffInfoUIController staffInfo = singletons.StaffInfoPrefab;
             NamedPanels(roomStaff, roomStaff.OnShow, roomStaff.OnHide);
-            cellPrefab.SetValue(roomStaff.StaffListController, CardPrefab(roomStaff.StaffListController, typeof(StaffSelectionListItem)));
-            cellPrefab.SetValue(staffList.StaffListController, CardPrefab(staffList.StaffListController, typeof(StaffListItem)));
+            cellPrefab.SetValue(roomStaff.StaffListController, CardPrefab(typeof(StaffSelectionListItem)));
+            cellPrefab.SetValue(staffList.StaffListController, CardPrefab(typeof(StaffListItem)));
             foreach (EquippableItemsListPanel items in new[] { roomStaff.EquippableItemsList, staffList.EquippableItemsPanel, staffInfo.EquippableItemsList })
             {
-                cellPrefab.SetValue(items.EquipmentList, CardPrefab(items.EquipmentList, typeof(EquipmentUIItem)));
+                cellPrefab.SetValue(items.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
             }
             foreach (StaffListSelectionPanel card in new[] { roomStaff.StaffSelectionPanel, staffList.SelectedStaffInfoPanel, staffInfo.StaffSelectionPanel })
             {
@@ -381,11 +381,6 @@ namespace Player
             return child;
         }
 
-        static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CardPrefab(Component list, Type card)
-        {
-            return CardPrefab(card);
-        }
-
         static EnhancedUI.EnhancedScroller.EnhancedScrollerCellView CardPrefab(Type card)
         {
             // a prefab asset (outside the scene); asked for the components it lacks, it adds them
@@ -402,13 +397,13 @@ namespace Player
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
             QuestListController quests = ui.QuestUIController.QuestList;
-            QuestListItem questCell = (QuestListItem)CardPrefab(quests, typeof(QuestListItem));
+            QuestListItem questCell = (QuestListItem)CardPrefab(typeof(QuestListItem));
             cellPrefab.SetValue(quests, questCell);
             RewardSlots(questCell.rewards);
             RewardSlots(ui.QuestUIController.DailyChallengeRewards);
             BeautyLevelsListController beauty = (BeautyLevelsListController)typeof(BeautyLevelsListPanel)
                 .GetField("beautyLevelsList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(singletons.BeautyLevelsListPanelPrefab);
-            cellPrefab.SetValue(beauty, CardPrefab(beauty, typeof(BeautyLevelListItem)));
+            cellPrefab.SetValue(beauty, CardPrefab(typeof(BeautyLevelListItem)));
             GiftBoxUIController gifts = singletons.GiftBoxUIController;
             for (int i = 0; i < 4; i++)
             {
@@ -419,10 +414,10 @@ namespace Player
             gifts.ConfirmRewardButton.onClick.AddListener(gifts.ConfirmRewardsButtonClicked);
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             var alerts = (EnhancedListController)typeof(AdvisorUIController).GetField("InfoAlertsList", fieldFlags).GetValue(ui.AdvisorUIController);
-            cellPrefab.SetValue(alerts, CardPrefab(alerts, typeof(HospitalAlertListItem)));
+            cellPrefab.SetValue(alerts, CardPrefab(typeof(HospitalAlertListItem)));
             Component inboxTutorials = (Component)typeof(InboxUIController).GetField("TutorialPanel", fieldFlags).GetValue(ui.InboxUIController);
             var tutorialTabs = (EnhancedListController)typeof(InboxTutorialPanel).GetField("TutorialsListController", fieldFlags).GetValue(inboxTutorials);
-            cellPrefab.SetValue(tutorialTabs, CardPrefab(tutorialTabs, typeof(InboxTutorialTabButton)));
+            cellPrefab.SetValue(tutorialTabs, CardPrefab(typeof(InboxTutorialTabButton)));
             BeautyLevelDialog beautyDialog = singletons.BeautyLevelDialogPrefab;
             ShownPanel(beautyDialog, beautyDialog.OnShow, beautyDialog.OnHide).elementName = "beauty_level_dialog";
             ShownPanel(ui.InboxUIController, ui.InboxUIController.OnShow, ui.InboxUIController.OnHide);
@@ -502,7 +497,7 @@ namespace Player
         static void IllnessStatsList(IllnessStatsListController list)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
-            cellPrefab.SetValue(list, CardPrefab(list, typeof(IllnessStatsListItem)));
+            cellPrefab.SetValue(list, CardPrefab(typeof(IllnessStatsListItem)));
         }
 
         /// <summary>Scene data of the city map: a pin for each patient group the city holds; each pin
