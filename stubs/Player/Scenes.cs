@@ -121,7 +121,8 @@ namespace Player
 
         /// <summary>Scene data of the room panel: its Upgrade button opens the upgrade panel (whose own Upgrade
         /// button upgrades the room), its staff button opens the room's staff panel, its queue button the room's
-        /// queue (whose instant button treats the patient in treatment at once).</summary>
+        /// queue (whose instant button treats the patient in treatment at once), and its mask takes a tap outside
+        /// it, which runs the panel's hide handler and hides the panel.</summary>
         static void RoomPanelButtons(UIController ui)
         {
             RoomUpgradeUIController upgrade = ui.RoomUpgradeUIController;
@@ -131,6 +132,11 @@ namespace Player
             RoomQueueController queue = ui.RoomUIController.QueueController;
             ui.RoomUIController.QueueButton.onClick.AddListener(() => queue.ToggleVisibility(true));
             queue.InstantTreatmentButton.onClick.AddListener(queue.InstantTreatmentButtonClicked);
+            ui.RoomUIController.RoomUIMask.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() =>
+            {
+                ui.RoomUIController.OnHide();
+                ui.RoomUIController.ToggleVisibility(false);
+            });
         }
 
         /// <summary>Scene data of the settings screen: its named panels, the first calling its show, and a language
@@ -390,9 +396,10 @@ namespace Player
         }
 
         /// <summary>Scene and prefab data of the progress screens: the cells of the quest and beauty level lists, the
-        /// reward cards of the gift box dialog (with their card animation) and its confirm button, and the named
-        /// panels that the level-up, reputation-up and daily streak popups show by name, their show and hide wired
-        /// to the popup.</summary>
+        /// reward cards of the gift box dialog (with their card animation) and its confirm button (among the rewards),
+        /// its ticket items (red, green and white: the Basic, Super and Epic box) with their open and more buttons,
+        /// and the named panels that the level-up, reputation-up and daily streak popups show by name, their show and
+        /// hide wired to the popup.</summary>
         static void ProgressPanels(UIController ui, UISingletonManager singletons)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -412,6 +419,15 @@ namespace Player
                 gifts.RewardItems.Add(card.GetComponent<GiftRewardDisplayItem>());
             }
             gifts.ConfirmRewardButton.onClick.AddListener(gifts.ConfirmRewardsButtonClicked);
+            gifts.ConfirmRewardButton.transform.SetParent(gifts.GiftRewardsPanel.transform, false);
+            gifts.RedTicketsItem.Ticket = GiftBoxType.Basic;
+            gifts.GreenTicketsItem.Ticket = GiftBoxType.Super;
+            gifts.WhiteTicketsItem.Ticket = GiftBoxType.Epic;
+            foreach (GiftBoxListItem ticket in new[] { gifts.RedTicketsItem, gifts.GreenTicketsItem, gifts.WhiteTicketsItem })
+            {
+                ticket.ButtonOpen.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ticket.OnClickOpen);
+                ticket.ButtonMore.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ticket.OnClickMore);
+            }
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             var alerts = (EnhancedListController)typeof(AdvisorUIController).GetField("InfoAlertsList", fieldFlags).GetValue(ui.AdvisorUIController);
             cellPrefab.SetValue(alerts, CardPrefab(typeof(HospitalAlertListItem)));
@@ -599,7 +615,8 @@ namespace Player
         /// <summary>Scene data of the manual cure window: on the body a node for each symptom of the patient's illness
         /// (each special illness has four), whose tap shows that symptom's examinations, and the decide button; on the
         /// patient card a node for each symptom found; the examination results panel, shown by name, with a result card
-        /// for each special illness (as many as the results can list), each with its illness's four symptom nodes.</summary>
+        /// for each special illness (as many as the results can list), each with its illness's four symptom nodes; the
+        /// decision's result panel, shown by name, with its button on the panel.</summary>
         static void SymptomNodes(ManualCureUIController manualCure)
         {
             ManualCureBodyPanel body = manualCure.BodyPanel;
@@ -611,6 +628,9 @@ namespace Player
                 Child(card.FoundSymptomNodesParent.transform, "FoundSymptomNode" + i, typeof(SpecialSymptomNode));
             }
             body.DecideButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(body.DecideButtonClicked);
+            ManualCureFinishPanel finish = manualCure.DecisionPanel.FinishPanel;
+            NamedPanels(finish, null, null);
+            Child(finish.transform.Find("manual_cure_finish_panel"), "FinishButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(finish.OnButtonClick);
             ManualCureDiagnosisResultsPanel results = manualCure.DiagnosisResultsPanel;
             NamedPanels(results, results.OnShow, null);
             foreach (IllnessType illness in Enum.GetValues(typeof(IllnessType)))

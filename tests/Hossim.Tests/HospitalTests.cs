@@ -463,7 +463,9 @@ namespace Hossim.Tests
             Lean.LeanTouch.SimulateTap(camera.WorldToScreenPoint(room.Position));
             Assert.Equal(GameState.RoomDetails, GameStateManager.Instance.CurrentGameState);
             Assert.Equal(room, GameController.Instance.CurrentRoom);
-            GameController.Instance.RevertToIdle();
+            UIController.Instance.RoomUIController.RoomUIMask.GetComponent<Button>().Press(); // a tap outside the room panel closes it
+            Assert.Equal(GameState.Idle, GameStateManager.Instance.CurrentGameState);
+            Assert.False(UIController.Instance.RoomUIController.RoomUIPanel.isVisible);
 
             // a tap on a vending machine with coins in it collects them
             for (int i = 0; i < 10; i++) machine.PropUsed();

@@ -394,6 +394,11 @@ namespace Hossim.Tests
             right.onClick.Invoke();
             Assert.True(patient.IsCuredSuccessfully);
             Assert.IsAssignableFrom<PatientDialogBlocker>(patient.CurrentBlocker);
+            // the result panel shows; its button closes it
+            Transform finish = manualCure.DecisionPanel.FinishPanel.transform.Find("manual_cure_finish_panel");
+            Assert.True(finish.gameObject.activeSelf);
+            finish.GetComponentInChildren<Button>().Press();
+            Assert.False(finish.gameObject.activeSelf);
         }
 
         [Fact]

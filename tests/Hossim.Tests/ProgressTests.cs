@@ -116,9 +116,17 @@ namespace Hossim.Tests
             Assert.All(shown, r => Assert.NotNull(r.Package));
             Assert.True(gifts.ConfirmRewardButton.gameObject.activeSelf);
 
-            gifts.ConfirmRewardsButtonClicked();
+            GiftManager.Instance.AddGiftBox(GiftBoxType.Epic);
+            gifts.ConfirmRewardButton.Press();
             Assert.Equal(boxes, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Basic));
             Assert.Equal(1, AchievementsManager.Instance.GetProgress(AchievementType.OpenBox));
+            Assert.False(gifts.ConfirmRewardButton.gameObject.activeInHierarchy); // gone with the rewards
+
+            // the white ticket opens the Epic box
+            gifts.WhiteTicketsItem.ButtonOpen.GetComponent<Button>().Press();
+            Play.Seconds(1);
+            gifts.ConfirmRewardButton.Press();
+            Assert.Equal(0, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Epic));
         }
 
         [Fact]
