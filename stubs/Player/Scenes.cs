@@ -88,7 +88,9 @@ namespace Player
             RewardVideoParts(ui);
             OnlineLists(ui);
             ProgressPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            LevelDialogCards(UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             RoomPanelButtons(ui);
+            EquipmentPanels(ui);
             LanguageButtons(UnityEngine.Object.FindObjectOfType<UISingletonManager>().SettingsUIPrefab);
             ListsAndTabs(ui);
             SpeedUpVideoButtons(ui);
@@ -131,6 +133,56 @@ namespace Player
             RoomQueueController queue = ui.RoomUIController.QueueController;
             ui.RoomUIController.QueueButton.onClick.AddListener(() => queue.ToggleVisibility(true));
             queue.InstantTreatmentButton.onClick.AddListener(queue.InstantTreatmentButtonClicked);
+        }
+
+        /// <summary>Scene data of the patient info panels' boosters and the room panel's equipment: the card the
+        /// boosters lists and the room's item list make their cells from, and under the room's slots panel a slot (with
+        /// the Button that taps it) for each of a room's two permanent equipment slots, set before the panel's Start
+        /// wires them.</summary>
+        static void EquipmentPanels(UIController ui)
+        {
+            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (PatientInfoController info in new PatientInfoController[] { ui.PatientInfoController, ui.VipPatientInfoController })
+            {
+                cellPrefab.SetValue(info.BoostersPanel.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
+            }
+            CanvasUI.RoomUIController room = ui.RoomUIController;
+            cellPrefab.SetValue(room.EquippableItemsList.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
+            room.EquipmentSlots = new EquipmentSlotUIItem[2];
+            for (int i = 0; i < room.EquipmentSlots.Length; i++)
+            {
+                GameObject slot = Child(room.RoomEquipmentSlotsPanel, "EquipmentSlot" + i, typeof(EquipmentSlotUIItem));
+                room.EquipmentSlots[i] = slot.GetComponent<EquipmentSlotUIItem>();
+                slot.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(room.EquipmentSlots[i].OnButtonClick);
+            }
+        }
+
+        /// <summary>Prefab data of the level and reputation dialogs: the cards that show what the next level unlocks
+        /// and what patients will expect from the next reputation level, as many as the most that any level brings
+        /// (counted from the level data: the rooms and props a player level unlocks, the needs a reputation level
+        /// changes).</summary>
+        static void LevelDialogCards(UISingletonManager singletons)
+        {
+            int unlocks = 0;
+            for (int level = 1; level < HossimSettings.PlayerLevels.Length; level++)
+            {
+                unlocks = Math.Max(unlocks, RoomDefinition.GetRoomsWhichUnlockAtLevel(level).Count + PropDefinition.GetPropsWhichUnlockAtLevel(level, false).Count);
+            }
+            for (int i = 0; i < unlocks; i++)
+            {
+                Child(singletons.PlayerLevelDialog.NextLevelUnlocksPanel.transform, "UnlockCard" + i, typeof(SimpleItemDisplayCard));
+            }
+            int expectations = 0;
+            PlayerReputationLevel current = PlayerReputationManager.GetPlayerReputationLevel(0), next;
+            while ((next = PlayerReputationManager.GetPlayerNextReputationLevel(current.RequiredReputation)) != current)
+            {
+                expectations = Math.Max(expectations, PlayerReputationManager.GetNewPatientExpectations(current, next).Count);
+                current = next;
+            }
+            for (int i = 0; i < expectations; i++)
+            {
+                Child(singletons.ReputationDialogPrefab.NextLevelExpectationsPanel.transform, "ExpectationCard" + i, typeof(PatientNeedCard));
+            }
         }
 
         /// <summary>Scene data of the settings screen: its named panels, the first calling its show, and a language

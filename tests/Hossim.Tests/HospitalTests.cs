@@ -358,6 +358,27 @@ namespace Hossim.Tests
         }
 
         [Fact]
+        public void FitsAnItemToTheGPThroughItsSlotAndList()
+        {
+            Play.Start();
+            Room room = RoomManager.GetPlacedRoomsOfType(RoomType.GP).First();
+            Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Room_AirFreshener, 1);
+            int stock = Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Room_AirFreshener);
+
+            // the room panel's first slot lists the room items; tapping the air freshener's card fits it
+            GameController.Instance.DetailsTapped(room);
+            UIController.Instance.UpdateUIState();
+            CanvasUI.RoomUIController panel = UIController.Instance.RoomUIController;
+            EquipmentSlotUIItem slot = panel.RoomEquipmentSlotsPanel.GetComponentsInChildren<EquipmentSlotUIItem>()[0];
+            slot.GetComponent<Button>().onClick.Invoke();
+            panel.EquippableItemsList.GetComponentsInChildren<EquipmentUIItem>().Single(c => c.ItemType == WarehouseItemType.Room_AirFreshener)
+                .GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(stock - 1, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Room_AirFreshener));
+            Assert.Equal(WarehouseItemType.Room_AirFreshener, slot.GetCurrentEquipment());
+            Assert.Same(room.PermanentEquipment[0], slot.Slot);
+        }
+
+        [Fact]
         public void ExpandsTheHospitalByBuyingARegion()
         {
             Play.Start();

@@ -65,6 +65,28 @@ namespace Hossim.Tests
         }
 
         [Fact]
+        public void PatientTakesAnEffectiveBoosterThroughItsCell()
+        {
+            StartWithPatients();
+            Patient patient = FirstPatient(p => p.Illness.IllnessType == IllnessType.CommonCold, 60);
+            Assert.NotNull(patient);
+            Warehouse.PlayerWarehouse.AddItem(WarehouseItemType.Booster_Vitamins, 1);
+            int stock = Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Booster_Vitamins);
+
+            // the info panel's boosters list: tapping the vitamins' card gives them to the patient
+            GameController.Instance.DetailsTapped(patient);
+            UIController.Instance.UpdateUIState();
+            PatientInfoController info = UIController.Instance.PatientInfoController;
+            info.BoostItemsButtonClicked();
+            Play.Seconds(0.1f);
+            patient.Health = 10;
+            info.BoostersPanel.GetComponentsInChildren<EquipmentUIItem>().Single(c => c.ItemType == WarehouseItemType.Booster_Vitamins)
+                .GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(10 + WarehouseItemDefinition.GetPatientHealthBonus(WarehouseItemType.Booster_Vitamins), patient.Health);
+            Assert.Equal(stock - 1, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Booster_Vitamins));
+        }
+
+        [Fact]
         public void InstantTreatmentCostsDiamondsAndFailsWithoutThem()
         {
             PlayerProfile player = StartWithPatients();

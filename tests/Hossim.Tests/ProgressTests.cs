@@ -89,6 +89,8 @@ namespace Hossim.Tests
 
             UIController.Instance.MainUIController.PlayerLevelDialogClicked();
             Assert.Contains((level + 2).ToString(), PlayerLevelDialog.Instance.CurrentLevelText.text);
+            Assert.Equal(RoomDefinition.GetRoomsWhichUnlockAtLevel(level + 2).Count + PropDefinition.GetPropsWhichUnlockAtLevel(level + 2).Count,
+                PlayerLevelDialog.Instance.NextLevelUnlocksPanel.GetComponentsInChildren<SimpleItemDisplayCard>().Length);
         }
 
         [Fact]
@@ -103,6 +105,7 @@ namespace Hossim.Tests
             Assert.Equal(boxes + 1, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Basic));
             UIController.Instance.MainUIController.ReputationLevelDialogClicked();
             Assert.Equal("@REPUTATION_LEVEL_SLIGHTLYRECOGNIZABLE_NAME@", ReputationLevelDialog.Instance.CurrentLevelText.text);
+            Assert.Equal("@UI_PLAYERREP_NEEDS_DRINKS_TEXT@", Assert.Single(ReputationLevelDialog.Instance.NextLevelExpectationsPanel.GetComponentsInChildren<PatientNeedCard>()).NeedName.text);
 
             GiftBoxUIController gifts = GiftBoxUIController.Instance;
             gifts.ToggleVisibility(true);
