@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: registers what each scene holds (Scenes), loads the first scene and
-// runs frames in real time until stopped, the game's log on the console. Nothing of the game is here.
+// runs frames in real time until stopped (sent to the background first, as a phone's app), the game's log on
+// the console. Nothing of the game is here.
 //
 //   dotnet run --project stubs/Player -- [--data DIR] [--server URL] [--account NAME] [--seconds N] [--skip-tutorial]
 //
@@ -9,7 +10,8 @@
 //                  game's ServerSettings reads); default: this machine's loopback
 //   --account NAME the Google account signed in on this device (EngineHost.LocalUserId); default:
 //                  local-user. Two Players with one account are one player on two devices
-//   --seconds N    stop after N seconds of play (default: run until Ctrl+C)
+//   --seconds N    stop after N seconds of play (default: run until Ctrl+C); on either stop the game goes
+//                  to the background first (it saves there) and runs 3 seconds more for the server's answer
 //   --skip-tutorial  skip a new game's first tutorials, in place of playing them through, which the
 //                  Player has no input for (no patients come while the guided tutorial waits; the
 //                  game's own skip button never shows)
@@ -70,6 +72,20 @@ namespace Player
                 {
                     TutorialManager.Instance.SkipFirstTutorial();
                     skipTutorial = false;
+                }
+            }
+            if (!EngineHost.QuitRequested)
+            {
+                // stopped as a phone's app is: it goes to the background first (where the game saves locally and to
+                // the server) and runs a few seconds more for the server's answer, which the game does not report
+                EngineHost.SendApplicationPause(true);
+                EngineHost.SendApplicationFocus(false);
+                for (double end = last + 3; last < end; )
+                {
+                    Thread.Sleep(1000 / 30);
+                    double now = clock.Elapsed.TotalSeconds;
+                    EngineHost.Step((float)(now - last));
+                    last = now;
                 }
             }
             EngineHost.Quit();

@@ -266,6 +266,7 @@ namespace Player
             premium.CellSize = 300; // a card's width, by which the list scrolls
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", fieldFlags);
+            cellPrefab.SetValue(premium, null); // the list makes its cells from these cards alone
             foreach (string listName in new[] { "roomListController", "propListController" })
             {
                 EnhancedListController list = (EnhancedListController)typeof(ShopUIController).GetField(listName, fieldFlags).GetValue(shop);
@@ -294,18 +295,19 @@ namespace Player
             button.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(sale.PremiumSaleButtonClicked);
         }
 
-        /// <summary>Scene data of the lists: a list whose cells are made from a prefab holds no blank cell of its own
-        /// (the one the engine made for its CellPrefab before the prefab was set).</summary>
+        /// <summary>Scene data of the lists: a list holds no blank cell of its own (the one the engine made for each
+        /// cell prefab field that the scene then set to a prefab, or to none).</summary>
         static void NoBlankCells(params Component[] roots)
         {
-            FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (Component root in roots)
             {
                 foreach (EnhancedListController list in root.GetComponentsInChildren<EnhancedListController>(true))
                 {
                     foreach (Transform child in list.transform)
                     {
-                        if (child.name == "CellPrefab" && ((Component)cellPrefab.GetValue(list)).transform.parent != list.transform) UnityEngine.Object.DestroyImmediate(child.gameObject);
+                        FieldInfo field = list.GetType().GetField(child.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (field != null && typeof(EnhancedUI.EnhancedScroller.EnhancedScrollerCellView).IsAssignableFrom(field.FieldType)
+                            && (!(field.GetValue(list) is Component prefab) || prefab.transform.parent != list.transform)) UnityEngine.Object.DestroyImmediate(child.gameObject);
                     }
                 }
             }
@@ -321,7 +323,8 @@ namespace Player
 
         /// <summary>Prefab data of the staff panels (a room's staff, the staff list, a staff member's info): the
         /// named panels that show the room's staff panel, the cards their staff and gear lists make their cells
-        /// from, and on each staff card one gear slot (with the Button that taps it) a gear slot of a staff member.</summary>
+        /// from, and on each staff card one gear slot (with the Button that taps it) a gear slot of a staff member;
+        /// the room staff list's hire-more card.</summary>
         static void StaffPanels(UIController ui, UISingletonManager singletons)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -346,6 +349,16 @@ namespace Player
                     card.EquipmentSlots.Add(slotItem);
                 }
             }
+            // the room staff list's hire-more card, whose tap opens the hiring list (wired on each cell made from it,
+            // as the engine copies no listener into a copy)
+            typeof(RoomAssignmentStaffListController).GetField("HireStaffPrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(roomStaff.StaffListController, CardPrefab(typeof(EnhancedUI.EnhancedScroller.EnhancedScrollerCellView)));
+            var scroller = (EnhancedUI.EnhancedScroller.EnhancedScroller)typeof(EnhancedListController).GetField("ScrollView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(roomStaff.StaffListController);
+            scroller.cellViewVisibilityChanged += cell =>
+            {
+                if (!cell.active || cell is StaffSelectionListItem) return;
+                cell.GetComponent<UnityEngine.UI.Button>().onClick.RemoveListener(roomStaff.GoToHiringListButtonClicked);
+                cell.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(roomStaff.GoToHiringListButtonClicked);
+            };
         }
 
         /// <summary>Scene data of the warehouse screens: a card for each of the six items the daily store sells, a

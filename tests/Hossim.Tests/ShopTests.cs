@@ -91,6 +91,7 @@ namespace Hossim.Tests
             Assert.Equal(EnumUtil.GetValues<DiamondPackageType>(), list.GetComponentsInChildren<ShopCardDiamondPackage>().Select(c => c.PackageType));
             Assert.Single(list.GetComponentsInChildren<ShopCardDiamondRewardVideo>());
             Assert.Single(list.GetComponentsInChildren<ShopCardPremiumSub>());
+            Assert.Equal(list.GetDataCount(), list.GetComponentsInChildren<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>().Length); // no blank cell
             ShopCardDiamondPackage card = Card<ShopCardDiamondPackage>(c => c.PackageType == DiamondPackageType.DiamondSmall);
 
             string log = Log(() => { Click(card); Play.Seconds(2); });

@@ -162,6 +162,11 @@ namespace Hossim.Tests
             Assert.Same(first, room.GetStaffAt(0));
             Assert.Same(room, first.AssignedRoom);
             Assert.Single(StaffManager.Instance.GetInactiveStaffMembersOfType(PersonType.Doctor));
+
+            // the list's last card, hire more, opens the hiring list of the room's staff
+            OpenRoomStaff(RoomManager.GetPlacedRoomsOfType(RoomType.Pharmacy).First());
+            RoomStaffPanel.StaffListController.GetComponentsInChildren<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>().Last().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.EndsWith(LocalizationManager.GetText("PERSON_TYPE_NURSE_PLURAL"), HiringPanel.HiringTitleLabel.text);
         }
 
         [Fact]
