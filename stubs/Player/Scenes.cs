@@ -93,7 +93,51 @@ namespace Player
             ListsAndTabs(ui);
             SpeedUpVideoButtons(ui);
             NoBlankCells(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
+            PanelEvents(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             Root("ProtocolController", typeof(ProtocolController)).GetComponent<ProtocolController>().Dialog.SetActive(false);
+        }
+
+        /// <summary>Scene data of the panels' DoozyUI events: each panel's show handler on the element it shows, and its
+        /// hide handler on the end of that element's hide (the named panels of those that show their elements by name,
+        /// the medical store's among them: medical_store_contents); the welcome panel starts hidden. The inbox's
+        /// messages panel, which its tab shows without an element, runs its show from the tab.</summary>
+        static void PanelEvents(UIController ui, UISingletonManager singletons)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            ui.WelcomeUIController.WelcomePanelElement.Hide(true);
+            ui.WelcomeUIController.WelcomePanelElement.onOutAnimationsFinish.AddListener(ui.WelcomeUIController.OnHide);
+            ui.AdvisorUIController.AdvisorListDrawer.onShow.AddListener(ui.AdvisorUIController.OnShow);
+            ShownPanel(singletons.BeautyLevelsListPanelPrefab, singletons.BeautyLevelsListPanelPrefab.OnShow, null);
+            CraftingUIController crafting = ui.CraftingUIController;
+            crafting.ContentsPanel.onShow.AddListener(crafting.OnShow);
+            crafting.ContentsPanel.onOutAnimationsFinish.AddListener(crafting.OnHide);
+            ShownPanel(ui.LeaguePanel.RewardOpeningPanel, ui.LeaguePanel.RewardOpeningPanel.OnShow, null);
+            ui.PlayerNameDialog.NamePanel.onShow.AddListener(ui.PlayerNameDialog.OnShow);
+            NamedPanels(singletons.PlayerLevelDialog, null, null).onOutAnimationsFinish.AddListener(singletons.PlayerLevelDialog.OnHide);
+            singletons.ReputationDialogPrefab.DialogElement.onOutAnimationsFinish.AddListener(singletons.ReputationDialogPrefab.OnHide);
+            ui.QuestUIController.QuestPanel.onOutAnimationsFinish.AddListener(ui.QuestUIController.OnHide);
+            ResearchUIController research = ui.ResearchUIController;
+            ShownPanel(research, research.OnShow, null).onOutAnimationsFinish.AddListener(research.OnHide);
+            NamedPanels(research.ResearchTreePanel, research.ResearchTreePanel.OnShow, null).onOutAnimationsFinish.AddListener(research.ResearchTreePanel.OnHide);
+            ResearchItemInfoPanel researchInfo = (ResearchItemInfoPanel)typeof(ResearchTreePanel).GetField("ResearchInfoPanel", fieldFlags).GetValue(research.ResearchTreePanel);
+            NamedPanels(researchInfo, null, null).onOutAnimationsFinish.AddListener(researchInfo.OnHide);
+            RoomUpgradeUIController upgrade = ui.RoomUpgradeUIController;
+            NamedPanels(upgrade, upgrade.OnShow, null).onOutAnimationsFinish.AddListener(upgrade.OnHide);
+            NamedPanels(ui.StaffHiringUIController, ui.StaffHiringUIController.OnShow, null);
+            NamedPanels(ui.WarehouseShopController, null, null).onOutAnimationsFinish.AddListener(ui.WarehouseShopController.OnHide);
+            NamedPanels(singletons.WarehouseUIPrefab, null, null).onOutAnimationsFinish.AddListener(singletons.WarehouseUIPrefab.OnHide);
+            ShownPanel(ui.CityEventsPanel, null, null).onOutAnimationsFinish.AddListener(ui.CityEventsPanel.OnHide);
+            ShownPanel(ui.CityUIController.GlobalLeaderboard, null, null).onOutAnimationsFinish.AddListener(ui.CityUIController.GlobalLeaderboard.OnHide);
+            foreach (PatientDialogPanel dialog in new[] { ui.PatientDialogPanel, ui.VipPatientDialogPanel })
+            {
+                NamedPanels(dialog, dialog.OnShow, null).onOutAnimationsFinish.AddListener(dialog.OnHide);
+            }
+            foreach (PatientInfoController info in new[] { ui.PatientInfoController, ui.VipPatientInfoController })
+            {
+                ShownPanel(info, null, null).onOutAnimationsFinish.AddListener(info.OnHide);
+            }
+            NamedPanels(singletons.StaffInfoPrefab, null, null).onOutAnimationsFinish.AddListener(singletons.StaffInfoPrefab.OnHide);
+            NamedPanels(singletons.PurchaseBlockPanelPrefab, null, null).onOutAnimationsFinish.AddListener(singletons.PurchaseBlockPanelPrefab.OnHide);
         }
 
         /// <summary>Scene data of the rewarded-video buttons and offer panels: where each sits and the
@@ -446,11 +490,11 @@ namespace Player
         }
 
         /// <summary>One UIElement under the popup for each name in its static doozy element list; the first one
-        /// calls the popup's show and hide handlers.</summary>
-        static void NamedPanels(Component popup, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide)
+        /// (returned) calls the popup's show and hide handlers.</summary>
+        static DoozyUI.UIElement NamedPanels(Component popup, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide)
         {
             FieldInfo namesField = null;
-            foreach (FieldInfo f in popup.GetType().GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            foreach (FieldInfo f in popup.GetType().GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
             {
                 if (f.FieldType == typeof(string[])) namesField = f;
             }
@@ -466,6 +510,7 @@ namespace Player
                 }
                 element.gameObject.SetActive(false);
             }
+            return popup.transform.Find(names[0]).GetComponent<DoozyUI.UIElement>();
         }
 
         /// <summary>The Tutorial Master set-up of the hospital scene: the game's tutorials, each with one frame per

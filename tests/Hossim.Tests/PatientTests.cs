@@ -52,8 +52,13 @@ namespace Hossim.Tests
             Patient patient = FirstPatient(p => p.CurrentPatientState == Patient.PatientState.Queued, 60);
             Assert.NotNull(patient);
 
+            // tapped while another queued patient's panel is open, he is shown in his place
+            GameController.Instance.DetailsTapped(FirstPatient(p => p != patient && p.CurrentPatientState == Patient.PatientState.Queued, 60));
+            UIController.Instance.UpdateUIState();
             GameController.Instance.DetailsTapped(patient);
             UIController.Instance.UpdateUIState();
+            Play.Seconds(0.1f);
+            Assert.Same(patient, GameController.Instance.CurrentPerson);
             PatientInfoController info = UIController.Instance.PatientInfoController;
             Assert.Equal(patient.GetName(), info.PatientNameText.text);
             Assert.Equal(patient.Illness.Name, info.PatientIllnessText.text);

@@ -145,6 +145,7 @@ namespace Hossim.Tests
         {
             // the time away is measured against the server's clock
             var server = new HossimGameServer.GameServer();
+            server.Sale = Newtonsoft.Json.Linq.JObject.Parse("{\"end_time\":" + DateTimeOffset.UtcNow.AddHours(5).ToUnixTimeSeconds() + ",\"target_packages\":[\"" + DiamondPackageType.DiamondSmall + "\"],\"diamonds_bonus\":0.5,\"title\":\"Spring sale\"}");
             server.Start(0);
             try
             {
@@ -166,6 +167,12 @@ namespace Hossim.Tests
                 Assert.Equal(string.Format(LocalizationManager.GetText("UI_WELCOMEBACK_YOUHAVEBEENAWAY_TEXT"),
                     StringUtil.GetTimeString(HospitalTimeSimulator.GetSecondsToSimulate(), true)), welcome.AwayText.text);
                 Assert.True(int.Parse(welcome.PatientStatVisitsNumber.text) > 0);
+                // closed, it leads on to the running sale's popup (past midnight, to the day's streak reward instead)
+                Assert.True(Play.Until(() => PremiumSaleManager.Instance.IsCurrentSaleActive(), 10));
+                bool streakDue = DailyLoginManager.Instance.IsRewardAvailableForClaiming;
+                welcome.ToggleVisibility(false);
+                Play.Seconds(0.1f);
+                Assert.Equal(!streakDue, UISingleton<PremiumSaleUIDialog>.Instance.GetComponentsInChildren<TMPro.TextMeshProUGUI>(true).Any(t => t.text == "Spring sale"));
             }
             finally { server.Stop(); }
         }

@@ -104,6 +104,7 @@ namespace Hossim.Tests
             long money = player.Money;
             UIController.Instance.MainUIController.MedicalStoreButtonClicked();
             Play.Seconds(0.2f);
+            Assert.True(Shop.GetComponentsInChildren<DoozyUI.UIElement>().Single(e => e.elementName == "medical_store_contents").isVisible);
 
             Order(WarehouseItemType.Booster_HerbalTea);
             Assert.Equal(money - 20, player.Money);

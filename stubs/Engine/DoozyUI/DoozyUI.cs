@@ -3,7 +3,7 @@
 // types that the game's DoozyUI_Data asset lists. Showing or hiding plays no animation: it sets the element's
 // visibility (isVisible and its GameObject's active state) at once and raises the element's onShow/onHide events,
 // to which a scene builder can hook the panels' OnShow/OnHide handlers (onInAnimationsFinish follows a show a frame
-// later).
+// later, onOutAnimationsFinish a hide a frame later if the element is still hidden then).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,8 +37,12 @@ namespace DoozyUI
         /// <summary>Raised when the element's opening animation has finished: with no animation, at the frame after
         /// the show, if it is still shown.</summary>
         public UnityEvent onInAnimationsFinish = new UnityEvent();
+        /// <summary>Raised when the element's closing animation has finished: with no animation, at the frame after
+        /// the hide, if it is still hidden (one hidden and shown again in a frame was never closed).</summary>
+        public UnityEvent onOutAnimationsFinish = new UnityEvent();
 
         bool m_visible = true;
+        bool m_outPending;
 
         static int s_unnamed;
 
@@ -72,14 +76,28 @@ namespace DoozyUI
             if (isVisible) onInAnimationsFinish.Invoke();
         }
 
-        /// <summary>Hides the element at once (instant or not: there is no animation); onHide is raised
-        /// only when the element was shown.</summary>
+        /// <summary>Hides the element at once (instant or not: there is no animation); onHide (and a frame later
+        /// onOutAnimationsFinish) is raised only when the element was shown (isVisible).</summary>
         public void Hide(bool instantAction)
         {
-            bool wasVisible = m_visible;
+            bool wasVisible = isVisible;
             m_visible = false;
             if (wasVisible) onHide.Invoke();
             if (disableWhenHidden && this != null && gameObject.activeSelf) gameObject.SetActive(false);
+            if (wasVisible && !m_outPending && onOutAnimationsFinish.m_listeners.Count > 0)
+            {
+                // the hidden element's GameObject is inactive and runs no coroutine: the engine calls back at the
+                // start of the next frame
+                m_outPending = true;
+                int frame = Time.frameCount;
+                EngineHost.Poll(() => Time.frameCount > frame, OutAnimationsFinish);
+            }
+        }
+
+        void OutAnimationsFinish()
+        {
+            m_outPending = false;
+            if (this != null && !isVisible) onOutAnimationsFinish.Invoke();
         }
 
         /// <summary>The living elements of the scene (and DontDestroyOnLoad objects), not assets.</summary>
