@@ -177,6 +177,7 @@ namespace Hossim.Tests
                 UntilTheLoadsSaveArrived(server);
                 PlayerNameDialog dialog = UIController.Instance.PlayerNameDialog;
                 dialog.ToggleVisibility(true);
+                Assert.Equal(PlayerProfile.CurrentPlayer.Name, dialog.NameInputField.text); // its show puts in the current name
 
                 dialog.NameInputField.text = "Rival Clinic";
                 dialog.OnConfirmButtonClick();
