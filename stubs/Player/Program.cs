@@ -11,7 +11,7 @@
 //   --account NAME the Google account signed in on this device (EngineHost.LocalUserId); default:
 //                  local-user. Two Players with one account are one player on two devices
 //   --seconds N    stop after N seconds of play (default: run until Ctrl+C); on either stop the game goes
-//                  to the background first (it saves there) and runs 3 seconds more for the server's answer
+//                  to the background first (it saves there) and runs on until the server has answered (3 s at most)
 //   --skip-tutorial  skip a new game's first tutorials, in place of playing them through, which the
 //                  Player has no input for (no patients come while the guided tutorial waits; the
 //                  game's own skip button never shows)
@@ -60,9 +60,18 @@ namespace Player
             Scenes.Start();
 
             var clock = Stopwatch.StartNew();
-            double last = 0;
-            while (!stop && !EngineHost.QuitRequested && (seconds <= 0 || last < seconds))
+            double last = 0, background = -1;
+            while (!EngineHost.QuitRequested)
             {
+                if (background < 0 && (stop || (seconds > 0 && last >= seconds)))
+                {
+                    // stopped as a phone's app is: it goes to the background first (where the game saves locally and to
+                    // the server), and frames run on until the server has answered, 3 seconds at most
+                    EngineHost.SendApplicationPause(true);
+                    EngineHost.SendApplicationFocus(false);
+                    background = last;
+                }
+                else if (background >= 0 && (EngineHost.RequestsInFlight == 0 || last >= background + 3)) break;
                 Thread.Sleep(1000 / 30);
                 double now = clock.Elapsed.TotalSeconds;
                 EngineHost.Step((float)(now - last));
@@ -72,20 +81,6 @@ namespace Player
                 {
                     TutorialManager.Instance.SkipFirstTutorial();
                     skipTutorial = false;
-                }
-            }
-            if (!EngineHost.QuitRequested)
-            {
-                // stopped as a phone's app is: it goes to the background first (where the game saves locally and to
-                // the server) and runs a few seconds more for the server's answer, which the game does not report
-                EngineHost.SendApplicationPause(true);
-                EngineHost.SendApplicationFocus(false);
-                for (double end = last + 3; last < end; )
-                {
-                    Thread.Sleep(1000 / 30);
-                    double now = clock.Elapsed.TotalSeconds;
-                    EngineHost.Step((float)(now - last));
-                    last = now;
                 }
             }
             EngineHost.Quit();

@@ -58,6 +58,9 @@ namespace UnityEngine
         /// <summary>True once Application.Quit or EngineHost.Quit ran; the Player stops its loop.</summary>
         public static bool QuitRequested { get; private set; }
 
+        /// <summary>The WWW requests sent and not yet answered.</summary>
+        public static int RequestsInFlight { get { return WWW.s_inFlight; } }
+
         public static void RegisterScene(string name, Action builder)
         {
             if (!s_scenes.ContainsKey(name)) s_sceneOrder.Add(name);

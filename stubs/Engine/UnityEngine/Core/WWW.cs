@@ -15,6 +15,9 @@ namespace UnityEngine
             Timeout = TimeSpan.FromSeconds(30)
         };
 
+        /// <summary>Requests sent and not yet answered (EngineHost.RequestsInFlight).</summary>
+        internal static int s_inFlight;
+
         readonly Task<Result> m_task;
         Result m_result;
         bool m_done;
@@ -32,8 +35,10 @@ namespace UnityEngine
         {
             this.url = url;
             m_task = Send(url, postData, headers);
+            s_inFlight++;
             EngineHost.Poll(() => m_task.IsCompleted, () =>
             {
+                s_inFlight--;
                 m_result = m_task.IsFaulted || m_task.IsCanceled
                     ? new Result { Error = m_task.Exception != null ? m_task.Exception.GetBaseException().Message : "Request cancelled" }
                     : m_task.Result;
