@@ -198,12 +198,11 @@ namespace Player
         static void EquipmentPanels(UIController ui)
         {
             FieldInfo cellPrefab = typeof(EnhancedListController).GetField("CellPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (PatientInfoController info in new PatientInfoController[] { ui.PatientInfoController, ui.VipPatientInfoController })
-            {
-                cellPrefab.SetValue(info.BoostersPanel.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
-            }
             CanvasUI.RoomUIController room = ui.RoomUIController;
-            cellPrefab.SetValue(room.EquippableItemsList.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
+            foreach (EquippableItemsListPanel items in new[] { ui.PatientInfoController.BoostersPanel, ui.VipPatientInfoController.BoostersPanel, room.EquippableItemsList })
+            {
+                cellPrefab.SetValue(items.EquipmentList, CardPrefab(typeof(EquipmentUIItem)));
+            }
             room.EquipmentSlots = new EquipmentSlotUIItem[2];
             for (int i = 0; i < room.EquipmentSlots.Length; i++)
             {
@@ -745,8 +744,7 @@ namespace Player
             }
             body.DecideButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(body.DecideButtonClicked);
             ManualCureFinishPanel finish = manualCure.DecisionPanel.FinishPanel;
-            NamedPanels(finish, null, null);
-            Child(finish.transform.Find("manual_cure_finish_panel"), "FinishButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(finish.OnButtonClick);
+            Child(NamedPanels(finish, null, null), "FinishButton", typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(finish.OnButtonClick);
             ManualCureDiagnosisResultsPanel results = manualCure.DiagnosisResultsPanel;
             NamedPanels(results, results.OnShow, null);
             foreach (IllnessType illness in Enum.GetValues(typeof(IllnessType)))
