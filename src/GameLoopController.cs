@@ -189,6 +189,7 @@ public class GameLoopController : MonoBehaviour
         // closed and login is loaded.
         if (AutoLogoutTime != null && AutoLogoutTime.HasFinished)
         {
+            AutoLogoutTime = null;
             CloseHospitalScene();
             SceneController.LoadLogin();
         }
@@ -459,7 +460,7 @@ public class GameLoopController : MonoBehaviour
 
     /// <summary>
     /// Handles a ping reply. The maintenance dialog and auto-logout timer start only once per load,
-    /// because AutoLogoutTime is cleared only in InitHospitalLoading.
+    /// because AutoLogoutTime is cleared only in InitHospitalLoading and when the logout runs.
     /// </summary>
     public void PingRequestHandled(bool success, bool isMaintenance, bool hasLostSession)
     {

@@ -13,7 +13,7 @@ public class GeneralUIHelpers
     }
 
     /// <summary>
-    /// Selects the staff member in the hospital as if tapped.
+    /// Selects the staff member in the hospital as if tapped, the camera brought over them.
     /// </summary>
     public static void SelectPerson(Staff staff)
     {
@@ -23,5 +23,7 @@ public class GeneralUIHelpers
         }
 
         GameController.Instance.DetailsTapped(staff);
+        UIController.Instance.UpdateUIState();
+        CameraManager.Instance.AnimateCameraOverTarget(staff.Position);
     }
 }

@@ -54,7 +54,7 @@ public class NeighbourRequestManager
 
     public void LeaderboardDataArrived(GetLeaderboardResponseData data)
     {
-        GlobalLeaderboardList leaderboardList = Object.FindObjectOfType<GlobalLeaderboardList>();
+        GlobalLeaderboardList leaderboardList = UIController.Instance.CityUIController.GlobalLeaderboard.GlobalLeaderboard;
         if (leaderboardList != null)
         {
             leaderboardList.LeaderboardDataArrived(data);

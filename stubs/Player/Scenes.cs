@@ -97,6 +97,25 @@ namespace Player
             NoBlankCells(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             PanelEvents(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             Root("ProtocolController", typeof(ProtocolController)).GetComponent<ProtocolController>().Dialog.SetActive(false);
+            StartHidden(ui.MainUIController);
+        }
+
+        /// <summary>Scene data of the main screen and the panels: the main screen's two button groups, which UIController
+        /// shows and hides by name; every other element starts hidden (DoozyUI's hide at start). The UI singletons whose own
+        /// element hides them are the scene's instances, registered while active, as the singleton asks of one added in the
+        /// editor.</summary>
+        static void StartHidden(MainUIController main)
+        {
+            _ = UISingleton<StaffInfoUIController>.Instance;
+            _ = UISingleton<BeautyLevelDialog>.Instance;
+            foreach (DoozyUI.UIElement element in UnityEngine.Object.FindObjectsOfType<DoozyUI.UIElement>())
+            {
+                element.startHidden = true;
+            }
+            foreach (string name in new[] { "main_left_buttons", "main_right_buttons" })
+            {
+                Child(main, name, typeof(DoozyUI.UIElement)).GetComponent<DoozyUI.UIElement>().elementName = name;
+            }
         }
 
         /// <summary>Scene data of the panels' DoozyUI events: each panel's show handler on the element it shows, and its
@@ -145,6 +164,8 @@ namespace Player
                 ShownPanel(info, null, null).onOutAnimationsFinish.AddListener(info.OnHide);
             }
             NamedPanels(singletons.StaffInfoPrefab, null, null).onOutAnimationsFinish.AddListener(singletons.StaffInfoPrefab.OnHide);
+            // the staff info panel's root element: its GameObject is inactive while the panel is hidden, so that it runs no FixedUpdate then
+            ShownPanel(singletons.StaffInfoPrefab, null, null).elementName = "staff_info_ui";
             NamedPanels(singletons.PurchaseBlockPanelPrefab, null, null).onOutAnimationsFinish.AddListener(singletons.PurchaseBlockPanelPrefab.OnHide);
         }
 
@@ -174,9 +195,13 @@ namespace Player
         /// <summary>Scene data of the room panel: its Upgrade button opens the upgrade panel (whose own Upgrade
         /// button upgrades the room), its staff button opens the room's staff panel, its queue button the room's
         /// queue (whose instant button treats the patient in treatment at once), and its mask takes a tap outside
-        /// it, which runs the panel's hide handler and hides the panel.</summary>
+        /// it, which runs the panel's hide handler and hides the panel. The room's level sits in its badge, which the
+        /// panel hides for a utility room.</summary>
         static void RoomPanelButtons(UIController ui)
         {
+            GameObject levelBadge = new GameObject("RoomLevelBadge");
+            levelBadge.transform.SetParent(ui.RoomUIController.transform, false);
+            ui.RoomUIController.RoomLevel.transform.SetParent(levelBadge.transform, false);
             RoomUpgradeUIController upgrade = ui.RoomUpgradeUIController;
             ui.RoomUIController.UpgradeButton.onClick.AddListener(() => upgrade.ToggleVisibility(true));
             upgrade.UpgradeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(upgrade.UpgradeButtonClicked);

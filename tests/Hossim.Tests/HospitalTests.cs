@@ -368,6 +368,7 @@ namespace Hossim.Tests
             // the room panel's first slot lists the room items; tapping the air freshener's card fits it
             GameController.Instance.DetailsTapped(room);
             UIController.Instance.UpdateUIState();
+            Play.Seconds(0.1f);
             CanvasUI.RoomUIController panel = UIController.Instance.RoomUIController;
             EquipmentSlotUIItem slot = panel.RoomEquipmentSlotsPanel.GetComponentsInChildren<EquipmentSlotUIItem>()[0];
             slot.GetComponent<Button>().onClick.Invoke();

@@ -97,6 +97,7 @@ namespace Hossim.Tests
                 Assert.True(SceneController.IsCurrentSceneGame());
 
                 Assert.True(Play.Until(() => !SceneController.IsCurrentSceneGame(), 200));
+                Assert.NotEmpty(LoginController.GetLocalSavedHospital().StaticItems.Rooms); // the hospital was saved before it closed
                 string loginMaintenance = LocalizationManager.GetText("SYSTEM_SERVERMAINTENANCE_TEXT");
                 Assert.True(Play.Until(() => GenericAdvisorDialog.Instance != null && GenericAdvisorDialog.Instance.DialogText.text == loginMaintenance, 30));
                 Play.Seconds(30);
@@ -142,6 +143,12 @@ namespace Hossim.Tests
 
                 city.ShowCityButtonClicked();
                 Assert.Equal(new[] { "Rival Clinic", "Own Clinic" }, RowNames<PlayerLeaderboardListItem>(city.LocalLeaderboard));
+
+                // opened again after it was hidden, it lists the server's players as they are now
+                AddRival(server, "second-device", "Second Clinic", 800);
+                Play.Seconds(0.1f);
+                city.ShowGlobalLeaderboardButtonClicked();
+                Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(global).Contains("Second Clinic"), 10));
             }
             finally { server.Stop(); }
         }
@@ -238,7 +245,7 @@ namespace Hossim.Tests
 
         static string InfoMessage()
         {
-            return UIController.Instance.GeneralInfoMessage.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+            return UIController.Instance.GeneralInfoMessage.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text;
         }
 
         /// <summary>The player id the stand-in gives a new device that logs in with this account.</summary>

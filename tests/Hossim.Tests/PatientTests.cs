@@ -62,6 +62,7 @@ namespace Hossim.Tests
             PatientInfoController info = UIController.Instance.PatientInfoController;
             Assert.Equal(patient.GetName(), info.PatientNameText.text);
             Assert.Equal(patient.Illness.Name, info.PatientIllnessText.text);
+            Assert.False(UIController.Instance.MainUIController.transform.Find("main_left_buttons").GetComponent<DoozyUI.UIElement>().isVisible);
 
             info.SendPatientHomeButtonClicked();
             Assert.Equal(Patient.PatientState.Leaving, patient.CurrentPatientState);

@@ -189,6 +189,7 @@ namespace Hossim.Tests
             UIController.Instance.MovementBar.ConfirmClicked();
             Room site = RoomManager.ConstructionSites.Last();
             GameController.Instance.DetailsTapped(site);
+            UIController.Instance.UpdateUIState();
             Play.Seconds(0.5f);
             Assert.Same(site, GameController.Instance.CurrentRoom);
             float remaining = site.ConstructionTimer.TimeRemaining;

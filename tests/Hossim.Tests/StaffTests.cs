@@ -196,6 +196,34 @@ namespace Hossim.Tests
         }
 
         [Fact]
+        public void GoingToADoctorFromTheStaffListShowsHisInfoWithTheCameraOverHim()
+        {
+            Play.Start();
+            Staff doctor = Office().GetStaffAt(0);
+            var staffPanel = StaffPanelController.Instance;
+            staffPanel.ToggleVisibility(true);
+            staffPanel.ShowDoctorsButtonClicked();
+
+            Vector3 position = doctor.Position;
+            staffPanel.GoToCurrentStaffButtonClicked();
+            Play.Seconds(1);
+            Assert.Same(doctor, GameController.Instance.CurrentPerson);
+            Assert.True(StaffInfoUIController.Instance.GetComponent<DoozyUI.UIElement>().isVisible);
+            Assert.Equal(doctor.GetName(), StaffInfoUIController.Instance.StaffSelectionPanel.SelectedStaffName.text);
+            Vector3 onScreen = Camera.main.WorldToScreenPoint(position);
+            Assert.Equal(Screen.width / 2f, onScreen.x, 0);
+            Assert.Equal(Screen.height / 2f, onScreen.y, 0);
+
+            // the main screen's buttons are hidden under the panel, and back once a tap beside the hospital closes it
+            DoozyUI.UIElement mainButtons = UIController.Instance.MainUIController.transform.Find("main_left_buttons").GetComponent<DoozyUI.UIElement>();
+            Assert.False(mainButtons.isVisible);
+            Lean.LeanTouch.SimulateTap(Vector2.one);
+            Play.Seconds(0.1f);
+            Assert.False(StaffInfoUIController.Instance.GetComponent<DoozyUI.UIElement>().isVisible);
+            Assert.True(mainButtons.isVisible);
+        }
+
+        [Fact]
         public void FiringAStaffMemberFromTheStaffListAfterConfirming()
         {
             Play.Start();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,9 @@ namespace Hossim.Tests
 
             Assert.True(GameStateManager.LocalPlay);
             Assert.NotNull(Hospital.Instance);
+            // no panel shows at start but the main screen's buttons
+            Play.Seconds(0.1f);
+            Assert.Equal(new[] { "main_left_buttons", "main_right_buttons" }, Object.FindObjectsOfType<DoozyUI.UIElement>().Where(e => e.isVisible).Select(e => e.elementName).OrderBy(n => n));
         }
     }
 }

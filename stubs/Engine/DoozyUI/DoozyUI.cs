@@ -31,6 +31,8 @@ namespace DoozyUI
         public string elementCategory = DefaultCategory;
         /// <summary>Hidden elements are also deactivated (their GameObject's active state follows isVisible).</summary>
         public bool disableWhenHidden = true;
+        /// <summary>Hidden at start: at its Start, unless shown or hidden before, the element hides without raising its events.</summary>
+        public bool startHidden;
         /// <summary>Raised when the element is shown / hidden.</summary>
         public UnityEvent onShow = new UnityEvent();
         public UnityEvent onHide = new UnityEvent();
@@ -42,6 +44,7 @@ namespace DoozyUI
         public UnityEvent onOutAnimationsFinish = new UnityEvent();
 
         bool m_visible = true;
+        bool m_shownOrHidden;
         bool m_outPending;
 
         static int s_unnamed;
@@ -58,12 +61,19 @@ namespace DoozyUI
         /// <summary>Shown, and its GameObject active.</summary>
         public bool isVisible { get { return m_visible && gameObject != null && gameObject.activeSelf; } }
 
+        void Start()
+        {
+            if (!startHidden || m_shownOrHidden) return;
+            m_visible = false;
+            if (disableWhenHidden) gameObject.SetActive(false);
+        }
+
         /// <summary>Shows the element at once (instant or not: there is no animation); onShow is raised
         /// only when the element was hidden.</summary>
         public void Show(bool instantAction)
         {
             bool wasVisible = isVisible;
-            m_visible = true;
+            m_visible = m_shownOrHidden = true;
             if (!gameObject.activeSelf) gameObject.SetActive(true);
             if (wasVisible) return;
             onShow.Invoke();
@@ -82,6 +92,7 @@ namespace DoozyUI
         {
             bool wasVisible = isVisible;
             m_visible = false;
+            m_shownOrHidden = true;
             if (wasVisible) onHide.Invoke();
             if (disableWhenHidden && this != null && gameObject.activeSelf) gameObject.SetActive(false);
             if (wasVisible && !m_outPending && onOutAnimationsFinish.m_listeners.Count > 0)
