@@ -86,6 +86,7 @@ namespace Player
             StaffPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             WarehouseScreens(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             RewardVideoParts(ui);
+            PanelButtons(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             OnlineLists(ui);
             ProgressPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             LevelDialogCards(UnityEngine.Object.FindObjectOfType<UISingletonManager>());
@@ -160,6 +161,76 @@ namespace Player
             rewardType.SetValue(Child(offers, typeof(DiamondRewardVideoActionButton)), RewardVideoType.DiamondReward);
             rewardType.SetValue(ui.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem, RewardVideoType.BlueprintReward);
             rewardType.SetValue(Child(ui.RoomUIController.ConstructionButtonsPanel, typeof(RoomConstructionVideoActionButton)), RewardVideoType.RoomConstructionTime);
+        }
+
+        /// <summary>Scene data of the panels' buttons that the code shows, hides or greys: a Button on each whose tap
+        /// calls its handler (on the panel that holds it, or where the handler lives: the return home on the main
+        /// screen, the diamond video on the shop, the event's leaderboard on the event panel, a staff card's rest and
+        /// fire on its staff panel). The give-booster buttons sit on their grayout panels, which make them not
+        /// interactable while grey. The room staff panel has no fire handler; the instant booster slot's description
+        /// button gets its listener from the slot's Awake; the local leaderboard rows' visit buttons are wired where
+        /// OnlineLists makes the rows.</summary>
+        static void PanelButtons(UIController ui, UISingletonManager singletons)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            ui.ReturnToHospitalButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.MainUIController.ReturnToOwnHospitalClicked);
+            ui.MainUIController.DiamondRVButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.ShopUIController.WatchDiamondRVButtonClicked);
+            foreach (PatientInfoController info in new[] { ui.PatientInfoController, ui.VipPatientInfoController })
+            {
+                SpecialPatientInfoController special = info.SpecialPatientPanel;
+                special.DiagnoseButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(special.OnDiagnoseButtonClick);
+                special.InstantTreatmentButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(special.OnInstantTreatmentButtonClick);
+                special.SendHomeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(special.OnSendHomeButtonClick);
+                info.GiveBoosterButtonGrayout.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(info.BoostItemsButtonClicked);
+            }
+            VipPatientInfoController vip = ui.VipPatientInfoController;
+            ((GrayoutPanel)typeof(VipPatientInfoController).GetField("ApplyBoostButtonGrayout", fieldFlags).GetValue(vip)).gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(vip.OnGiveVipBoostButtonClick);
+            GlobalInstantBoosterSlotUIItem instantSlot = ui.PatientMassCureController.PatientOverviewUIController.GetComponentInChildren<GlobalInstantBoosterSlotUIItem>(true);
+            instantSlot.ActivateBoostButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(instantSlot.ActivateBoostButtonClicked);
+            instantSlot.ProduceBoostButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(instantSlot.ProduceBoosterButtonClicked);
+            instantSlot.ResearchBoostButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(instantSlot.ResearchButtonClicked);
+            StaffSelectionUIController roomStaff = ui.RoomStaffUIController;
+            roomStaff.StaffSelectionPanel.BackToWorkButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(roomStaff.RestButtonClicked);
+            roomStaff.StaffSelectionPanel.RestButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(roomStaff.RestButtonClicked);
+            StaffPanelController staffList = singletons.StaffPanelController;
+            staffList.SelectedStaffInfoPanel.BackToWorkButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffList.RestButtonClicked);
+            staffList.SelectedStaffInfoPanel.RestButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffList.RestButtonClicked);
+            staffList.SelectedStaffInfoPanel.FireButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffList.FireButtonClicked);
+            StaffInfoUIController staffInfo = singletons.StaffInfoPrefab;
+            staffInfo.StaffSelectionPanel.BackToWorkButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffInfo.RestButtonClicked);
+            staffInfo.StaffSelectionPanel.RestButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffInfo.RestButtonClicked);
+            staffInfo.StaffSelectionPanel.FireButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffInfo.FireButtonClicked);
+            ui.QuestUIController.ClaimDailyChallengeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.QuestUIController.ClaimDailyChallengeButtonClicked);
+            ManualCureAdvisorsPanel advisors = ui.ManualCureUIController.AdvisorsPanel;
+            advisors.SpecialistButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(advisors.SpecialistButtonClicked);
+            Component offers = (Component)typeof(InboxUIController).GetField("OffersPanel", fieldFlags).GetValue(ui.InboxUIController);
+            foreach (ClaimAllVideoPanel claimAll in new[] { offers.GetComponentInChildren<ClaimAllVideoPanel>(true), ui.WelcomeUIController.ClaimAllPanel })
+            {
+                claimAll.WatchVideoButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(claimAll.WatchVideoButtonClicked);
+            }
+            MedicineOfferVideoPanel medicineOffer = offers.GetComponentInChildren<MedicineOfferVideoPanel>(true);
+            medicineOffer.WatchVideoButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(medicineOffer.WatchVideoButtonClicked);
+            WarehouseShopUIController shop = ui.WarehouseShopController;
+            shop.UnlockNewSlotButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(shop.OnUnlockSlotButtonClick);
+            shop.BoosterLabButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(shop.ShowBoosterLab);
+            shop.PharmaFactoryButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(shop.ShowPharmaFactory);
+            shop.CraftingUIController.UnlockNewSlotButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(shop.CraftingUIController.UnlockNewSlotClicked);
+            ResearchItemInfoPanel researchInfo = (ResearchItemInfoPanel)typeof(ResearchTreePanel).GetField("ResearchInfoPanel", fieldFlags).GetValue(ui.ResearchUIController.ResearchTreePanel);
+            ((GameObject)typeof(ResearchItemInfoPanel).GetField("ResearchButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.BeginResearchClicked);
+            ((GameObject)typeof(ResearchItemInfoPanel).GetField("UpgradeButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.BeginUpgradeClicked);
+            ((GameObject)typeof(ResearchItemInfoPanel).GetField("InstantButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.InstantButtonClicked);
+            CityEventGoalsPanel goals = (CityEventGoalsPanel)typeof(CityEventPanel).GetField("EventGoalsPanel", fieldFlags).GetValue(ui.CityEventsPanel);
+            ((GameObject)typeof(CityEventGoalsPanel).GetField("LeaderboardButton", fieldFlags).GetValue(goals)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.CityEventsPanel.LeaderboardButtonClicked);
+            CityEventRegistrationPanel registration = (CityEventRegistrationPanel)typeof(CityEventGoalsPanel).GetField("EventRegistrationPanel", fieldFlags).GetValue(goals);
+            registration.ParticipateButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(registration.ParticipateButtonClicked);
+            singletons.ConnectionLossDialogPrefab.RestartButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(singletons.ConnectionLossDialogPrefab.RestartButtonClicked);
+            PurchaseBlockPanel purchaseBlock = singletons.PurchaseBlockPanelPrefab;
+            purchaseBlock.RegularBuyButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(purchaseBlock.PurchaseButtonClicked);
+            purchaseBlock.BuyWithDiamondsButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(purchaseBlock.InstantBlockPurchaseButtonClicked);
+            purchaseBlock.GetMoreBlueprintsButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(purchaseBlock.GetMoreBlueprintsButtonClicked);
+            WarehouseUIController warehouse = singletons.WarehouseUIPrefab;
+            warehouse.UnlockSlotButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(warehouse.UnlockStorageSlotButtonClicked);
+            warehouse.DeleteItemButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(warehouse.DeleteItemButtonClicked);
         }
 
         /// <summary>Prefab data of a grid block: its collider on the Grid layer, where the finger finds the cell
@@ -311,6 +382,7 @@ namespace Player
             for (int i = 0; i < 10; i++)
             {
                 localRows.Add(Child(ui.CityUIController.LocalLeaderboard, "LocalLeaderboardRow" + i, typeof(PlayerLeaderboardListItem)).GetComponent<PlayerLeaderboardListItem>());
+                localRows[i].VisitButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(localRows[i].VisitButtonClicked);
             }
             cellPrefab.SetValue(ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
             cellPrefab.SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(LeaguePlayerListItem)));

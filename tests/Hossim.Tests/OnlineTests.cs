@@ -227,7 +227,7 @@ namespace Hossim.Tests
                 Assert.Equal("Neighbour Clinic", UIController.Instance.MainUIController.HospitalSignNameText.text);
                 Assert.True(UIController.Instance.ReturnToHospitalButton.activeSelf);
 
-                UIController.Instance.MainUIController.ReturnToOwnHospitalClicked();
+                UIController.Instance.ReturnToHospitalButton.GetComponent<UnityEngine.UI.Button>().Press();
                 Assert.True(Play.Until(() => !GameStateManager.IsVisitingHospital && GameStateManager.HospitalLoadedSuccessfully && !GameStateManager.IsLoadingSavingHospital, 30));
                 Assert.False(UIController.Instance.ReturnToHospitalButton.activeSelf);
                 Assert.Equal(ownName, PlayerProfile.CurrentPlayer.Name);

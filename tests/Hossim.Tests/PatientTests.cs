@@ -356,9 +356,13 @@ namespace Hossim.Tests
             Warehouse.PlayerWarehouse.AddItem(cure, 1);
             vip.Health = vip.MaxHealth / 2;
             float score = vip.VipData.GetTotalScore();
-            info.OnGiveVipBoostButtonClick();
+            Button give = info.transform.Find("ApplyBoostButtonGrayout").GetComponent<Button>();
+            give.Press();
             Assert.True(vip.VipData.GetTotalScore() > score);
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(cure));
+            score = vip.VipData.GetTotalScore();
+            give.Press(); // none left: the button is grey and gives nothing
+            Assert.Equal(score, vip.VipData.GetTotalScore());
             Assert.NotNull(vip.VipData.GetReceivedRewards());
 
             // a second helicopter bought on its panel: the locked third slot shows the helicopter's own price

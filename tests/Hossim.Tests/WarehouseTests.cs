@@ -223,8 +223,9 @@ namespace Hossim.Tests
 
             ReachLevel(12);
             long money = player.Money;
+            UIController.Instance.ResearchUIController.ToggleVisibility(true); // unlocked: the research screen opens
             tree.ResearchTreeItemClicked(tea);
-            info.BeginResearchClicked();
+            info.transform.Find("ResearchButton").GetComponent<UnityEngine.UI.Button>().Press();
             Assert.True(research.IsResearchUnderway());
             Assert.Equal(money - CraftingDefinition.GetResearchUnlockPrice(tea, 0), player.Money);
             Play.Seconds(CraftingDefinition.GetRecipeUpgradeTime(tea, 0) + 1, 0.5f);
