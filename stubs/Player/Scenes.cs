@@ -109,6 +109,7 @@ namespace Player
         {
             _ = UISingleton<StaffInfoUIController>.Instance;
             _ = UISingleton<BeautyLevelDialog>.Instance;
+            _ = UISingleton<BeautyLevelsListPanel>.Instance;
             foreach (DoozyUI.UIElement element in UnityEngine.Object.FindObjectsOfType<DoozyUI.UIElement>())
             {
                 element.startHidden = true;
@@ -121,25 +122,18 @@ namespace Player
 
         /// <summary>Scene data of the panels' DoozyUI events: each panel's show handler on the element it shows, and its
         /// hide handler on the end of that element's hide (the named panels of those that show their elements by name,
-        /// the medical store's among them: medical_store_contents); the welcome panel, the name dialog, the league reward
-        /// and the beauty levels list start hidden. The inbox's messages panel, which its tab shows without an element,
-        /// runs its show from the tab.</summary>
+        /// the medical store's among them: medical_store_contents). The inbox's messages panel, which its tab shows
+        /// without an element, runs its show from the tab.</summary>
         static void PanelEvents(UIController ui, UISingletonManager singletons)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
-            ui.WelcomeUIController.WelcomePanelElement.Hide(true);
             ui.WelcomeUIController.WelcomePanelElement.onOutAnimationsFinish.AddListener(ui.WelcomeUIController.OnHide);
             ui.AdvisorUIController.AdvisorListDrawer.onShow.AddListener(ui.AdvisorUIController.OnShow);
-            // the beauty levels list starts hidden, its GameObject active (the singleton is found by it)
-            DoozyUI.UIElement beautyList = ShownPanel(singletons.BeautyLevelsListPanelPrefab, singletons.BeautyLevelsListPanelPrefab.OnShow, null);
-            beautyList.disableWhenHidden = false;
-            beautyList.Hide(true);
-            beautyList.disableWhenHidden = true;
+            ShownPanel(singletons.BeautyLevelsListPanelPrefab, singletons.BeautyLevelsListPanelPrefab.OnShow, null);
             CraftingUIController crafting = ui.CraftingUIController;
             crafting.ContentsPanel.onShow.AddListener(crafting.OnShow);
             crafting.ContentsPanel.onOutAnimationsFinish.AddListener(crafting.OnHide);
-            ShownPanel(ui.LeaguePanel.RewardOpeningPanel, ui.LeaguePanel.RewardOpeningPanel.OnShow, null).Hide(true);
-            ui.PlayerNameDialog.NamePanel.Hide(true);
+            ShownPanel(ui.LeaguePanel.RewardOpeningPanel, ui.LeaguePanel.RewardOpeningPanel.OnShow, null);
             ui.PlayerNameDialog.NamePanel.onShow.AddListener(ui.PlayerNameDialog.OnShow);
             NamedPanels(singletons.PlayerLevelDialog, null, null).onOutAnimationsFinish.AddListener(singletons.PlayerLevelDialog.OnHide);
             singletons.ReputationDialogPrefab.DialogElement.onOutAnimationsFinish.AddListener(singletons.ReputationDialogPrefab.OnHide);
