@@ -3,7 +3,8 @@
  * holds a number of videos to watch, at most RewardVideoDefinition's cap for it; one video of
  * every type below its cap comes back each RVIncrementInterval (NextRvTime tells when).
  * Types without a cap (-1) can always be watched. Watching a video uses one up and then runs the
- * caller's reward. The counts and NextRvTime are saved through PlayerPrefsContainer.
+ * caller's reward. The counts and NextRvTime are saved through PlayerPrefsContainer. New videos
+ * (the first fill and each refill) are handed on to the inbox's offers.
  */
 using System;
 using System.Collections.Generic;
@@ -50,6 +51,7 @@ public class MobusiImplementation
         }
 
         UpdateStep();
+        VideosGenerated();
     }
 
     /// <summary>
@@ -94,6 +96,15 @@ public class MobusiImplementation
         if (!IsAnyTypeBelowCap())
         {
             NextRvTime = now.AddSeconds(RewardVideoDefinition.RVIncrementInterval);
+        }
+        VideosGenerated();
+    }
+
+    private static void VideosGenerated()
+    {
+        if (UIController.Instance != null)
+        {
+            UIController.Instance.InboxUIController.NewVideosGenerated();
         }
     }
 

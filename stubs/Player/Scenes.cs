@@ -165,7 +165,7 @@ namespace Player
         }
 
         /// <summary>Scene data of the rewarded-video buttons and offer panels: where each sits and the
-        /// video type each button is set to.</summary>
+        /// video type each button is set to, and the inbox's offer tabs.</summary>
         static void RewardVideoParts(UIController ui)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -176,15 +176,32 @@ namespace Player
             rewardType.SetValue(Child(offers, typeof(DiamondRewardVideoActionButton)), RewardVideoType.DiamondReward);
             rewardType.SetValue(ui.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem, RewardVideoType.BlueprintReward);
             rewardType.SetValue(Child(ui.RoomUIController.ConstructionButtonsPanel, typeof(RoomConstructionVideoActionButton)), RewardVideoType.RoomConstructionTime);
+            // the offer tabs, one per offer panel (the blueprint store first, which the offers panel refreshes as it
+            // selects the first tab), each with its sender and title labels, its tap showing its panel
+            GameObject[] offerPanels = { offers.GetComponentInChildren<BlueprintStoreUIPanel>(true).gameObject, offers.GetComponentInChildren<DiamondRewardVideoActionButton>(true).gameObject,
+                offers.GetComponentInChildren<ClaimAllVideoPanel>(true).gameObject, offers.GetComponentInChildren<MedicineOfferVideoPanel>(true).gameObject };
+            RewardVideoType[] offerTypes = { RewardVideoType.BlueprintReward, RewardVideoType.DiamondReward, RewardVideoType.ClaimAll, RewardVideoType.MedicineOffer };
+            typeof(InboxOffersPanel).GetField("VideoOfferPanels", fieldFlags).SetValue(offers, offerPanels);
+            Component tabGroup = (Component)typeof(InboxOffersPanel).GetField("OfferTabGroup", fieldFlags).GetValue(offers);
+            for (int i = 0; i < offerTypes.Length; i++)
+            {
+                int tabIndex = i;
+                VideoOfferListButton tab = Child(tabGroup, offerTypes[i] + "OfferTab", typeof(VideoOfferListButton)).GetComponent<VideoOfferListButton>();
+                typeof(VideoOfferListButton).GetField("OfferType", fieldFlags).SetValue(tab, offerTypes[i]);
+                typeof(VideoOfferListButton).GetField("OfferSenderLabels", fieldFlags).SetValue(tab, new[] { Child(tab, "Sender", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>() });
+                typeof(VideoOfferListButton).GetField("OfferTitleLabels", fieldFlags).SetValue(tab, new[] { Child(tab, "Title", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>() });
+                tab.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => ui.InboxUIController.VideoOfferTabClicked(tabIndex));
+            }
         }
 
         /// <summary>Scene data of the panels' buttons that the code shows, hides or greys: a Button on each whose tap
         /// calls its handler (on the panel that holds it, or where the handler lives: the return home on the main
         /// screen, the diamond video on the shop, the event's leaderboard on the event panel, a staff card's rest and
-        /// fire on its staff panel). The give-booster buttons sit on their grayout panels, which make them not
-        /// interactable while grey. The room staff panel has no fire handler; the instant booster slot's description
-        /// button gets its listener from the slot's Awake; the local leaderboard rows' visit buttons are wired where
-        /// OnlineLists makes the rows.</summary>
+        /// fire on its staff panel, the main screen's store button on the shop). The give-booster, send-home and queue
+        /// buttons sit on their grayout panels, which make them not interactable while grey; the VIP's apply button
+        /// sits in its booster display. The room staff panel has no fire handler, so its card holds no fire button; the
+        /// instant booster slot's description button gets its listener from the slot's Awake; the leaderboard rows'
+        /// visit buttons are wired where OnlineLists makes the rows.</summary>
         static void PanelButtons(UIController ui, UISingletonManager singletons)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -197,9 +214,14 @@ namespace Player
                 special.InstantTreatmentButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(special.OnInstantTreatmentButtonClick);
                 special.SendHomeButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(special.OnSendHomeButtonClick);
                 info.GiveBoosterButtonGrayout.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(info.BoostItemsButtonClicked);
+                info.SendHomeButtonGrayout.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(info.SendPatientHomeButtonClicked);
+                info.QueueButtonGrayout.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(info.QueueButtonClicked);
             }
             VipPatientInfoController vip = ui.VipPatientInfoController;
-            ((GrayoutPanel)typeof(VipPatientInfoController).GetField("ApplyBoostButtonGrayout", fieldFlags).GetValue(vip)).gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(vip.OnGiveVipBoostButtonClick);
+            GrayoutPanel applyBoost = (GrayoutPanel)typeof(VipPatientInfoController).GetField("ApplyBoostButtonGrayout", fieldFlags).GetValue(vip);
+            applyBoost.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(vip.OnGiveVipBoostButtonClick);
+            applyBoost.transform.SetParent(((Component)typeof(VipPatientInfoController).GetField("VipBoosterEffectsPanel", fieldFlags).GetValue(vip)).transform, false);
+            ui.MainUIController.MainStoreButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.ShopUIController.OpenShopButtonClicked);
             GlobalInstantBoosterSlotUIItem instantSlot = ui.PatientMassCureController.PatientOverviewUIController.GetComponentInChildren<GlobalInstantBoosterSlotUIItem>(true);
             instantSlot.ActivateBoostButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(instantSlot.ActivateBoostButtonClicked);
             instantSlot.ProduceBoostButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(instantSlot.ProduceBoosterButtonClicked);
@@ -207,6 +229,8 @@ namespace Player
             StaffSelectionUIController roomStaff = ui.RoomStaffUIController;
             roomStaff.StaffSelectionPanel.BackToWorkButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(roomStaff.RestButtonClicked);
             roomStaff.StaffSelectionPanel.RestButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(roomStaff.RestButtonClicked);
+            UnityEngine.Object.DestroyImmediate(roomStaff.StaffSelectionPanel.FireButton);
+            roomStaff.StaffSelectionPanel.FireButton = null;
             StaffPanelController staffList = singletons.StaffPanelController;
             staffList.SelectedStaffInfoPanel.BackToWorkButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffList.RestButtonClicked);
             staffList.SelectedStaffInfoPanel.RestButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(staffList.RestButtonClicked);
@@ -392,7 +416,7 @@ namespace Player
 
         /// <summary>Scene and prefab data of the online screens: the rows of the local leaderboard and of the city
         /// event's goals, and the cells the global leaderboard, the league lists, the inbox messages and the city
-        /// event leaderboard make their rows from.</summary>
+        /// event leaderboard make their rows from (a row's visit button visits its hospital).</summary>
         static void OnlineLists(UIController ui)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -412,6 +436,19 @@ namespace Player
             cellPrefab.SetValue(typeof(InboxMessagesPanel).GetField("MessagesListController", fieldFlags).GetValue(inboxMessages), ListCell(typeof(InboxMessagesListItem)));
             object eventLeaderboard = typeof(CityEventLeaderboardPanel).GetField("LeaderboardList", fieldFlags).GetValue(ui.CityEventsPanel.EventLeaderboardPanel);
             cellPrefab.SetValue(eventLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
+            // the visit button of the global and event leaderboards' rows, wired on each row the list shows (the engine
+            // copies no listener into a copy)
+            ((PlayerLeaderboardListItem)ListCell(typeof(PlayerLeaderboardListItem))).VisitButton.GetComponent<UnityEngine.UI.Button>();
+            foreach (object list in new[] { ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, eventLeaderboard })
+            {
+                ((EnhancedUI.EnhancedScroller.EnhancedScroller)typeof(EnhancedListController).GetField("ScrollView", fieldFlags).GetValue(list)).cellViewVisibilityChanged += cell =>
+                {
+                    if (!cell.active) return;
+                    PlayerLeaderboardListItem row = (PlayerLeaderboardListItem)cell;
+                    row.VisitButton.GetComponent<UnityEngine.UI.Button>().onClick.RemoveListener(row.VisitButtonClicked);
+                    row.VisitButton.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(row.VisitButtonClicked);
+                };
+            }
             // the city event's goal rows, which the goals panel finds under its list parent as it wakes (a panel
             // that woke before its rows were built here gets them handed), each with its give and go-to buttons
             CityEventGoalsPanel goals = (CityEventGoalsPanel)typeof(CityEventPanel).GetField("EventGoalsPanel", fieldFlags).GetValue(ui.CityEventsPanel);

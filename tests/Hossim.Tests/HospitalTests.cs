@@ -30,7 +30,7 @@ namespace Hossim.Tests
         static void TapRoomCard(RoomType type)
         {
             ShopUIController shop = UIController.Instance.ShopUIController;
-            shop.OpenShopButtonClicked();
+            UIController.Instance.MainUIController.MainStoreButton.GetComponent<Button>().Press();
             ShopCardRoom card = null;
             for (int mode = 0; card == null && mode < 3; mode++)
             {

@@ -228,7 +228,7 @@ namespace Hossim.Tests
                 city.ShowGlobalLeaderboardButtonClicked();
                 GlobalLeaderboardList global = city.GlobalLeaderboard.GlobalLeaderboard;
                 Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(global).Contains("Neighbour Clinic"), 10));
-                global.GetComponentsInChildren<PlayerLeaderboardListItem>().First(r => r.PlayerNameText.text == "Neighbour Clinic").VisitButtonClicked();
+                global.GetComponentsInChildren<PlayerLeaderboardListItem>().First(r => r.PlayerNameText.text == "Neighbour Clinic").VisitButton.GetComponent<UnityEngine.UI.Button>().Press();
 
                 Assert.True(Play.Until(() => GameStateManager.IsVisitingHospital && GameStateManager.HospitalLoadedSuccessfully && !GameStateManager.IsLoadingSavingHospital, 30));
                 Assert.Equal("Neighbour Clinic", UIController.Instance.MainUIController.HospitalSignNameText.text);

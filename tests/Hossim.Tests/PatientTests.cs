@@ -64,7 +64,7 @@ namespace Hossim.Tests
             Assert.Equal(patient.Illness.Name, info.PatientIllnessText.text);
             Assert.False(UIController.Instance.MainUIController.transform.Find("main_left_buttons").GetComponent<DoozyUI.UIElement>().isVisible);
 
-            info.SendPatientHomeButtonClicked();
+            info.SendHomeButtonGrayout.GetComponent<Button>().Press();
             Assert.Equal(Patient.PatientState.Leaving, patient.CurrentPatientState);
             Assert.True(patient.IsAngrilyLeaving);
             Assert.True(Play.Until(() => !PersonManager.PatientsInHospital.Contains(patient), 120), "the patient did not leave");
@@ -354,10 +354,13 @@ namespace Hossim.Tests
 
             WarehouseItemType cure = GlobalBoosterDefinition.GetCureForIllness(vip.Illness.IllnessType);
             Assert.NotEqual(WarehouseItemType.NONE, cure);
-            Warehouse.PlayerWarehouse.AddItem(cure, 1);
             vip.Health = vip.MaxHealth / 2;
             float score = vip.VipData.GetTotalScore();
-            Button give = info.transform.Find("ApplyBoostButtonGrayout").GetComponent<Button>();
+            Button give = info.transform.Find("VipBoosterEffectsPanel/ApplyBoostButtonGrayout").GetComponent<Button>();
+            give.Press(); // at stock 0, before the booster display opens: the button is hidden with it
+            Assert.Equal(score, vip.VipData.GetTotalScore());
+            Warehouse.PlayerWarehouse.AddItem(cure, 1);
+            info.OnOpenVipBoostButtonClick();
             give.Press();
             Assert.True(vip.VipData.GetTotalScore() > score);
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(cure));
@@ -517,7 +520,7 @@ namespace Hossim.Tests
 
             GameController.Instance.DetailsTapped(waiting[1]);
             UIController.Instance.UpdateUIState();
-            UIController.Instance.PatientInfoController.QueueButtonClicked();
+            UIController.Instance.PatientInfoController.QueueButtonGrayout.GetComponent<Button>().Press();
             Assert.Same(room, GameController.Instance.CurrentRoom);
 
             // the first waiting patient's row dragged onto the second's swaps their places

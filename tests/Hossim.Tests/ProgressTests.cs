@@ -302,6 +302,7 @@ namespace Hossim.Tests
             UIController.Instance.MainUIController.InboxButtonClicked();
             Assert.True(inbox.GetComponent<DoozyUI.UIElement>().isVisible);
             Assert.True(offers.gameObject.activeSelf);
+            Assert.Equal(3, offers.GetComponentsInChildren<VideoOfferListButton>().Length); // the claim-all offer is off unless the server turns it on
             Assert.False(library.gameObject.activeSelf);
 
             inbox.ShowTutorialPanel();

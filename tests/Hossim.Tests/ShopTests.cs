@@ -28,6 +28,12 @@ namespace Hossim.Tests
             ui.GetComponentInChildren<Button>().onClick.Invoke();
         }
 
+        /// <summary>Taps the open inbox's offer tab of the video type.</summary>
+        static void TapOfferTab(RewardVideoType type)
+        {
+            UIController.Instance.InboxUIController.GetComponentsInChildren<VideoOfferListButton>().Single(t => t.name == type + "OfferTab").GetComponent<Button>().Press();
+        }
+
         /// <summary>Runs the action and answers what the game wrote to its log meanwhile.</summary>
         static string Log(Action action)
         {
@@ -136,6 +142,7 @@ namespace Hossim.Tests
             long diamonds = player.PremiumMoney;
             UIController.Instance.MainUIController.InboxButtonClicked();
             Play.Seconds(0.5f);
+            TapOfferTab(RewardVideoType.DiamondReward);
             DiamondRewardVideoActionButton button = UIController.Instance.InboxUIController.GetComponentInChildren<DiamondRewardVideoActionButton>();
 
             Click(button);
@@ -143,15 +150,18 @@ namespace Hossim.Tests
             for (int i = 1; i < 4; i++)
             {
                 Play.Seconds(0.1f);
+                TapOfferTab(RewardVideoType.DiamondReward); // a watched video brings the inbox back to its first offer
                 Click(button);
             }
             Play.Seconds(0.1f);
 
             Assert.Equal(diamonds + 4 * RewardVideoDefinition.RVDiamondRewardVideo, player.PremiumMoney);
-            Assert.Null(button.GetComponentInChildren<Button>()); // none left: the button hides
+            TapOfferTab(RewardVideoType.DiamondReward);
+            Assert.Null(button.GetComponentInChildren<Button>()); // none left: the tab does not open
 
             // one comes back every five hours
             Play.Hours(RewardVideoDefinition.RVIncrementInterval + 60);
+            TapOfferTab(RewardVideoType.DiamondReward);
             Click(button);
             Play.Seconds(0.1f);
             Assert.Equal(diamonds + 5 * RewardVideoDefinition.RVDiamondRewardVideo, player.PremiumMoney);
@@ -164,19 +174,18 @@ namespace Hossim.Tests
             Warehouse warehouse = Warehouse.PlayerWarehouse;
             int blueprints = warehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint);
 
-            Click(UIController.Instance.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem);
-            Assert.Equal(blueprints + 1, warehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint));
-
             UIController.Instance.MainUIController.InboxButtonClicked();
             Play.Seconds(0.5f);
+            TapOfferTab(RewardVideoType.MedicineOffer);
             MedicineOfferVideoPanel panel = UIController.Instance.InboxUIController.GetComponentInChildren<MedicineOfferVideoPanel>();
-            panel.Refresh(0);
-            WarehouseItemType medicine = RewardVideoMedicineOffer.GetOffer(0).ItemType;
+            WarehouseItemType medicine = RewardVideoMedicineOffer.GetOffer(0).ItemType; // offered on the first open
             int stock = warehouse.GetItemStocks(medicine);
-            Assert.True(panel.WatchVideoButton.activeSelf);
-            panel.WatchVideoButtonClicked();
+            panel.WatchVideoButton.GetComponent<Button>().Press();
             Assert.Equal(stock + 1, warehouse.GetItemStocks(medicine));
             Assert.False(panel.WatchVideoButton.activeSelf);
+
+            Click(UIController.Instance.WarehouseShopController.DailyStorePanel.BlueprintRVStoreItem);
+            Assert.Equal(blueprints + 1, warehouse.GetItemStocks(WarehouseItemType.Misc_Blueprint));
         }
 
         [Fact]
@@ -205,18 +214,24 @@ namespace Hossim.Tests
         {
             PlayerProfile player = StartPlaying();
             Assert.True(Play.Until(() => RoomManager.PlacedRooms.Any(r => r.StoredMoney > 0), 900, 0.5f), "no room earned money");
-            UIController.Instance.MainUIController.InboxButtonClicked();
-            Play.Seconds(0.5f);
-            ClaimAllVideoPanel panel = UIController.Instance.InboxUIController.GetComponentInChildren<ClaimAllVideoPanel>();
-            panel.Refresh();
-            long money = player.Money;
-            int stored = RoomManager.PlacedRooms.Sum(r => r.StoredMoney);
+            RewardVideoDefinition.ClaimAllRVEnabled = true; // as the server's video settings turn the offer on
+            try
+            {
+                UIController.Instance.MainUIController.InboxButtonClicked();
+                Play.Seconds(0.5f);
+                TapOfferTab(RewardVideoType.ClaimAll);
+                ClaimAllVideoPanel panel = UIController.Instance.InboxUIController.GetComponentInChildren<ClaimAllVideoPanel>();
+                panel.Refresh();
+                long money = player.Money;
+                int stored = RoomManager.PlacedRooms.Sum(r => r.StoredMoney);
 
-            panel.WatchVideoButtonClicked();
+                panel.WatchVideoButtonClicked();
 
-            Assert.Equal(money + stored, player.Money);
-            Assert.All(RoomManager.PlacedRooms, r => Assert.Equal(0, r.StoredMoney));
-            Assert.False(panel.WatchVideoButton.activeSelf);
+                Assert.Equal(money + stored, player.Money);
+                Assert.All(RoomManager.PlacedRooms, r => Assert.Equal(0, r.StoredMoney));
+                Assert.False(panel.WatchVideoButton.activeSelf);
+            }
+            finally { RewardVideoDefinition.ClaimAllRVEnabled = false; }
         }
 
         [Fact]
