@@ -94,6 +94,8 @@ namespace Player
             EquipmentPanels(ui);
             LanguageButtons(UnityEngine.Object.FindObjectOfType<UISingletonManager>().SettingsUIPrefab);
             ListsAndTabs(ui);
+            TreeRowsAndQuestTabs(ui);
+            GatheredItems(ui);
             SpeedUpVideoButtons(ui);
             NoBlankCells(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             PanelEvents(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
@@ -368,6 +370,77 @@ namespace Player
             if (((Array)titles.GetValue(messageRow)).Length == 0)
             {
                 titles.SetValue(messageRow, new[] { Child(messageRow, "Title", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>() });
+            }
+        }
+
+        /// <summary>Scene data of the research tree and the quest window: a row of the research tree for each research
+        /// type that the research data holds (named by its type, with the Button that its Start wires), and over the quest
+        /// list a category tab for each quest chain category (named by its category, with the Button that its Awake wires
+        /// and the selected and unselected looks that the tab finds by name).</summary>
+        static void TreeRowsAndQuestTabs(UIController ui)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            GameObject treeRows = (GameObject)typeof(ResearchTreePanel).GetField("researchTreeParent", fieldFlags).GetValue(ui.ResearchUIController.ResearchTreePanel);
+            FieldInfo researchType = typeof(ResearchTreeListItem).GetField("ResearchType", fieldFlags);
+            foreach (ResearchCraftType type in CraftingDefinition.ResearchCraftDefinitions.Keys)
+            {
+                GameObject row = Child(treeRows.transform, type.ToString(), typeof(UnityEngine.UI.Button));
+                researchType.SetValue(row.AddComponent<ResearchTreeListItem>(), type);
+            }
+            FieldInfo category = typeof(QuestCategoryButton).GetField("category", fieldFlags);
+            foreach (QuestChainCategoryType type in Enum.GetValues(typeof(QuestChainCategoryType)))
+            {
+                if (QuestChainCategory.GetQuestChains(type) == null) continue;
+                GameObject tab = Child(ui.QuestUIController.CategoryButtonsParent.transform, type.ToString(), typeof(UnityEngine.UI.Button));
+                new GameObject("selected").transform.SetParent(tab.transform, false);
+                new GameObject("unselected").transform.SetParent(tab.transform, false);
+                category.SetValue(tab.AddComponent<QuestCategoryButton>(), type);
+            }
+        }
+
+        /// <summary>Scene and prefab data of the items that panels gather under a parent, as many as the game's data
+        /// can ask for: the research info panel's upgrade prerequisites (the most techs a recipe level asks for, each
+        /// item with the Button that shows its name), the reward items on the VIP panels' progress bars (the rewards a
+        /// VIP's progressive rewards hold), the crafting recipe panel's ingredient cards (the most ingredients a recipe
+        /// takes, each greyed through its GrayoutPanel); the bar of the finger-hold prefab.</summary>
+        static void GatheredItems(UIController ui)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            int prerequisites = 0, ingredients = 0;
+            foreach (CraftingRecipe recipe in CraftingDefinition.ResearchCraftDefinitions.Values)
+            {
+                ingredients = Math.Max(ingredients, recipe.Ingredients.Count);
+                foreach (CraftingRecipeLevelDefinition level in recipe.RecipeLevelDefinitions)
+                {
+                    prerequisites = Math.Max(prerequisites, level.UpgradeRequiredTechLevels.Count);
+                }
+            }
+            ResearchItemInfoPanel researchInfo = (ResearchItemInfoPanel)typeof(ResearchTreePanel).GetField("ResearchInfoPanel", fieldFlags).GetValue(ui.ResearchUIController.ResearchTreePanel);
+            GameObject prerequisiteItems = (GameObject)typeof(ResearchItemInfoPanel).GetField("UpgradePrerequisites", fieldFlags).GetValue(researchInfo);
+            for (int i = 0; i < prerequisites; i++)
+            {
+                Child(prerequisiteItems.transform, "Prerequisite" + i, typeof(UnityEngine.UI.Button)).AddComponent<ResearchPrerequisiteItem>();
+            }
+            int rewards = PatientVipReward.CreateProgressiveRewards(new RewardItem(), false).Rewards.Count;
+            VipPatientRewardsPanel infoRewards = (VipPatientRewardsPanel)typeof(VipPatientInfoController).GetField("progressiveRewardsPanel", fieldFlags).GetValue(ui.VipPatientInfoController);
+            foreach (VipPatientRewardsPanel panel in new[] { infoRewards, ui.VipPatientDialogPanel.VipPatientRewards })
+            {
+                GameObject rewardItems = (GameObject)typeof(VipPatientRewardsPanel).GetField("ListParent", fieldFlags).GetValue(panel);
+                for (int i = 0; i < rewards; i++)
+                {
+                    new GameObject("VipReward" + i, typeof(RectTransform), typeof(VipRewardDisplayItem)).transform.SetParent(rewardItems.transform, false);
+                }
+            }
+            GameObject ingredientCards = ui.CraftingUIController.RecipeUI.IngredientsListParent;
+            for (int i = 0; i < ingredients; i++)
+            {
+                Child(ingredientCards.transform, "Ingredient" + i, typeof(WarehouseUIItemRecipeIngredient)).AddComponent<GrayoutPanel>();
+            }
+            // the finger-hold bar's prefab outlives a reload of the scene: its bar is made once
+            GameObject holdBar = Resources.Load<GameObject>("Prefabs/World/FingerDownBar");
+            if (holdBar.GetComponentsInChildren<FingerHeldDownBar>(true).Length == 0)
+            {
+                holdBar.AddComponent<FingerHeldDownBar>();
             }
         }
 

@@ -351,6 +351,7 @@ namespace Hossim.Tests
             UIController.Instance.UpdateUIState();
             VipPatientInfoController info = UIController.Instance.VipPatientInfoController;
             Assert.Equal(vip.GetName(), info.PatientNameText.text);
+            Assert.Equal(vip.VipData.ProgressiveRewards.Rewards.Count, info.GetComponentsInChildren<VipRewardDisplayItem>().Length); // the rewards along the score bar
 
             WarehouseItemType cure = GlobalBoosterDefinition.GetCureForIllness(vip.Illness.IllnessType);
             Assert.NotEqual(WarehouseItemType.NONE, cure);

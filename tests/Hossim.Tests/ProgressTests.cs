@@ -141,7 +141,7 @@ namespace Hossim.Tests
                 .Where(r => Text(r, "questGoalTitle") == "@QUEST_GOAL_REPUTATION_INCREASE_TEXT@" && r.transform.Find(shown).gameObject.activeSelf).ToArray();
 
             quests.ToggleVisibility(true);
-            quests.OnCategoryButtonClick(QuestChainCategoryType.Daily);
+            quests.CategoryButtonsParent.transform.Find(QuestChainCategoryType.Daily.ToString()).GetComponent<Button>().Press(); // the daily tab
             Assert.All(quests.QuestList.GetComponentsInChildren<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>(), c => Assert.IsType<QuestListItem>(c)); // no blank cell
             Assert.NotEmpty(repRows("questGoalProgress"));
             Assert.Empty(repRows("completeQuestButton"));

@@ -224,7 +224,9 @@ namespace Hossim.Tests
             ReachLevel(12);
             long money = player.Money;
             UIController.Instance.ResearchUIController.ToggleVisibility(true); // unlocked: the research screen opens
-            tree.ResearchTreeItemClicked(tea);
+            ResearchTreeListItem[] rows = tree.GetComponentsInChildren<ResearchTreeListItem>();
+            Assert.All(rows, r => Assert.Equal(research.IsRecipeResearchable(System.Enum.Parse<ResearchCraftType>(r.name)), r.transform.Find("ResultImage").GetComponent<UnityEngine.UI.Image>().material == null)); // a locked row is grey
+            rows.Single(r => r.name == tea.ToString()).GetComponent<UnityEngine.UI.Button>().Press();
             info.transform.Find("ResearchButton").GetComponent<UnityEngine.UI.Button>().Press();
             Assert.True(research.IsResearchUnderway());
             Assert.Equal(money - CraftingDefinition.GetResearchUnlockPrice(tea, 0), player.Money);
@@ -264,8 +266,9 @@ namespace Hossim.Tests
             Assert.Same(ResearchCraftManager.Instance.InstantProduction, crafting.ActiveProduction);
             var recipe = crafting.RecipesListParent.GetComponentsInChildren<CraftingRecipeSmallUIItem>()
                 .Single(r => r.CraftingRecipe.Result == WarehouseItemType.Craft_BoosterTea);
-            recipe.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            recipe.GetComponent<UnityEngine.UI.Button>().Press();
             Assert.Same(recipe.CraftingRecipe, crafting.RecipeUI.CurrentRecipe);
+            Assert.Equal(recipe.CraftingRecipe.Ingredients, crafting.RecipeUI.IngredientsListParent.GetComponentsInChildren<WarehouseUIItemRecipeIngredient>().Select(c => c.ItemType));
 
             // no ingredients: nothing is made
             crafting.CraftButtonClicked();
