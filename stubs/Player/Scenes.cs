@@ -83,6 +83,7 @@ namespace Player
             SaleBonusBadges(UnityEngine.Object.FindObjectOfType<UISingletonManager>().PremiumSaleDialogPrefab);
             SaleButton(ui);
             PaintShopCards(ui.PaintShopUIPanel);
+            NamedWindows(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             StaffPanels(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             WarehouseScreens(ui, UnityEngine.Object.FindObjectOfType<UISingletonManager>());
             RewardVideoParts(ui);
@@ -519,6 +520,38 @@ namespace Player
             typeof(EnhancedListController).GetField("CellPrefab", fieldFlags).SetValue(list, CardPrefab(typeof(PaintShopCard)));
         }
 
+        /// <summary>Scene data of the windows that the shop, the paint shop, the patient library, the staff list and the
+        /// info popup show and hide by name: each one's named panels, a card list's element on that list (the shop's
+        /// premium, prop and room lists, the paint shop's cards), the library's selected card on its card element and
+        /// the info popup's on its popup. The shop's lists stay active while hidden (DoozyUI's disableWhenHidden off),
+        /// as the shop reloads all three, hidden ones too, and a card made in an inactive list is filled before its
+        /// Awake. None wires show or hide handlers: the library and the staff list run theirs from their own toggles.</summary>
+        static void NamedWindows(UIController ui, UISingletonManager singletons)
+        {
+            const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
+            ShopUIController shop = ui.ShopUIController;
+            Component[] cardLists = { shop.premiumListController, (Component)typeof(ShopUIController).GetField("propListController", fieldFlags).GetValue(shop),
+                (Component)typeof(ShopUIController).GetField("roomListController", fieldFlags).GetValue(shop) };
+            string[] cardListNames = { "shop_cards_premium", "shop_cards_prop", "shop_cards_room" };
+            for (int i = 0; i < cardLists.Length; i++)
+            {
+                DoozyUI.UIElement element = ShownPanel(cardLists[i], null, null);
+                element.elementName = cardListNames[i];
+                element.disableWhenHidden = false;
+            }
+            NamedPanels(shop, null, null, "shopDoozyElements");
+            NamedPanels(shop, null, null, "shopCardLists");
+            PaintShopUIPanel paintShop = ui.PaintShopUIPanel;
+            ShownPanel((Component)typeof(PaintShopUIPanel).GetField("paintShopListController", fieldFlags).GetValue(paintShop), null, null).elementName = "paint_shop_cards";
+            NamedPanels(paintShop, null, null, "paintShopDoozyElements");
+            NamedPanels(paintShop, null, null, "paintShopLockedDoozyElements");
+            singletons.PatientLibraryPanelPrefab.SelectedCardElement.elementName = "patient_library_selected_card";
+            NamedPanels(singletons.PatientLibraryPanelPrefab, null, null);
+            NamedPanels(singletons.StaffPanelController, null, null);
+            GameObject popup = (GameObject)typeof(UIPopup).GetField("Popup", fieldFlags).GetValue(UnityEngine.Object.FindObjectOfType<UIPopup>());
+            popup.AddComponent<DoozyUI.UIElement>().elementName = "popup_info";
+        }
+
         /// <summary>Prefab data of the staff panels (a room's staff, the staff list, a staff member's info): the
         /// named panels that show the room's staff panel, the cards their staff and gear lists make their cells
         /// from, and on each staff card one gear slot (with the Button that taps it) a gear slot of a staff member;
@@ -666,28 +699,35 @@ namespace Player
             return element;
         }
 
-        /// <summary>One UIElement under the popup for each name in its static doozy element list; the first one
-        /// (returned) calls the popup's show and hide handlers.</summary>
-        static DoozyUI.UIElement NamedPanels(Component popup, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide)
+        /// <summary>One UIElement under the popup for each name in its static doozy element list (the list of that
+        /// field name, for a popup with more than one), but for a name that a part of the popup already bears; the
+        /// first one (returned) calls the popup's show and hide handlers.</summary>
+        static DoozyUI.UIElement NamedPanels(Component popup, UnityEngine.Events.UnityAction onShow, UnityEngine.Events.UnityAction onHide, string list = null)
         {
             FieldInfo namesField = null;
             foreach (FieldInfo f in popup.GetType().GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
             {
-                if (f.FieldType == typeof(string[])) namesField = f;
+                if (f.FieldType == typeof(string[]) && (list == null || f.Name == list)) namesField = f;
             }
             string[] names = (string[])namesField.GetValue(null);
+            DoozyUI.UIElement first = null;
             for (int i = 0; i < names.Length; i++)
             {
-                DoozyUI.UIElement element = Child(popup, names[i], typeof(DoozyUI.UIElement)).GetComponent<DoozyUI.UIElement>();
-                element.elementName = names[i];
+                DoozyUI.UIElement element = Array.Find(popup.GetComponentsInChildren<DoozyUI.UIElement>(true), e => e.elementName == names[i]);
+                if (element == null)
+                {
+                    element = Child(popup, names[i], typeof(DoozyUI.UIElement)).GetComponent<DoozyUI.UIElement>();
+                    element.elementName = names[i];
+                    element.gameObject.SetActive(false);
+                }
                 if (i == 0 && onShow != null)
                 {
                     element.onShow.AddListener(onShow);
                     element.onHide.AddListener(onHide);
                 }
-                element.gameObject.SetActive(false);
+                first = first ?? element;
             }
-            return popup.transform.Find(names[0]).GetComponent<DoozyUI.UIElement>();
+            return first;
         }
 
         /// <summary>The Tutorial Master set-up of the hospital scene: the game's tutorials, each with one frame per

@@ -531,6 +531,11 @@ namespace Hossim.Tests
             Player.Money = definition.GetPrice();
             UIController.Instance.PaintShopUIPanel.OpenPaintShop();
             Play.Seconds(0.1f);
+            // the paint shop's window shows, with its card list
+            PaintShopUIPanel paintShop = UIController.Instance.PaintShopUIPanel;
+            DoozyUI.UIElement[] window = { paintShop.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "paint_shop_bg"),
+                paintShop.GetComponentInChildren<PaintShopListController>(true).GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "paint_shop_cards") };
+            Assert.All(window, e => Assert.True(e.isVisible));
             PaintShopCard card = Object.FindObjectsOfType<PaintShopCard>()
                 .First(c => CardName(c) == definition.GetName());
             Button buy = card.GetComponentsInChildren<Button>(true).First(b => b.name == "buyButton");
@@ -556,6 +561,8 @@ namespace Hossim.Tests
             card.GetComponentsInChildren<Button>(true).First(b => b.name == "buyButton").onClick.Invoke();
             Assert.Equal(InnerWallPaintType.Yellow, PaintShop.Instance.CurrentInnerWallPaint);
             Assert.Equal(0, Player.PremiumMoney);
+            paintShop.ToggleVisibility(false); // closed by its close button
+            Assert.All(window, e => Assert.False(e.isVisible));
         }
     }
 }

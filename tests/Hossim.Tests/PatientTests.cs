@@ -235,6 +235,13 @@ namespace Hossim.Tests
             Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
             Assert.False(instant.ActivateBoostButton.activeSelf); // none left: the produce button instead
             Assert.True(instant.ProduceBoostButton.activeSelf);
+            // the description button shows the info popup, which the next tap anywhere closes
+            DoozyUI.UIElement popup = UIPopup.Instance.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "popup_info");
+            instant.BoostDescButton.Press();
+            Assert.True(popup.isVisible);
+            Lean.LeanTouch.SimulateTap(Vector2.one, true);
+            Play.Seconds(0.5f);
+            Assert.False(popup.isVisible);
             // closing the overview takes the picked booster out of its slot
             Assert.Equal(WarehouseItemType.Craft_BoosterTea, instant.GetCurrentEquipment());
             UIController.Instance.PatientMassCureController.ToggleVisibility(false);
@@ -503,6 +510,11 @@ namespace Hossim.Tests
                 r => r.gameObject.activeSelf);
             Assert.Equal(patient.Illness.Name, row.IllnessNameText.text);
             Assert.Equal(stats.PatientsCured.ToString(), row.CuredText.text);
+            // the library's window shows while open and hides when closed
+            DoozyUI.UIElement window = library.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "patient_library");
+            Assert.True(window.isVisible);
+            library.ToggleVisibility(false); // closed by its close button
+            Assert.False(window.isVisible);
         }
 
         [Fact]

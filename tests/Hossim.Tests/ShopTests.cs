@@ -47,6 +47,10 @@ namespace Hossim.Tests
             UIController.Instance.ShopUIController.BuyCoinsButtonClicked();
             Play.Seconds(0.5f);
             long money = player.Money;
+            // the shop's window shows, on the premium tab's card list
+            DoozyUI.UIElement[] window = { UIController.Instance.ShopUIController.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "shop_bg"),
+                UIController.Instance.ShopUIController.premiumListController.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "shop_cards_premium") };
+            Assert.All(window, e => Assert.True(e.isVisible));
 
             Click(Card<ShopCardMoneyPackage>(c => c.PackageType == CoinPackageType.CoinSmall));
             GenericOptionDialog.Instance.ConfirmButtonClicked();
@@ -58,6 +62,8 @@ namespace Hossim.Tests
             GenericOptionDialog.Instance.ConfirmButtonClicked();
             Assert.Equal(40, player.PremiumMoney);
             Assert.Equal(boxes + 1, GiftManager.Instance.GetGiftBoxCount(GiftBoxType.Epic));
+            UIController.Instance.ShopUIController.ToggleVisibility(false); // closed by its close button
+            Assert.All(window, e => Assert.False(e.isVisible));
         }
 
         [Fact]

@@ -203,9 +203,13 @@ namespace Hossim.Tests
             var staffPanel = StaffPanelController.Instance;
             staffPanel.ToggleVisibility(true);
             staffPanel.ShowDoctorsButtonClicked();
+            // the staff list's window shows, and hides on going to the doctor
+            DoozyUI.UIElement window = staffPanel.GetComponentsInChildren<DoozyUI.UIElement>(true).Single(e => e.elementName == "staff_overview_list_dialog");
+            Assert.True(window.isVisible);
 
             Vector3 position = doctor.Position;
             staffPanel.GoToCurrentStaffButtonClicked();
+            Assert.False(window.isVisible);
             Play.Seconds(1);
             Assert.Same(doctor, GameController.Instance.CurrentPerson);
             Assert.True(StaffInfoUIController.Instance.GetComponent<DoozyUI.UIElement>().isVisible);
