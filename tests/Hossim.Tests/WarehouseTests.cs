@@ -225,6 +225,7 @@ namespace Hossim.Tests
             long money = player.Money;
             UIController.Instance.ResearchUIController.ToggleVisibility(true); // unlocked: the research screen opens
             ResearchTreeListItem[] rows = tree.GetComponentsInChildren<ResearchTreeListItem>();
+            Assert.Equal(CraftingDefinition.ResearchCraftDefinitions.Count, rows.Length); // a row per research type
             Assert.All(rows, r => Assert.Equal(research.IsRecipeResearchable(System.Enum.Parse<ResearchCraftType>(r.name)), r.transform.Find("ResultImage").GetComponent<UnityEngine.UI.Image>().material == null)); // a locked row is grey
             rows.Single(r => r.name == tea.ToString()).GetComponent<UnityEngine.UI.Button>().Press();
             info.transform.Find("ResearchButton").GetComponent<UnityEngine.UI.Button>().Press();
