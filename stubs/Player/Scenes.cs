@@ -425,19 +425,21 @@ namespace Player
 
         /// <summary>Scene and prefab data of the items that panels gather under a parent, as many as the game's data
         /// can ask for: the research info panel's upgrade prerequisites (the most techs a recipe level asks for, each
-        /// item with the Button that shows its name), the reward items on the VIP panels' progress bars (the rewards a
+        /// item with the Button that shows its name) and its ingredient cards (the most items a recipe level takes, each
+        /// with the Button that shows its name), the reward items on the VIP panels' progress bars (the rewards a
         /// VIP's progressive rewards hold), the crafting recipe panel's ingredient cards (the most ingredients a recipe
         /// takes, each greyed through its GrayoutPanel); the bar of the finger-hold prefab.</summary>
         static void GatheredItems(UIController ui)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
-            int prerequisites = 0, ingredients = 0;
+            int prerequisites = 0, ingredients = 0, researchIngredients = 0;
             foreach (CraftingRecipe recipe in CraftingDefinition.ResearchCraftDefinitions.Values)
             {
                 ingredients = Math.Max(ingredients, recipe.Ingredients.Count);
                 foreach (CraftingRecipeLevelDefinition level in recipe.RecipeLevelDefinitions)
                 {
                     prerequisites = Math.Max(prerequisites, level.UpgradeRequiredTechLevels.Count);
+                    researchIngredients = Math.Max(researchIngredients, level.UpgradeIngredients.Count);
                 }
             }
             ResearchItemInfoPanel researchInfo = (ResearchItemInfoPanel)typeof(ResearchTreePanel).GetField("ResearchInfoPanel", fieldFlags).GetValue(ui.ResearchUIController.ResearchTreePanel);
@@ -445,6 +447,11 @@ namespace Player
             for (int i = 0; i < prerequisites; i++)
             {
                 Child(prerequisiteItems.transform, "Prerequisite" + i, typeof(UnityEngine.UI.Button)).AddComponent<ResearchPrerequisiteItem>();
+            }
+            GameObject researchIngredientCards = (GameObject)typeof(ResearchItemInfoPanel).GetField("researchIngredientsList", fieldFlags).GetValue(researchInfo);
+            for (int i = 0; i < researchIngredients; i++)
+            {
+                Child(researchIngredientCards.transform, "ResearchIngredient" + i, typeof(UnityEngine.UI.Button)).AddComponent<WarehouseUIItemWithCount>();
             }
             int rewards = PatientVipReward.CreateProgressiveRewards(new RewardItem(), false).Rewards.Count;
             VipPatientRewardsPanel infoRewards = (VipPatientRewardsPanel)typeof(VipPatientInfoController).GetField("progressiveRewardsPanel", fieldFlags).GetValue(ui.VipPatientInfoController);

@@ -237,6 +237,7 @@ namespace Hossim.Tests
             Assert.Equal(1, Storage.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
 
             // the upgrade takes herbal tea and coins; rushing it costs diamonds
+            Assert.Equal(CraftingDefinition.GetResearchUnlockIngredients(tea, 1).Keys, info.GetComponentsInChildren<WarehouseUIItemWithCount>().Select(c => c.ItemType)); // the ingredient cards
             Storage.AddItem(WarehouseItemType.Booster_HerbalTea, 4);
             player.ReceivePremiumMoney(100);
             money = player.Money;
