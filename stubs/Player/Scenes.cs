@@ -508,7 +508,8 @@ namespace Player
                 localRows.Add(Child(ui.CityUIController.LocalLeaderboard, "LocalLeaderboardRow" + i, typeof(PlayerLeaderboardListItem)).GetComponent<PlayerLeaderboardListItem>());
                 localRows[i].VisitButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(localRows[i].VisitButtonClicked);
             }
-            cellPrefab.SetValue(ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
+            PlayerLeaderboardListItem leaderboardRow = (PlayerLeaderboardListItem)ListCell(typeof(PlayerLeaderboardListItem));
+            cellPrefab.SetValue(ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, leaderboardRow);
             cellPrefab.SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(LeaguePlayerListItem)));
             typeof(LeagueGroupListController).GetField("PromotionCellPrefab", fieldFlags).SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(RelegationPromotionListItem)));
             typeof(LeagueGroupListController).GetField("RelegationCellPrefab", fieldFlags).SetValue(ui.LeaguePanel.GroupList, ListCell(typeof(RelegationPromotionListItem)));
@@ -516,10 +517,10 @@ namespace Player
             Component inboxMessages = (Component)typeof(InboxUIController).GetField("MessagesPanel", fieldFlags).GetValue(ui.InboxUIController);
             cellPrefab.SetValue(typeof(InboxMessagesPanel).GetField("MessagesListController", fieldFlags).GetValue(inboxMessages), ListCell(typeof(InboxMessagesListItem)));
             object eventLeaderboard = typeof(CityEventLeaderboardPanel).GetField("LeaderboardList", fieldFlags).GetValue(ui.CityEventsPanel.EventLeaderboardPanel);
-            cellPrefab.SetValue(eventLeaderboard, ListCell(typeof(PlayerLeaderboardListItem)));
+            cellPrefab.SetValue(eventLeaderboard, leaderboardRow);
             // the visit button of the global and event leaderboards' rows, wired on each row the list shows (the engine
             // copies no listener into a copy)
-            ((PlayerLeaderboardListItem)ListCell(typeof(PlayerLeaderboardListItem))).VisitButton.GetComponent<UnityEngine.UI.Button>();
+            leaderboardRow.VisitButton.GetComponent<UnityEngine.UI.Button>();
             foreach (object list in new[] { ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, eventLeaderboard })
             {
                 ((EnhancedUI.EnhancedScroller.EnhancedScroller)typeof(EnhancedListController).GetField("ScrollView", fieldFlags).GetValue(list)).cellViewVisibilityChanged += cell =>
