@@ -618,7 +618,6 @@ public class GameController : MonoBehaviour
         bool newItem = isNewItem;
         movingItem = null;
         isNewItem = false;
-        currentRoom = null;
         currentProp = null;
 
         if (item == null)
@@ -662,6 +661,7 @@ public class GameController : MonoBehaviour
             item.SetLayer((int)LayerManager.GetClickableObjectsLayer(), false);
         }
 
+        currentRoom = null;
         GridStateChanged(item);
     }
 

@@ -38,7 +38,6 @@ public class NeighbourRequestManager
     public bool ReturningFromNeighbour;
 
     private HospitalContainer ownHospital;
-    private bool isFetchingNeighbour;
 
     public void RequestLeaderboard()
     {
@@ -81,7 +80,7 @@ public class NeighbourRequestManager
 
     public void RequestFetchNeighbour(string playerId, string facebookId, string playerName)
     {
-        if (GameStateManager.LocalPlay || GameStateManager.IsLoadingSavingHospital || isFetchingNeighbour)
+        if (GameStateManager.LocalPlay || GameStateManager.IsLoadingSavingHospital)
         {
             return;
         }
@@ -90,14 +89,12 @@ public class NeighbourRequestManager
             return;
         }
 
-        isFetchingNeighbour = true;
         RequestedPlayerName = playerName;
         ServerCommunicator.Instance.RequestGetNeighbour(playerId, facebookId);
     }
 
     public void NeighbourDataArrived(bool success, GetNeighbourResponseData data)
     {
-        isFetchingNeighbour = false;
         GameLoopController gameLoop = GameLoopController.Instance;
 
         if (!success || data == null || data.HospitalContainer == null || gameLoop == null || GameStateManager.IsLoadingSavingHospital)

@@ -202,9 +202,10 @@ namespace Player
         /// screen, the diamond video on the shop, the event's leaderboard on the event panel, a staff card's rest and
         /// fire on its staff panel, the main screen's store button on the shop). The give-booster, send-home and queue
         /// buttons sit on their grayout panels, which make them not interactable while grey; the VIP's apply button
-        /// sits in its booster display. The room staff panel has no fire handler, so its card holds no fire button; the
-        /// instant booster slot's description button gets its listener from the slot's Awake; the leaderboard rows'
-        /// visit buttons are wired where OnlineLists makes the rows.</summary>
+        /// sits in its booster display. The research building's button stands in the hospital, and the research's locked
+        /// notice beside the research window, which hides while the notice shows. The room staff panel has no fire
+        /// handler, so its card holds no fire button; the instant booster slot's description button gets its listener
+        /// from the slot's Awake; the leaderboard rows' visit buttons are wired where OnlineLists makes the rows.</summary>
         static void PanelButtons(UIController ui, UISingletonManager singletons)
         {
             const BindingFlags fieldFlags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -261,6 +262,10 @@ namespace Player
             ((GameObject)typeof(ResearchItemInfoPanel).GetField("ResearchButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.BeginResearchClicked);
             ((GameObject)typeof(ResearchItemInfoPanel).GetField("UpgradeButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.BeginUpgradeClicked);
             ((GameObject)typeof(ResearchItemInfoPanel).GetField("InstantButton", fieldFlags).GetValue(researchInfo)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(researchInfo.InstantButtonClicked);
+            ResearchUIController research = ui.ResearchUIController;
+            research.WorldResearchButton.transform.SetParent(null, false);
+            research.WorldResearchButton.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(research.ResearchWorldButtonClicked);
+            research.LockedPanel.transform.SetParent(research.transform.parent, false);
             CityEventGoalsPanel goals = (CityEventGoalsPanel)typeof(CityEventPanel).GetField("EventGoalsPanel", fieldFlags).GetValue(ui.CityEventsPanel);
             ((GameObject)typeof(CityEventGoalsPanel).GetField("LeaderboardButton", fieldFlags).GetValue(goals)).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(ui.CityEventsPanel.LeaderboardButtonClicked);
             CityEventRegistrationPanel registration = (CityEventRegistrationPanel)typeof(CityEventGoalsPanel).GetField("EventRegistrationPanel", fieldFlags).GetValue(goals);

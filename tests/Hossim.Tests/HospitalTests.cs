@@ -233,6 +233,14 @@ namespace Hossim.Tests
             Assert.True(room.IsRoomOpen);
             Assert.Contains(room, RoomManager.PlacedRooms);
 
+            // a cancelled move puts the room back, with no error about its cells logged (the GP office and the reception)
+            foreach (Room moved in new[] { room, RoomManager.PlacedRooms.First(r => r.RoomType == RoomType.Reception) })
+            {
+                cell = moved.CenterCell;
+                Assert.DoesNotContain("couldn't be found", Play.Log(() => { GameController.Instance.BeginRelocatingItem(moved); DragToAnotherPlace(moved); UIController.Instance.MovementBar.CancelClicked(); }));
+                Assert.Equal(cell, moved.CenterCell);
+            }
+
             GameController.Instance.BeginRelocatingItem(room);
             UIController.Instance.MovementBar.DeleteClicked();
             Assert.DoesNotContain(room, RoomManager.PlacedRooms);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -228,7 +227,16 @@ namespace Hossim.Tests
                 city.ShowGlobalLeaderboardButtonClicked();
                 GlobalLeaderboardList global = city.GlobalLeaderboard.GlobalLeaderboard;
                 Assert.True(Play.Until(() => RowNames<PlayerLeaderboardListItem>(global).Contains("Neighbour Clinic"), 10));
-                global.GetComponentsInChildren<PlayerLeaderboardListItem>().First(r => r.PlayerNameText.text == "Neighbour Clinic").VisitButton.GetComponent<UnityEngine.UI.Button>().Press();
+                var visit = global.GetComponentsInChildren<PlayerLeaderboardListItem>().First(r => r.PlayerNameText.text == "Neighbour Clinic").VisitButton.GetComponent<UnityEngine.UI.Button>();
+
+                // a visit that gets no answer leaves the next tap free to ask again
+                int port = server.Port;
+                server.Stop();
+                visit.Press();
+                Play.Seconds(5);
+                Assert.False(GameStateManager.IsVisitingHospital);
+                server.Start(port);
+                visit.Press();
 
                 Assert.True(Play.Until(() => GameStateManager.IsVisitingHospital && GameStateManager.HospitalLoadedSuccessfully && !GameStateManager.IsLoadingSavingHospital, 30));
                 Assert.Equal("Neighbour Clinic", UIController.Instance.MainUIController.HospitalSignNameText.text);
@@ -299,12 +307,7 @@ namespace Hossim.Tests
                 Assert.True(Play.Until(() => InfoMessage() == LocalizationManager.GetText("INFOMESSAGES_SUCCESSFULLY_LINKED_GOOGLE_TEXT"), 10));
                 Assert.Equal("p1", PlayerOfAccount(server, "google_id", PlayGamesManager.GetGoogleID()));
 
-                var console = Console.Out;
-                var log = new StringWriter();
-                Console.SetOut(log);
-                try { settings.ShowAchievementsUI(); }
-                finally { Console.SetOut(console); }
-                Assert.Contains("achievements screen", log.ToString());
+                Assert.Contains("achievements screen", Play.Log(settings.ShowAchievementsUI));
             }
             finally { server.Stop(); }
         }

@@ -77,6 +77,17 @@ namespace Hossim.Tests
             finally { Time.fixedDeltaTime = 0.02f; }
         }
 
+        /// <summary>Runs the action and answers what the game wrote to its log meanwhile.</summary>
+        public static string Log(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return log.ToString();
+        }
+
         /// <summary>Steps frames until the condition holds or the time runs out.</summary>
         public static bool Until(Func<bool> condition, float maxSeconds, float deltaTime = 0.25f)
         {

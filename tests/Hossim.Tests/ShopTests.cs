@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,17 +31,6 @@ namespace Hossim.Tests
         static void TapOfferTab(RewardVideoType type)
         {
             UIController.Instance.InboxUIController.GetComponentsInChildren<VideoOfferListButton>().Single(t => t.name == type + "OfferTab").GetComponent<Button>().Press();
-        }
-
-        /// <summary>Runs the action and answers what the game wrote to its log meanwhile.</summary>
-        static string Log(Action action)
-        {
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
-            try { action(); }
-            finally { Console.SetOut(console); }
-            return log.ToString();
         }
 
         [Fact]
@@ -106,7 +94,7 @@ namespace Hossim.Tests
             Assert.Equal(list.GetDataCount(), list.GetComponentsInChildren<EnhancedUI.EnhancedScroller.EnhancedScrollerCellView>().Length); // no blank cell
             ShopCardDiamondPackage card = Card<ShopCardDiamondPackage>(c => c.PackageType == DiamondPackageType.DiamondSmall);
 
-            string log = Log(() => { Click(card); Play.Seconds(2); });
+            string log = Play.Log(() => { Click(card); Play.Seconds(2); });
 
             Assert.Contains("answered unpaid", log);
             Assert.Equal(diamonds, player.PremiumMoney);
@@ -244,9 +232,9 @@ namespace Hossim.Tests
         public void ACheaterSeesAnInterstitialEveryTwoMinutes()
         {
             PlayerProfile player = StartPlaying();
-            Assert.DoesNotContain("Interstitial requested", Log(() => Play.Seconds(130)));
+            Assert.DoesNotContain("Interstitial requested", Play.Log(() => Play.Seconds(130)));
             player.IsCheater = true;
-            Assert.Contains("Interstitial requested", Log(() => Play.Seconds(130)));
+            Assert.Contains("Interstitial requested", Play.Log(() => Play.Seconds(130)));
         }
 
         [Fact]
@@ -278,7 +266,7 @@ namespace Hossim.Tests
         public void OpeningTheWarehouseShowsAnInterstitial()
         {
             StartPlaying();
-            Assert.Contains("Interstitial requested", Log(() => UIController.Instance.WarehouseButtonClicked()));
+            Assert.Contains("Interstitial requested", Play.Log(() => UIController.Instance.WarehouseButtonClicked()));
         }
     }
 }

@@ -216,7 +216,11 @@ namespace Hossim.Tests
             var info = tree.GetComponentInChildren<ResearchItemInfoPanel>(true);
             const ResearchCraftType tea = ResearchCraftType.Research_BoosterTea;
 
-            // too low a level: nothing starts
+            // too low a level: the research building shows the locked notice with its mask, not the tree, and nothing starts
+            ResearchUIController screen = UIController.Instance.ResearchUIController;
+            screen.WorldResearchButton.GetComponent<UnityEngine.UI.Button>().Press();
+            Assert.True(screen.LockedPanel.CraftingLockedPanel.gameObject.activeInHierarchy && screen.LockedPanel.BlackMask.gameObject.activeInHierarchy);
+            Assert.False(tree.gameObject.activeInHierarchy);
             tree.ResearchTreeItemClicked(tea);
             info.BeginResearchClicked();
             Assert.False(research.IsResearchUnderway());
