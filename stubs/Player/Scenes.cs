@@ -523,8 +523,9 @@ namespace Player
             cellPrefab.SetValue(typeof(InboxMessagesPanel).GetField("MessagesListController", fieldFlags).GetValue(inboxMessages), ListCell(typeof(InboxMessagesListItem)));
             object eventLeaderboard = typeof(CityEventLeaderboardPanel).GetField("LeaderboardList", fieldFlags).GetValue(ui.CityEventsPanel.EventLeaderboardPanel);
             cellPrefab.SetValue(eventLeaderboard, leaderboardRow);
-            // the visit button of the global and event leaderboards' rows, wired on each row the list shows (the engine
-            // copies no listener into a copy)
+            // the visit button of the global and event leaderboards' rows: the row card's visit button gets its Button (a
+            // prefab asset adds the component it is asked for), wired on each row the list shows (the engine copies no
+            // listener into a copy)
             leaderboardRow.VisitButton.GetComponent<UnityEngine.UI.Button>();
             foreach (object list in new[] { ui.CityUIController.GlobalLeaderboard.GlobalLeaderboard, eventLeaderboard })
             {
