@@ -51,10 +51,10 @@ public class AStarPathfinder {
 
     /// <summary>
     /// Reuses the array by clearing it, and allocates a new one only when it is missing or its
-    /// first dimension differs from the grid width. It is indexed by GridX, then GridY.
+    /// dimensions differ from the grid width and height. It is indexed by GridX, then GridY.
     /// </summary>
     static void InitVisitedCells() {
-        if (visitedCells == null || visitedCells.GetLength(0) != GridManager.Instance.TotalGridWidth) {
+        if (visitedCells == null || visitedCells.GetLength(0) != GridManager.Instance.TotalGridWidth || visitedCells.GetLength(1) != GridManager.Instance.TotalGridHeight) {
             visitedCells = new bool[GridManager.Instance.TotalGridWidth, GridManager.Instance.TotalGridHeight];
         } else {
             Array.Clear(visitedCells, 0, visitedCells.Length);
