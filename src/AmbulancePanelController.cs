@@ -27,9 +27,10 @@ public class AmbulancePanelController : MonoBehaviour {
             ambulanceSlots.AddRange(items);
         }
 
-        for (int i = 0; i < ambulanceSlots.Count; i++)
-            if (ambulanceSlots[i] != null)
-                ambulanceSlots[i].SetSlotType(GeneratorType);
+        if (ambulanceSlots != null)
+            for (int i = 0; i < ambulanceSlots.Count; i++)
+                if (ambulanceSlots[i] != null)
+                    ambulanceSlots[i].SetSlotType(GeneratorType);
     }
 
     private void Start() {
