@@ -167,6 +167,7 @@ public class AmbulanceSlot {
         ReturnTime = null;
         CityPatientGroup = null;
         PatientMapIndex = -1;
+        IsRefuelling = false;
     }
 }
 
