@@ -328,7 +328,7 @@ public class AnalyticsManager
 		TimeSpan loadDelta = timeLoaded.Subtract(TimeAtGameLoad);
 		// The duration comes from the span since HospitalLoadingStarted, and the event reuses the
 		// load type stored there.
-		SendGameLoadingEvent(false, CurrentLoadType, loadDelta.Seconds);
+		SendGameLoadingEvent(false, CurrentLoadType, (int)loadDelta.TotalSeconds);
 	}
 
 	public static void SendAppsFlyerAnalytics(string eventName, Dictionary<string, string> richEventData = null)
