@@ -433,7 +433,7 @@ public class AudioManager : MonoBehaviour
     {
         DontDestroyOnLoad(this);
 
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             Init();
@@ -902,7 +902,8 @@ public class AudioManager : MonoBehaviour
     /// Counts down by Time.deltaTime, which inside FixedUpdate is the fixed step, and pauses while
     /// muted. On expiry it plays a random announcement and schedules the next for the clip length
     /// plus 25 to 45 seconds: a 6 s clip gives a gap of 31 to 51 s. If the clip never reached the
-    /// cache, the timer stays at or below zero and another call is tried on the next step.
+    /// cache or failed to load, the timer stays at or below zero and another call is tried on the
+    /// next step.
     /// </summary>
     private void PaSystemUpdateStep()
     {
@@ -915,7 +916,7 @@ public class AudioManager : MonoBehaviour
         {
             SoundFXType trackType = paSystemSounds[Random.Range(0, paSystemSounds.Count)];
             PlayBackgoundFX(trackType, GetVolumeForSoundType(trackType));
-            if (FxSoundTracks.ContainsKey(trackType))
+            if (FxSoundTracks.ContainsKey(trackType) && FxSoundTracks[trackType] != null)
             {
                 AudioClip trackSource = FxSoundTracks[trackType];
                 PaSystemTimer = trackSource.length + Random.Range(25f, 45f);
