@@ -3,7 +3,8 @@
  * actions into score. Curing an illness or giving an item scores every goal that targets it
  * through IncreaseGoalScore. That method adds the goal's value to
  * CityEventManager.CurrentEventScore, and when the goal's times-scored count moves into a new
- * tier, it also adds a tier bonus. Tiers are checked in list order against their Target values.
+ * tier or reaches the last tier's target, it also adds a tier bonus. Tiers are checked in list
+ * order against their Target values.
  */
 using System;
 using System.Collections.Generic;
@@ -135,7 +136,7 @@ public class CityEvent
         CityEventManager.CurrentEventScore += goal.GoalValue;
         int nextGoalIndex = GetGoalTargetTier(goal.TimesScored);
 
-        if (nextGoalIndex != currenGoalTier)
+        if (nextGoalIndex != currenGoalTier || goal.TimesScored == GetGoalTierTargetScore(currenGoalTier))
         {
             ScoreGoalTier(goalIndex, currenGoalTier);
         }
