@@ -146,7 +146,7 @@ public class CityEventCalendarItem : MonoBehaviour
             else
             {
                 string startsInTemplate = LocalizationManager.GetText("UI_LEAGUES_REMAINING_TIME_TEXT");
-                startsInString = string.Format(StringUtil.GetTimeString(totalTime,false));
+                startsInString = startsInTemplate + " " + StringUtil.GetTimeString(totalTime,false);
             }
             EventStartsInLabel.text = startsInString;
         }
