@@ -76,7 +76,7 @@ public class CityEventContainer: DataContainer
 
         if (EventDetails != null)
         {
-            for (int i = 0; i < EventDetails.Goals.Length; i++)
+            for (int i = 0; EventDetails.Goals != null && i < EventDetails.Goals.Length; i++)
             {
                 newEvent.Goals.Add(EventDetails.Goals[i].CreateGoal());
             }
