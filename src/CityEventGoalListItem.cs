@@ -66,7 +66,7 @@ public class CityEventGoalListItem : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		if (currentGoal == null || !GameLoopController.ShouldRunUpdate())
+		if (currentGoal == null || CityEventManager.CurrentEvent == null || !GameLoopController.ShouldRunUpdate())
 		{
 			return;
 		}

@@ -55,6 +55,10 @@ public class CityEventManager
 		{
 			CurrentEvent = eventData.ActiveEvent.CreateEvent();
 		}
+		else
+		{
+			CurrentEvent = null;
+		}
 
 		IsParticipatingInEvent = eventData.IsParticipatingInEvent;
 		CanRegisterForEvent = eventData.CanRegisterForEvent;
