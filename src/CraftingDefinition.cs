@@ -200,7 +200,7 @@ public class CraftingDefinition {
             new CraftingRecipeLevelDefinition(new Dictionary<ResearchCraftType, int> { { ResearchCraftType.Research_REMBoost, 3 }, { ResearchCraftType.Research_CaffeineExtract, 3 }, { ResearchCraftType.Research_BetaBlocker, 3 } }, 1920, new Dictionary<WarehouseItemType, int> {
                 { WarehouseItemType.Craft_Immunobooster, 4 }, { WarehouseItemType.Booster_Infusion, 5 },
             }, 240*60),
-            new CraftingRecipeLevelDefinition(new Dictionary<ResearchCraftType, int> { { ResearchCraftType.Research_REMBoost, 4 }, { ResearchCraftType.Research_CaffeineExtract, 4 }, { ResearchCraftType.Research_BetaBlocker, 4 } }, 2140, new Dictionary<WarehouseItemType, int> {
+            new CraftingRecipeLevelDefinition(new Dictionary<ResearchCraftType, int> { { ResearchCraftType.Research_REMBoost, 4 }, { ResearchCraftType.Research_CaffeineExtract, 4 }, { ResearchCraftType.Research_BetaBlocker, 4 } }, 2160, new Dictionary<WarehouseItemType, int> {
                     { WarehouseItemType.Craft_Immunobooster, 5 }, { WarehouseItemType.Booster_Infusion, 6 },
                 }, 360*60),
         });
