@@ -6,6 +6,7 @@ public class DailyLoginRewardDefinition
     private static List<List<RewardItem>> DefinedStreakLevels;
     public static RewardItem GetStreakReward(int streakLevel, int streakDayIndex)
     {
+        InitRewards();
           streakLevel = Mathf.Clamp(streakLevel, 0, DefinedStreakLevels.Count - 1);
         List<RewardItem> reward = DefinedStreakLevels[streakLevel];
         int rewardIndex = streakDayIndex % reward.Count;
@@ -14,13 +15,16 @@ public class DailyLoginRewardDefinition
 
     public static int GetRewardsCount()
     {
+        if (DefinedStreakLevels == null)
+        {
+            InitRewards();
+        }
         return DefinedStreakLevels[0].Count;
     }
     
     //Money rewards are the floats that are factoring the result
     static DailyLoginRewardDefinition()
     {
-        InitRewards();
     }
 
     private static void InitRewards()
