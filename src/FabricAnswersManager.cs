@@ -48,7 +48,7 @@ public class FabricAnswersManager
         string deviceId = ServerSettings.GetDeviceId();
         Dictionary<string, object> attributes = new Dictionary<string, object>();
         attributes.Add("id", deviceId);
-        Answers.LogSignUp(null, true, null);
+        Answers.LogSignUp(null, true, attributes);
     }
 
     public static void LogLoginEvent()
