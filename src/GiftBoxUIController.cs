@@ -107,6 +107,7 @@ public class GiftBoxUIController : UISingleton<GiftBoxUIController> {
             rewardItem.gameObject.SetActive(true);
             if (i == rewards.Count - 1)
             {
+                tweenAnimation.onComplete.RemoveAllListeners();
                 tweenAnimation.onComplete.AddListener(() =>
                 {
                     ConfirmRewardButton.gameObject.SetActive(true);
