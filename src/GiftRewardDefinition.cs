@@ -99,7 +99,7 @@ public class GiftRewardDefinition
         {
             target.Rewards.ItemRewardType = WarehouseItemDefinition.GetRandomGearReward(GearRarity.Rare);
             target.Rewards.ItemCount = 1;
-        }), "GIFT_DEF_COMMON_GEAR_NAME", RewardItemQuality.Rare);
+        }), "GIFT_DEF_RARE_GEAR_NAME", RewardItemQuality.Rare);
 
     private static RandomGiftReward EpicRareGearReward = new RandomGiftReward(1.0f,
         new Action<RewardItemWithQuality>((target) =>
