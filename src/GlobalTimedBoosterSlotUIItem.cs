@@ -131,7 +131,7 @@ public class GlobalTimedBoosterSlotUIItem : EquipmentSlotUIItem
 
     public void ActivateBooster(WarehouseItemType boosterType)
     {
-        if (boosterSlot != null)
+        if (boosterSlot != null && !boosterSlot.IsActive)
         {
             // The booster type is set on the game slot first and only then is the slot activated.
             boosterSlot.EquipItem(boosterType);
