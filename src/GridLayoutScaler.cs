@@ -36,7 +36,7 @@ public class GridLayoutScaler : MonoBehaviour
 
 		if (ForceSquareDimensions)
 		{
-			newSize.x = Mathf.Max(newSize.x, newSize.y);
+			newSize.x = Mathf.Min(newSize.x, newSize.y);
 			newSize.y = newSize.x;
 		}
 
