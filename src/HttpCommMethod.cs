@@ -72,6 +72,7 @@ public class HttpCommMethod : BaseServerCommMethod
             ServerResponseMessage message = ServerResponseMessage.GetResponse(www.text);
             ResponseArrived(message);
         }
+        www.Dispose();
     }
 
     public override bool GetCommState()
