@@ -39,7 +39,7 @@ public class IncreaseCureRateQuestGoal : QuestGoal
 
     public override bool CanComplete()
     {
-        return Mathf.RoundToInt(PlayerStatsManager.GetOverallCureRate() * 100) >= TargetGoal;
+        return GetWatchedValue() >= TargetGoal;
     }
 
     public override string GetGoalTitle()
@@ -49,7 +49,7 @@ public class IncreaseCureRateQuestGoal : QuestGoal
         if (this.TargetIllness == IllnessType.None)
         {
             title = LocalizationManager.GetText("QUEST_GOAL_TOTAL_CURERATE_TEXT");
-            return string.Format(title, this.TargetGoal.ToString("P0"));
+            return string.Format(title, (this.TargetGoal / 100f).ToString("P0"));
         }
 
         Illness illness = IllnessManager.GetIllnessByType(this.TargetIllness);
@@ -59,7 +59,7 @@ public class IncreaseCureRateQuestGoal : QuestGoal
         }
 
         title = LocalizationManager.GetText("QUEST_GOAL_ILLNESS_CURERATE_TEXT");
-        return string.Format(title, this.TargetGoal.ToString("P0"), illness.Name);
+        return string.Format(title, (this.TargetGoal / 100f).ToString("P0"), illness.Name);
     }
 
     public override string GetGoalProgressString()
