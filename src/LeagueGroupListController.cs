@@ -52,8 +52,8 @@ public class LeagueGroupListController : EnhancedListController
         }
         else
         {
-            relegationIndex = leagueGroup.Count - LeagueManager.Instance.CurrentLeague.RelegatedPlayers + 1;
-            relegationIndex = Mathf.Clamp(relegationIndex, 0, Data.Count);
+            relegationIndex = leagueGroup.Count - LeagueManager.Instance.CurrentLeague.RelegatedPlayers + (promotionIndex >= 0 ? 1 : 0);
+            relegationIndex = Mathf.Clamp(relegationIndex, promotionIndex + 1, Data.Count);
             Data.Insert(relegationIndex, null);
         }
 
