@@ -134,6 +134,7 @@ public class LeagueManager
         {
             CreateDummyData();
             OwnGroupDataArrived(CurrentLeagueGroup);
+            nextFetchLeagueTime = TimeManager.Now.AddSeconds(waitBetweenFetch);
             return;
         }
         // Cached data is reused only after a reply has arrived and within the five-minute window;
@@ -250,7 +251,7 @@ public class LeagueManager
             if (i == 4)
             {
                 CurrentLeague = new League(tempLeague);
-                CurrentLeagueIndex = i;
+                CurrentLeagueIndex = AllLeagues.Count - 1;
             }
         }
         LeagueEndTime = TimeManager.Now.AddDays(1);
