@@ -391,7 +391,7 @@ public class Patient : Person
 						&& !validNeighbours[index].IsRoomOwned)
 					{
 						CurrentDestination = validNeighbours[index];
-						return;
+						break;
 					}
 				}
 			}
@@ -1582,6 +1582,7 @@ public class Patient : Person
 		if (!CloseEnoughToRoom(CurrentCell, CurrentTargetRoom))
 		{
 			FinishPropInteraction();	// interrupt whatever we were doing outside room
+			CurrentPatientState = PatientState.Queued;
 			WaitNearCurrentRoom();
 		}
 		else 
