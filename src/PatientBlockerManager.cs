@@ -193,11 +193,11 @@ public class PatientBlockerManager
 		{
 			Init();
 		}
-		for (int i = 0; i < BlockedPatients.Count; i++)
+		foreach (Patient patient in BlockedPatients.ToArray())
 		{
-			if (BlockedPatients[i] != null && BlockedPatients[i].CanUnblock())
+			if (patient != null && patient.CanUnblock())
 			{
-				TryToUnblockPatient(BlockedPatients[i]);
+				TryToUnblockPatient(patient);
 			}
 		}
 	}
