@@ -103,7 +103,7 @@ public class PatientLibraryPanel : UISingleton<PatientLibraryPanel>
 
     public void RefreshPatientCards()
     {
-        PatientCardClicked(IllnessType.CommonCold);
+        RefreshSelectedCard();
         for (int i = 0; i < this.patientCards.Count; i++)
         {
             if(this.patientCards[i] != null)
