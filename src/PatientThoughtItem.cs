@@ -56,7 +56,7 @@ public class PatientThoughtItem : MonoBehaviour
             SuccessImage.gameObject.SetActive(visible);
         }
 
-        if (!visible)
+        if (!visible || SuccessImage == null)
         {
             return;
         }
