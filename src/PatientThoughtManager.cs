@@ -299,7 +299,7 @@ public class PatientThoughtManager
                 PatientString = "THOUGHT_PATIENT_LONGQUEUEFORFOOD_TEXT",
                 AdvisorString = "THOUGHT_ADVISOR_LONGQUEUEFORFOOD_TEXT",
                 AdviceString = string.Empty,
-                HappinessModifier = -HossimSettings.HappinessPenaltyThirst
+                HappinessModifier = HossimSettings.HappinessPenaltyThirst
             }
         );
 
@@ -311,7 +311,7 @@ public class PatientThoughtManager
                 PatientString = "THOUGHT_PATIENT_LONGQUEUEFORTOILET_TEXT",
                 AdvisorString = "THOUGHT_ADVISOR_LONGQUEUEFORTOILET_TEXT",
                 AdviceString = string.Empty,
-                HappinessModifier = -HossimSettings.HappinessPenaltyNoToilet
+                HappinessModifier = HossimSettings.HappinessPenaltyNoToilet
             }
         );
 
