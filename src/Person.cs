@@ -379,6 +379,7 @@ public abstract class Person : IInfoObject
                         finalPosition = elevatorNeighbour.Position;
                         CurrentPath.Dequeue();
                         CurrentPath.Dequeue();
+                        currentCell = elevatorNeighbour;
                     }
                 }
 
@@ -468,7 +469,7 @@ public abstract class Person : IInfoObject
         int counter = 0;
         if (CurrentPath != null && CurrentPath.Count > 0)
         {
-            int cellsToWalk = (int)(timeToWalkCell * time);
+            int cellsToWalk = Mathf.RoundToInt(time / timeToWalkCell);
             cellsToWalk = Mathf.Min(cellsToWalk, CurrentPath.Count);
 
             while (cellsToWalk-- > 0 && CurrentPath.Count > 0)
@@ -488,7 +489,7 @@ public abstract class Person : IInfoObject
 
                     if (currentPath.Count > 0)
                     {
-                        CurrentPath.Dequeue();
+                        this.CurrentCell = CurrentPath.Dequeue();
                     }
                 }
                 else
