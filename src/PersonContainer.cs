@@ -102,6 +102,7 @@ public class PersonContainer : HospitalItemContainer
                 //Save the pos of the prop interaction cell instead so that the person goes to the correct cell inside the prop when loaded in
                 GridX = person.CurrentTargetProp.CurrentInteractionCell.GridX;
                 GridY = person.CurrentTargetProp.CurrentInteractionCell.GridY;
+                Coords = new int[2] { GridX ?? default, GridY ?? default };
             }
         }
         else
