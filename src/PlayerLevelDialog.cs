@@ -94,6 +94,7 @@ public class PlayerLevelDialog : UISingleton<PlayerLevelDialog>
             int i = 0, roomCounter = 0, propCounter = 0;
             string itemText = string.Empty;
             for (; i < maxItemCount && i < NextLevelUnlocks.Count; i++) {
+                NextLevelUnlocks[i].gameObject.SetActive(true);
                 if (roomCounter < roomsUnlockedAtLevel.Count) {
                     Sprite itemIcon = RoomDefinition.GetRoomIcon(roomsUnlockedAtLevel[roomCounter]);
                     itemText = RoomDefinition.GetRoomName(roomsUnlockedAtLevel[roomCounter]);
