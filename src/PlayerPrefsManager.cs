@@ -304,7 +304,7 @@ public class PlayerPrefsManager {
 	{
 		string value = GetValueOrNull(LastGameStartVersionKey);
 		int version = -1;
-		int.TryParse (value, out version);
+		if (!int.TryParse (value, out version)) version = -1;
 		return version;
 	}
 
