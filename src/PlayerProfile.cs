@@ -27,7 +27,8 @@ public class PlayerProfile {
 		Name = name;
 		Money = money;
 		PremiumMoney = premiumMoney;
-		Experience = experience;
+		this.experience = new SafeLong (experience);
+		this.level = GetPlayerLevelForExp (experience);
 		Reputation = reputation;
 		Id = id;
 	    HospitalID = hospitalId;
@@ -203,7 +204,7 @@ public class PlayerProfile {
 
 	public long Exp_UpgradeCount(){
 
-		return PlayerProfile.CurrentPlayer.ExpRequiredForNextLevel() - this.Experience;
+		return this.ExpRequiredForNextLevel() - this.Experience;
 		
 	}
 	
