@@ -126,7 +126,7 @@ public class PlayerStatsManager
             }
         }
 
-        if (totalIllness > 0 && totalCured > 0)
+        if (totalIllness > 0)
         {
             float cureRate = totalCured / (float)totalIllness;
             return Mathf.Clamp(cureRate, 0f, 1f);
