@@ -134,6 +134,7 @@ public class PremiumSalePurchaseDialog : MonoBehaviour {
     }
 
     if(BonusFloorsLabel != null) {
+      BonusFloorsLabel.transform.parent.gameObject.SetActive(true);
       BonusFloorsLabel.text = PaintDefinition.GetFloorDefinition(floors[0]).GetName();
     }
 
@@ -151,6 +152,7 @@ public class PremiumSalePurchaseDialog : MonoBehaviour {
     }
 
     if(BonusOuterWallsLabel != null) {
+      BonusOuterWallsLabel.transform.parent.gameObject.SetActive(true);
       BonusOuterWallsLabel.text = PaintDefinition.GetOuterWallDefinition(walls[0]).GetName();
     }
 
@@ -168,6 +170,7 @@ public class PremiumSalePurchaseDialog : MonoBehaviour {
     }
 
     if(BonusInnerWallsLabel != null) {
+      BonusInnerWallsLabel.transform.parent.gameObject.SetActive(true);
       BonusInnerWallsLabel.text = PaintDefinition.GetInnerWallDefinition(walls[0]).GetName();
     }
 
