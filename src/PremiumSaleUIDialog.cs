@@ -100,7 +100,7 @@ public class PremiumSaleUIDialog : UISingleton<PremiumSaleUIDialog> {
     if(sale == null) { return; }
     string labelText = LocalizationManager.GetText("BUY_NOW_BUTTON_LABEL");
 
-    if(sale.TargetPackages != null && sale.TargetPackages.Count <= 1) {
+    if(sale.TargetPackages != null && sale.TargetPackages.Count == 1) {
       // Only one target package, so append its price to the button.
       PremiumShopDiamondPackage package = PremiumPackageDefinitions.GetDiamondPackage(sale.TargetPackages[0]);
       if(package == null) { return; }
