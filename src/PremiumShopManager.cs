@@ -122,7 +122,7 @@ public class PremiumShopManager
 
         bool isPackageOnSale = PremiumSaleManager.Instance.IsPackageAffectedByCurrentSale(packageType);
         // for packages on sale show a different purchase completed dialog
-        if (isPackageOnSale)
+        if (isPackageOnSale && UIController.Instance != null)
         {
             PremiumSalePurchaseDialog dlg = UIController.Instance.ShopUIController.SalePurchaseDialog;
             dlg.Refresh(packageType);
