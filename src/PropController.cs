@@ -82,7 +82,7 @@ public class PropController : GridItemController, IPropController {
 			return;
 		}
 
-		GameObject itemModel = ModelObject.transform.GetChild(0).gameObject;
+		GameObject itemModel = ModelObject.transform.GetChild(ModelObject.transform.childCount - 1).gameObject;
 		int children = itemModel.transform.childCount;
 		for (int i = 0; i < children; i++) 
 		{
