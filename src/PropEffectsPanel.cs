@@ -81,6 +81,11 @@ public class PropEffectsPanel : MonoBehaviour
         }
         else
         {
+            if (bubbleHideCoroutine != null)
+            {
+                StopCoroutine(bubbleHideCoroutine);
+            }
+
             bubbleHideCoroutine = null;
         }
     }
