@@ -222,6 +222,9 @@ public class QuestProgressContainer : DataContainer
 		ActiveQuests.Add(new QuestContainer(QuestChainType.GeneralTreatPatients, 0));
 		ActiveQuests.Add(new QuestContainer(QuestChainType.GeneralProps, 0));
 		ActiveQuests.Add(new QuestContainer(QuestChainType.GeneralProduceCures, 0));
+		CompletedQuestTriggers.Add(QuestChainType.GeneralTreatPatients);
+		CompletedQuestTriggers.Add(QuestChainType.GeneralProps);
+		CompletedQuestTriggers.Add(QuestChainType.GeneralProduceCures);
 	}
 
 	void InitAchievementQuests()
