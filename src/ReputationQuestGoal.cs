@@ -49,6 +49,10 @@ public class ReputationQuestGoal : QuestGoal
         }
 
         float progress = (float)GetWatchedValue() / TargetGoal;
+        if (IsDeltaGoal && TargetGoal != Start)
+        {
+            progress = (float)(GetWatchedValue() - Start) / (TargetGoal - Start);
+        }
 
         return progress;
     }
