@@ -352,6 +352,11 @@ public class ResearchItemInfoPanel : MonoBehaviour
             UpgradePrerequisites.SetActive(showPrereqs);
         }
 
+        if (PrerequisitesList == null)
+        {
+            return;
+        }
+
         Dictionary<ResearchCraftType, int> RequiredResearchTechs = CraftingDefinition.GetRecipeRequiredTechs(recipeType, nextBoosterLevel);
         int i = 0;
         foreach (KeyValuePair<ResearchCraftType, int> researchTechPair in RequiredResearchTechs)
@@ -364,6 +369,7 @@ public class ResearchItemInfoPanel : MonoBehaviour
             if (!ResearchCraftManager.Instance.IsRecipeUpgraded(researchTechPair.Key, researchTechPair.Value))
             {
                 PrerequisitesList[i].Init(researchTechPair.Key, researchTechPair.Value + 1);
+                PrerequisitesList[i].gameObject.SetActive(true);
                 i++;
             }
         }
