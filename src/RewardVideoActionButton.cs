@@ -205,12 +205,18 @@ public abstract class RewardVideoActionButton : MonoBehaviour
             {
                 Button.interactable = flag;
             }
+
+            for (int i = 0; i < children.Length; i++)
+            {
+                if (children[i] != null && !children[i].activeSelf) { children[i].SetActive(true); }
+            }
         }
         else
         {
+            bool show = flag && !forceHide;
             for (int i = 0; i < children.Length; i++)
             {
-                if (children[i] != null && children[i].activeSelf != flag) { children[i].SetActive(flag); }
+                if (children[i] != null && children[i].activeSelf != show) { children[i].SetActive(show); }
             }
         }
     }

@@ -23,9 +23,14 @@ namespace Hossim.Tests
         private static WarehouseProductionSlotUIItem[] ProductionSlotItems() =>
             Shop.ProductionSlotsList.GetComponentsInChildren<WarehouseProductionSlotUIItem>();
 
-        /// <summary>Taps the video button of a producing slot: the slot's item is ready that much sooner.</summary>
+        /// <summary>Taps the video button of a producing slot: the slot's item is ready that much sooner.
+        /// The first guided tutorial hides the button while it plays, so it is skipped first.</summary>
         private static void SpeedUpByAVideo<T>(T button, WarehouseProductionSlot slot, System.Func<T, int> speedUp) where T : RewardVideoActionButton
         {
+            Play.Seconds(0.1f);
+            Assert.True(TutorialManager.Instance.IsGuidedTutorialActive);
+            Assert.Empty(button.GetComponentsInChildren<UnityEngine.UI.Button>());
+            TutorialManager.Instance.SkipFirstTutorial();
             Play.Seconds(0.1f);
             float remaining = slot.GetRemainingTime();
             Assert.True(speedUp(button) > 0);
