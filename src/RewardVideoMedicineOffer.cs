@@ -73,7 +73,7 @@ public class RewardVideoMedicineOffer
 
         Offers.Add(offer);
         int maxOffers = RewardVideoDefinition.GetMaxRVsOfType(RewardVideoType.MedicineOffer);
-        while(Offers.Count > maxOffers) 
+        while(maxOffers >= 0 && Offers.Count > maxOffers) 
         {
             Offers.RemoveAt(0);
         }
