@@ -2273,7 +2273,7 @@ public class Room : GridItem
                     {
                         description += string.Format(LocalizationManager.GetText("ROOM_DESC_TREATING_NAME_TEXT"), slotsWithPeople[0].CurrentPerson.GetName());
                     }
-                    else
+                    else if (slotsWithPeople.Count > 1)
                     {
                         description += string.Format(LocalizationManager.GetText("ROOM_DESC_TREATING_XPEOPLE_TEXT"), slotsWithPeople.Count);
                     }
