@@ -81,7 +81,7 @@ public class RoomAssignmentStaffListController : EnhancedListController {
     }
 
     public bool IsAnySelected() {
-        return selectedDataIndex >= 0 && selectedDataIndex < Data.Count;
+        return GetSelectedStaff() != null;
     }
 
     #region EnhancedScroller Handlers
