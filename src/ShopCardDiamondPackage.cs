@@ -19,6 +19,7 @@ public class ShopCardDiamondPackage:ShopCard
 
 	public void Init(DiamondPackageType packageType)
 	{
+		this.PackageType = packageType;
 		// refresh stuff
 		Refresh();
 	}
