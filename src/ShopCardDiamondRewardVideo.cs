@@ -24,10 +24,10 @@ public class ShopCardDiamondRewardVideo:ShopCard
 	Image[] images;
 
 	/// <summary>
-	/// The readiness last applied to the images. It starts false, so the images change only once a
-	/// video first becomes ready.
+	/// The readiness last applied to the images. It starts true, matching the card's ungrayed
+	/// initial state, so the images are grayed as soon as a video is found unready.
 	/// </summary>
-	bool lastDisplay = false;
+	bool lastDisplay = true;
 
 	protected override void Start()
 	{
