@@ -57,8 +57,8 @@ public class Doctor : Staff
 	}
 
     /// <summary>
-    /// A null room is ignored and the current state is kept. The lines after the base call read
-    /// AssignedRoom, so they depend on the base call having set it.
+    /// A null room, or one that refuses the member, is ignored and the current state is kept. The
+    /// lines after the base call read AssignedRoom, so they run only once the room has taken the member.
     /// </summary>
     public override void AssignToRoom(Room room , RoomStaffSlot preferredSlot = null)
     {
@@ -68,6 +68,10 @@ public class Doctor : Staff
         }
             
         base.AssignToRoom(room, preferredSlot);
+        if (AssignedRoom != room)
+        {
+            return;
+        }
 
         CurrentDestination = AssignedRoom.RoomExit;
         CurrentTargetRoom = AssignedRoom;

@@ -274,6 +274,7 @@ public abstract class Staff : Person
     {
         if (room != null)
         {
+            Room previousRoom = AssignedRoom;
             AssignedRoom = room;            
             bool wasAssigned = room.StaffAssigned(this, preferredSlot);            
 
@@ -288,6 +289,7 @@ public abstract class Staff : Person
             }
             else
             {
+                AssignedRoom = previousRoom;
                 Debug.LogError("Couldn't assign staff " + GetName() + " to staff slot at room " + room.GetDebugDesc());
             }
         }
