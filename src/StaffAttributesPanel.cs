@@ -118,7 +118,7 @@ public class StaffAttributesPanel : MonoBehaviour
 
         if (SkillBonusLabel != null)
         {
-            var skillValue = SkillBonusLabel.text;
+            var skillValue = string.Empty;
             if (skillBonus > 0)
             {
                 skillValue += UIUtil.GetColoredText(selectedHex, " +" + skillBonus);
@@ -128,7 +128,7 @@ public class StaffAttributesPanel : MonoBehaviour
 
         if (CharismaBonusLabel != null)
         {
-            var charismaValue = CharismaBonusLabel.text;
+            var charismaValue = string.Empty;
             if (charismaBonus > 0)
             {
                 charismaValue += UIUtil.GetColoredText(selectedHex, " +" + charismaBonus);
@@ -138,7 +138,7 @@ public class StaffAttributesPanel : MonoBehaviour
 
         if (StaminaBonusLabel != null)
         {
-            var staminaValue = StaminaBonusLabel.text;
+            var staminaValue = string.Empty;
             if (staminaBonus > 0)
             {
                 staminaValue += UIUtil.GetColoredText(selectedHex, " +" + staminaBonus);
