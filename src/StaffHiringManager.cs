@@ -111,7 +111,7 @@ public class StaffHiringManager {
         int levelVariation = HossimSettings.HiringListStaffLevelVariation;
         for (int i = 0; i < HossimSettings.HiringListDoctors; i++) {
             DoctorContainer cont = DoctorContainer.NewRandomDoctor();
-            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation);
+            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation + 1);
             StaffContainer.AssignRandomStaffStats(cont, contLevel);
             doctorSelection.Add(cont);
         }
@@ -123,7 +123,7 @@ public class StaffHiringManager {
         int levelVariation = HossimSettings.HiringListStaffLevelVariation;
         for (int i = 0; i < HossimSettings.HiringListHandymen; i++) {
             HandymanContainer cont = HandymanContainer.NewRandomHandyman();
-            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation);
+            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation + 1);
             StaffContainer.AssignRandomStaffStats(cont, contLevel);
             handymanSelection.Add(cont);
         }
@@ -135,7 +135,7 @@ public class StaffHiringManager {
         int levelVariation = HossimSettings.HiringListStaffLevelVariation;
         for (int i = 0; i < HossimSettings.HiringListDoctors; i++) {
             DoctorContainer cont = DoctorContainer.NewRandomNurse();
-            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation);
+            int contLevel = playerLevel + UnityEngine.Random.Range(-levelVariation, levelVariation + 1);
             StaffContainer.AssignRandomStaffStats(cont, contLevel);
             nurseSelection.Add(cont);
         }
