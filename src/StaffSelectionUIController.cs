@@ -153,7 +153,7 @@ public class StaffSelectionUIController : MonoBehaviour
                 message = LocalizationManager.GetText("ROOM_STAFF_NOSTAFFASSIGNED_TEXT");
             }
             else {
-                var staffSlot = room.GetStaffSlotAt(0);
+                var staffSlot = room.GetStaffSlotAt(this.CurrentStaffSlotIndex);
                 if(staffSlot != null){
                     message = String.Format(LocalizationManager.GetText("ROOM_STAFF_NO_X_ASSIGNED_TEXT"), PersonManager.GetPersonTypeLocalizedString(staffSlot.GetStaffMemberType(), false, false));
                 }
