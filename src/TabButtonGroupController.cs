@@ -42,6 +42,10 @@ public class TabButtonGroupController : MonoBehaviour
             int index = i;
             tabButton.AddOnClickAction(() => TabButtonClicked(index));
         }
+        if (!TabButtons.IsEmpty() && DefaultSelectedTab >= 0 && DefaultSelectedTab < TabButtons.Length)
+        {
+            SelectDefaultButton();
+        }
     }
 
     private void OnEnable()
@@ -68,9 +72,9 @@ public class TabButtonGroupController : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts at 0, so index 0 counts as selected before any click, whatever DefaultSelectedTab is.
+    /// Starts at -1, so no tab counts as selected until the default tab is applied or a tab is clicked.
     /// </summary>
-    private int currentTabButtonIndex = 0;
+    private int currentTabButtonIndex = -1;
 
     public void TabButtonClicked(int index)
     {
