@@ -68,9 +68,8 @@ public class TextLocalizer : MonoBehaviour
 
         Transform currentParent = gameObject.transform.parent;
 
-        // Walks up to the scene root, so the object must have a parent or currentParent is null
-        // here.
-        while (true)
+        // Walks up to the scene root; an object without a parent adds nothing here.
+        while (currentParent != null)
         {
             disjointString.Add("->");
             disjointString.Add(currentParent.name);
@@ -86,7 +85,10 @@ public class TextLocalizer : MonoBehaviour
         }
 
         //Cut out the unnecessary part that brings no value to dev
-        disjointString.RemoveRange(disjointString.Count - 4, 4);
+        if (disjointString.Count > 4)
+        {
+            disjointString.RemoveRange(disjointString.Count - 4, 4);
+        }
         disjointString.Reverse();
 
         StringBuilder completeChain = new StringBuilder();
