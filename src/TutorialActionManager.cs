@@ -677,6 +677,11 @@ public class AestheticsDefinition
 
         // Get range for reputation
         int rangeIndex = 0; // Default for initial range
+        if (reputation < expectedBeautyWeeks[0].ReputationNeeded)
+        {
+            // Below the first defined week, use the first value
+            return expectedBeautyWeeks[0].ExpectedBeauty;
+        }
         // The loop finds the band where `row[i]` ≤ reputation < `row[i+1]`. Reaching the last row
         // returns its beauty directly, so any reputation of 40000 or more gives 3600.
         for (; rangeIndex < expectedBeautyWeeks.Count; rangeIndex++)
