@@ -670,7 +670,7 @@ public class TutorialManager
         Room closet = null; // may be null at this point
         if (RoomManager.GetConstructionSitesCount(RoomType.HandymanCloset) > 0)
         {
-            closet = RoomManager.ConstructionSites[0];
+            closet = RoomManager.GetConstructionSitesOfType(RoomType.HandymanCloset)[0];
         }
         else if (RoomManager.GetPlacedRoomsCount(RoomType.HandymanCloset) > 0)
         {
