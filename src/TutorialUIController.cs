@@ -112,6 +112,7 @@ public class TutorialUIController : MonoBehaviour
                 AdvisorImages[actualCount++] = contactImage;
             }
         }
+        System.Array.Resize(ref AdvisorImages, actualCount);
     }
 
     public void TutorialStarted()
