@@ -33,6 +33,7 @@ public class UIPopup : MonoBehaviour
     void OnDisable()
     {
         LeanTouch.OnFingerDown -= OnFingerDown;
+        closeCoroutine = null;
     }
     
 	void Awake()
