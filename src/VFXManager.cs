@@ -323,8 +323,8 @@ public class VFXManager : MonoBehaviour
         int particleObjectsSpawned = 0;
         for (int i = 0; i < particleAmount; ++i)
         {
-            float xOffset = (Random.value - 1) * 50;
-            float yOffset = (Random.value - 1) * 50;
+            float xOffset = (Random.value - 0.5f) * 50;
+            float yOffset = (Random.value - 0.5f) * 50;
             Vector3 parsedObjPos = parsedStartPos + new Vector3(xOffset, yOffset);
 
             // If the pool yields nothing, spawning stops and the rest of the amount gets no
