@@ -149,6 +149,10 @@ public class Warehouse
 
             if (count == 0)
             {
+                if (onWarehouseChange != null && !GameStateManager.IsLoadingSavingHospital)
+                {
+                    onWarehouseChange();
+                }
                 return;
             }
         }
