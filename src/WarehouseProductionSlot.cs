@@ -145,6 +145,10 @@ public class WarehouseProductionSlot
     public static int GetInstantDiamondTimeValue(float totalTime, int diamonds)
     {
         float pricePerSec = GetInstantDiamondPrice(totalTime);
+        if (diamonds == 0)
+        {
+            return 0;
+        }
         float factor = diamonds / pricePerSec;
         if (factor >= 1f)
         {
