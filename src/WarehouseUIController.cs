@@ -142,7 +142,7 @@ public class WarehouseUIController : UISingleton<WarehouseUIController>
         else
         {
             UIUtil.ShowHideUiElement(SelectedItemCard.GetComponent<DoozyUI.UIElement>(), true);
-            DeleteItemButton.SetActive(true);
+            DeleteItemButton.SetActive(currentDisplayMode == DisplayMode.Warehouse);
             RefreshCurrentItemCard();
         }
     }
