@@ -16,6 +16,7 @@ namespace WorldUI
         private GameObject cureStatusPanel;
         private Image cureStatusImage;
         private GameObject selectionIndicatorPanel;
+        private Coroutine hideThoughtRoutine;
         
         public Person Person;
 
@@ -267,7 +268,11 @@ namespace WorldUI
 
             thoughtPanelImage.sprite = thoughtImage;
             ToggleThoughtPanel(true);
-            StartCoroutine(HideThoughtPanel(3f));
+            if (hideThoughtRoutine != null)
+            {
+                StopCoroutine(hideThoughtRoutine);
+            }
+            hideThoughtRoutine = StartCoroutine(HideThoughtPanel(3f));
         }
 
         private IEnumerator HideThoughtPanel(float time)
