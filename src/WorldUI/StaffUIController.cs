@@ -136,7 +136,7 @@ namespace WorldUI
             bool showRestBubble = this.staff.IsResting && !GameStateManager.IsVisitingHospital;
             if (this.staff.PersonType == PersonType.Handyman)
             {
-                showRestBubble = this.staff.AssignedRoom == null;
+                showRestBubble = this.staff.AssignedRoom == null && !GameStateManager.IsVisitingHospital;
             }
 
             if (this.restThoughtBubble != null && this.restThoughtBubble.activeSelf != showRestBubble)
