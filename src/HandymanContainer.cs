@@ -131,7 +131,10 @@ public class HandymanContainer : StaffContainer
             if (room != null)
             {
                 newHandy.AssignedRoom = room;
-                room.StaffAssigned(newHandy, null);
+                if (!room.StaffAssigned(newHandy, null))
+                {
+                    newHandy.AssignedRoom = null;
+                }
             }
         }
 
