@@ -21,7 +21,8 @@ public class MedicineOfferVideoPanel : MonoBehaviour
     {
         offerIndex = index;
         RewardVideoMedicineOffer offer = RewardVideoMedicineOffer.GetOffer(index);
-        if (offer == null && RewardVideoMedicineOffer.GetOffersCount() < RewardVideoDefinition.GetMaxRVsOfType(RewardVideoType.MedicineOffer))
+        int maxOffers = RewardVideoDefinition.GetMaxRVsOfType(RewardVideoType.MedicineOffer);
+        if (offer == null && (maxOffers < 0 || RewardVideoMedicineOffer.GetOffersCount() < maxOffers))
         {
             RewardVideoMedicineOffer.GenerateNewOffer();
             offer = RewardVideoMedicineOffer.GetOffer(index);
