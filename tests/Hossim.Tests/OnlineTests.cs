@@ -325,6 +325,7 @@ namespace Hossim.Tests
                     ["details"] = "{\"goals\":[{\"value\":5,\"item\":\"" + WarehouseItemType.Booster_Antidepressants + "\"}],\"art_type\":1}",
                 },
                 ["entry_fee"] = 100,
+                ["goal_tiers"] = JArray.Parse("[{\"target\":2,\"value_multiplier\":2}]"),
             }.ToString());
             server.Start(0);
             try
@@ -353,8 +354,33 @@ namespace Hossim.Tests
 
                 Play.Seconds(31, 0.5f);
                 Assert.True(Play.Until(() => (int)Ask(server, "GetEventLeaderboard")["data"]["leaderboard"][0]["reputation"] == score, 10));
+
+                // the second item reaches the last tier's target (2): its value and the tier's bonus (5 * 2) are added
+                goal.transform.Find("GiveItemButton").GetComponent<UnityEngine.UI.Button>().Press();
+                Assert.Equal(2, CityEventManager.CurrentEvent.Goals[0].TimesScored);
+                Assert.Equal(score + 5 + 10, CityEventManager.CurrentEventScore);
             }
             finally { server.Stop(); }
+
+            // an event whose details hold no goals: the game still logs in, with that event current
+            var noGoals = new HossimGameServer.GameServer();
+            noGoals.AddEvents(new JObject
+            {
+                ["active_event"] = new JObject
+                {
+                    ["id"] = 9, ["name"] = "Heat week", ["desc"] = "",
+                    ["start_date"] = DateTime.UtcNow.AddDays(-1), ["end_date"] = DateTime.UtcNow.AddDays(6), ["details"] = "{\"art_type\":1}",
+                },
+            }.ToString());
+            noGoals.Start(0);
+            try
+            {
+                Play.Start(null, noGoals.Url);
+                Assert.False(GameStateManager.LocalPlay); // the login's answer loaded the game, not the fall-back to local play
+                Assert.Equal("Heat week", CityEventManager.CurrentEvent.Title);
+                Assert.Empty(CityEventManager.CurrentEvent.Goals);
+            }
+            finally { noGoals.Stop(); }
         }
 
         [Fact]
