@@ -43,10 +43,10 @@ public class RoomConstructionVideoActionButton : RewardVideoActionButton {
             return;
         }
 
-        int secondsAitd = GetSpeedUpSeconds();
-        room.ConstructionTimer.IncreaseEndTime(-secondsAitd);
+        int speedUpSeconds = GetSpeedUpSeconds();
+        room.ConstructionTimer.IncreaseEndTime(-speedUpSeconds);
 
         // Analytics
-        AnalyticsManager.SendAlleTroRVEvent("Construction", "RoomConstruction", "Time", secondsAitd.ToString());
+        AnalyticsManager.SendAlleTroRVEvent("Construction", "RoomConstruction", "Time", speedUpSeconds.ToString());
     }
 }

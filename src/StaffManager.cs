@@ -267,7 +267,7 @@ public class StaffManager
   {
     if (room == null) return false;
 
-    Handyman handything = null;
+    Handyman closestHandyman = null;
     float distance = 1000000f;
 
     var handymen = GetActiveStaffMembersOfType(PersonType.Handyman);
@@ -292,7 +292,7 @@ public class StaffManager
             if (potentialDistance < distance)
             {
               distance = potentialDistance;
-              handything = potentialHandyman;
+              closestHandyman = potentialHandyman;
             }
             break;
           }
@@ -300,10 +300,10 @@ public class StaffManager
       }
     }
 
-    if (handything != null)
+    if (closestHandyman != null)
     { 
-      handything.GoToFixRoom(room);
-      room.FixingHandyman = handything;
+      closestHandyman.GoToFixRoom(room);
+      room.FixingHandyman = closestHandyman;
 
       return true;
     }

@@ -112,10 +112,10 @@ namespace WorldUI
 				return;
 			}
 			int roomSize = this.room.CellWidth;
-			Vector3 rsv3 = new Vector3(roomSize, roomSize, roomSize);
+			Vector3 glowScale = new Vector3(roomSize, roomSize, roomSize);
 			if (this.RoomSelectionGlow != null)
 			{
-				this.RoomSelectionGlow.transform.localScale = rsv3;
+				this.RoomSelectionGlow.transform.localScale = glowScale;
 			}
 		}
 
