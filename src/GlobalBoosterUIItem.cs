@@ -44,9 +44,9 @@ public class GlobalBoosterUIItem : EquipmentUIItem
     {
         if (StoredText != null)
         {
-            string text = stocked.ToString();
-            string text2 = ((stocked > 0) ? Constants.HexColorWhite : Constants.HexColorRed);
-            StoredText.text = UIUtil.GetColoredText(text2, text);
+            string stockedText = stocked.ToString();
+            string textColor = ((stocked > 0) ? Constants.HexColorWhite : Constants.HexColorRed);
+            StoredText.text = UIUtil.GetColoredText(textColor, stockedText);
         }
         if (ImageGrayout != null)
         {

@@ -74,11 +74,11 @@ public class GlobalInstantBoosterSlotUIItem : EquipmentSlotUIItem
     private void RefreshBoostButton()
     {
         WarehouseItemType currentEquipment = boosterSlot.GetCurrentEquipment();
-        bool flag = ResearchCraftManager.Instance.IsRecipeDiscovered(CraftingDefinition.GetItemCraftingRecipe(boosterSlot.GetCurrentEquipment()));
-        ToggleResearchButton(!flag);
-        bool flag2 = Warehouse.PlayerWarehouse.GetItemStocks(currentEquipment) > 0;
-        ToggleBoostButton(flag2);
-        ToggleProduceButton(!flag2 && flag);
+        bool recipeDiscovered = ResearchCraftManager.Instance.IsRecipeDiscovered(CraftingDefinition.GetItemCraftingRecipe(boosterSlot.GetCurrentEquipment()));
+        ToggleResearchButton(!recipeDiscovered);
+        bool inStock = Warehouse.PlayerWarehouse.GetItemStocks(currentEquipment) > 0;
+        ToggleBoostButton(inStock);
+        ToggleProduceButton(!inStock && recipeDiscovered);
     }
     public void ToggleBoostButton(bool flag)
     {

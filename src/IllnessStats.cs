@@ -32,7 +32,7 @@ public class IllnessStats
   }
   public int GetTotalAdmittedNotPresent()
   {
-    int num = 0;
+    int notCuredCount = 0;
     var patientsWithIllness = PersonManager.GetPatientsWithIllness(IllnessType);
     if (patientsWithIllness != null)
     {
@@ -40,10 +40,10 @@ public class IllnessStats
       {
         Patient patient = patientsWithIllness[i];
         if (!patient.IsCured())
-          num++;
+          notCuredCount++;
       }
     }
-    return PatientsAdmitted - num;
+    return PatientsAdmitted - notCuredCount;
   }
 
   public float GetSuccessRate()

@@ -61,11 +61,11 @@ public class ManualCureDiagnosisResultCard : MonoBehaviour {
 		for(int i=0;i<sillness.SpecialSymptoms.Count && i<symptomNodes.Count;i++){
 			SpecialSymptomType symptom = sillness.SpecialSymptoms[i];
 			symptomNodes[i].ChangeIcon(SpecialSymptomManager.GetSymptomSprite(symptom));
-			bool flag = false;
+			bool symptomFound = false;
 			if(markFound && foundSymptoms!=null){
-				flag = foundSymptoms.Contains(symptom);
+				symptomFound = foundSymptoms.Contains(symptom);
 			}
-			symptomNodes[i].ChangeCheckmarkStatus(flag, false);
+			symptomNodes[i].ChangeCheckmarkStatus(symptomFound, false);
 		}
 	}
 

@@ -41,8 +41,8 @@ public class ManualCureDiagnosisResultsPanel : MonoBehaviour {
 		SpecialSymptomType symptom = TreatmentManager.GetTreatmentExaminedSymptoms (treatment)[0];
 		Sprite symptomIcon = SpecialSymptomManager.GetSymptomSprite (symptom);
 		ExaminedSymptomNode.ChangeIcon (symptomIcon);
-		bool flag = patient.SpecialSymptoms.Contains (symptom); //Can only check found status for the Examined symptom
-		ExaminedSymptomNode.ChangeCheckmarkStatus (flag, !flag);
+		bool symptomFound = patient.SpecialSymptoms.Contains (symptom); //Can only check found status for the Examined symptom
+		ExaminedSymptomNode.ChangeCheckmarkStatus (symptomFound, !symptomFound);
 	}
 
     //Sets and refreshes result cards depending on examination outcome

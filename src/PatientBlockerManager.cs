@@ -70,16 +70,16 @@ public class PatientBlockerManager
 		{
 			return 0;
 		}
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < BlockedPatients.Count; i++)
 		{
 			Patient patient = BlockedPatients[i];
 			if (patient.CurrentBlocker != null && blockerTypes.Contains(patient.CurrentBlocker.GetBlockerType()))
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public List<Patient> GetBlockedPatientsWithBlockerType(List<BlockerType> blockerTypes)
@@ -262,18 +262,18 @@ public class PatientBlockerManager
 		{
 			return true;
 		}
-		int num = 0;
+		int dialogBlockedCount = 0;
 		for (int i = 0; i < BlockedPatients.Count; i++)
 		{
-			Patient patient2 = BlockedPatients[i];
-			if (patient2 != null && patient2.CurrentBlocker != null && patient2.CurrentBlocker is PatientDialogBlocker)
+			Patient blockedPatient = BlockedPatients[i];
+			if (blockedPatient != null && blockedPatient.CurrentBlocker != null && blockedPatient.CurrentBlocker is PatientDialogBlocker)
 			{
-				num++;
+				dialogBlockedCount++;
 			}
 		}
 		int level = PlayerProfile.CurrentPlayer.Level;
 		level = Mathf.Clamp(level, 0, HossimSettings.MaxNumberOfDialogsPerLevel.Length - 1);
-		int num2 = HossimSettings.MaxNumberOfDialogsPerLevel[level];
-		return num < num2 && PatientGenerator.Instance.NextDialogTime.HasFinished;
+		int maxDialogs = HossimSettings.MaxNumberOfDialogsPerLevel[level];
+		return dialogBlockedCount < maxDialogs && PatientGenerator.Instance.NextDialogTime.HasFinished;
 	}
 }

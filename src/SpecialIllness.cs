@@ -86,9 +86,9 @@ public class SpecialIllness : Illness
             List<SpecialSymptomType> treatmentExaminedSymptoms = TreatmentManager.GetTreatmentExaminedSymptoms(treatmentsReceived[j]);
             for (int k = 0; k < treatmentExaminedSymptoms.Count; k++)
             {
-                bool flag = possible.HasSymptom(treatmentExaminedSymptoms[k]);
-                bool flag2 = foundSymptoms.Contains(treatmentExaminedSymptoms[k]);
-                if (flag != flag2)
+                bool candidateHasSymptom = possible.HasSymptom(treatmentExaminedSymptoms[k]);
+                bool symptomFound = foundSymptoms.Contains(treatmentExaminedSymptoms[k]);
+                if (candidateHasSymptom != symptomFound)
                 {
                     return false;
                 }
@@ -191,15 +191,15 @@ public class SpecialIllness : Illness
         // Reads element 0 before the loop, so an illness with no symptoms throws here. The strict
         // comparison keeps the earliest symptom on ties, which is the lowest enum value because
         // the list is sorted.
-        int num = -1;
+        int highestFrequency = -1;
         SpecialSymptomType result = this.SpecialSymptoms[0];
         for (int i = 0; i < this.SpecialSymptoms.Count; i++)
         {
             SpecialSymptomType symptomType = this.SpecialSymptoms[i];
             int symptomFrequency = SpecialSymptomManager.GetSymptomFrequency(symptomType);
-            if (symptomFrequency > num)
+            if (symptomFrequency > highestFrequency)
             {
-                num = symptomFrequency;
+                highestFrequency = symptomFrequency;
                 result = symptomType;
             }
         }

@@ -313,16 +313,16 @@ public class TutorialActionManager
 		{
 			return;
 		}
-		bool flag = false;
+		bool followPatient = false;
 		if (TutorialManager.Instance.CurrentTutorialIndex == 1)
 		{
-			flag = true;
+			followPatient = true;
 		}
 		else if (TutorialManager.Instance.CurrentTutorialIndex == 5)
 		{
-			flag = patient.IsIllnessSpecial;
+			followPatient = patient.IsIllnessSpecial;
 		}
-		if (flag)
+		if (followPatient)
 		{
 			CameraManager.Instance.AnimateCameraOverTarget(position, true);
 		}
@@ -431,24 +431,24 @@ public class TutorialActionManager
 		int currentTutorialFrame = TutorialManager.Instance.CurrentTutorialFrame;
 		if (currentTutorialFrame < 4)
 		{
-			bool flag = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.Reception);
-			if (flag && currentTutorialFrame < 2)
+			bool timerReset = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.Reception);
+			if (timerReset && currentTutorialFrame < 2)
 			{
 				TutorialManager.Instance.GoToFrame(2);
 			}
 		}
 		else if (currentTutorialFrame < 8)
 		{
-			bool flag2 = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.GP);
-			if (flag2 && currentTutorialFrame < 6)
+			bool timerReset = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.GP);
+			if (timerReset && currentTutorialFrame < 6)
 			{
 				TutorialManager.Instance.GoToFrame(6);
 			}
 		}
 		else if (currentTutorialFrame < 11)
 		{
-			bool flag3 = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.Pharmacy);
-			if (flag3 && currentTutorialFrame < 10)
+			bool timerReset = TutorialActionManager.ResetTreatmentTimerOfRoom(RoomType.Pharmacy);
+			if (timerReset && currentTutorialFrame < 10)
 			{
 				TutorialManager.Instance.GoToFrame(10);
 			}
