@@ -67,15 +67,13 @@ public class GlobalInstantBoostUIPanel : MonoBehaviour
         {
             float patientInstantHealthBoost = GlobalBoosterDefinition.GetPatientInstantHealthBoost(instantBoosterSlot.GetCurrentEquipment(), boosterLevel);
             patientHealthEffect.transform.parent.gameObject.SetActive(patientInstantHealthBoost > 0f);
-            string text = string.Format("+{0:#.#} %", patientInstantHealthBoost);
-            patientHealthEffect.text = text;
+            patientHealthEffect.text = string.Format("+{0:#.#} %", patientInstantHealthBoost);
         }
         if (patientHappinessEffect != null)
         {
             float patientInstantHappinessBoost = GlobalBoosterDefinition.GetPatientInstantHappinessBoost(instantBoosterSlot.GetCurrentEquipment(), boosterLevel);
             patientHappinessEffect.transform.parent.gameObject.SetActive(patientInstantHappinessBoost > 0f);
-            string text2 = string.Format("+{0:#.#} %", patientInstantHappinessBoost);
-            patientHappinessEffect.text = text2;
+            patientHappinessEffect.text = string.Format("+{0:#.#} %", patientInstantHappinessBoost);
         }
     }
 

@@ -54,10 +54,7 @@ public class HospitalAnalyticsContainer : DataContainer
 	public void IncrementDailyLoginStreak(int streakLength)
 	{
 		if (DailyLoginStreaks.ContainsKey (streakLength)) {
-			var tmp = new Dictionary<int, int> ();
-			var xD = DailyLoginStreaks;
-			tmp = xD;
-			xD [streakLength] = tmp [streakLength] + 1;
+			DailyLoginStreaks [streakLength] = DailyLoginStreaks [streakLength] + 1;
 
 		} else {
 			DailyLoginStreaks [streakLength] = 1;
@@ -67,10 +64,7 @@ public class HospitalAnalyticsContainer : DataContainer
 	public void IncrementPurchaseCount(IAPValidationResult validationResult)
 	{
 		if (IAPValidationResults.ContainsKey (validationResult)) {
-			var tmp = new Dictionary<IAPValidationResult, int> ();
-			var xD = IAPValidationResults;
-			tmp = xD;
-			xD [validationResult] = tmp [validationResult] + 1;
+			IAPValidationResults [validationResult] = IAPValidationResults [validationResult] + 1;
 
 		} else {
 			IAPValidationResults [validationResult] = 1;
