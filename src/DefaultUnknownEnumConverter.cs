@@ -39,7 +39,7 @@ public class DefaultUnknownEnumConverter : JsonConverter
                 throw new JsonSerializationException("Unexpected token!");
             }
 
-            object keyValue = Convert.ChangeType(ToEnum(keyType, ((object)reader.Value).ToString()), keyType);
+            object keyValue = Convert.ChangeType(ToEnum(keyType, reader.Value.ToString()), keyType);
             reader.Read();
 
             object value = Convert.ChangeType(reader.Value, valueType);

@@ -32,7 +32,7 @@ public class QuestListItem : EnhancedScrollerCellView
 
 	private void Awake()
 	{
-		if ((bool)InfoButton)
+		if (InfoButton)
 		{
 			InfoButton.onClick.AddListener(delegate
 			{
@@ -57,7 +57,7 @@ public class QuestListItem : EnhancedScrollerCellView
 
 	private void RefreshRewards(Quest quest)
 	{
-		if (quest != null && (bool)rewards)
+		if (quest != null && rewards)
 		{
 			rewards.RefreshRewardDisplay(quest.Rewards);
 		}
@@ -69,7 +69,7 @@ public class QuestListItem : EnhancedScrollerCellView
 		if (questGoal != null)
 		{
 			string goalTitle = questGoal.GetGoalTitle();
-			if ((bool)questGoalTitle)
+			if (questGoalTitle)
 			{
 				questGoalTitle.text = goalTitle;
 			}
@@ -78,15 +78,15 @@ public class QuestListItem : EnhancedScrollerCellView
 
 	private void ToggleQuestCompletedDisplay(bool questComplete, bool canComplete)
 	{
-		if ((bool)completeQuestButton)
+		if (completeQuestButton)
 		{
 			completeQuestButton.gameObject.SetActive(!questComplete && canComplete);
 		}
-		if ((bool)questGoalProgress)
+		if (questGoalProgress)
 		{
 			questGoalProgress.gameObject.SetActive(!questComplete && !canComplete);
 		}
-		if ((bool)questCompletedLabel)
+		if (questCompletedLabel)
 		{
 			questCompletedLabel.gameObject.SetActive(questComplete);
 		}
@@ -100,7 +100,7 @@ public class QuestListItem : EnhancedScrollerCellView
 			if (questGoal != null)
 			{
 				string goalProgressString = questGoal.GetGoalProgressString();
-				if ((bool)questGoalProgress)
+				if (questGoalProgress)
 				{
 					questGoalProgress.text = goalProgressString;
 				}
@@ -112,13 +112,13 @@ public class QuestListItem : EnhancedScrollerCellView
 	{
 		if (quest != null)
 		{
-			HashSet<QuestChainType> questChains = QuestChainCategory.GetQuestChains(QuestChainCategoryType.Daily);
-			HashSet<QuestChainType> questChains2 = QuestChainCategory.GetQuestChains(QuestChainCategoryType.Achievements);
-			bool flag = questChains.Contains(quest.ChainType);
-			bool flag2 = questChains2.Contains(quest.ChainType);
-			if ((bool)InfoButton)
+			HashSet<QuestChainType> dailyQuestChains = QuestChainCategory.GetQuestChains(QuestChainCategoryType.Daily);
+			HashSet<QuestChainType> achievementQuestChains = QuestChainCategory.GetQuestChains(QuestChainCategoryType.Achievements);
+			bool isDaily = dailyQuestChains.Contains(quest.ChainType);
+			bool isAchievement = achievementQuestChains.Contains(quest.ChainType);
+			if (InfoButton)
 			{
-				InfoButton.gameObject.SetActive(!flag && !flag2 && quest.Description != null && quest.Description.Length > 0);
+				InfoButton.gameObject.SetActive(!isDaily && !isAchievement && quest.Description != null && quest.Description.Length > 0);
 			}
 		}
 	}
