@@ -194,6 +194,7 @@ public abstract class RewardVideoActionButton : MonoBehaviour
 
     private void ToggleVisibility(bool flag, bool forceHide)
     {
+        bool show = flag && !forceHide;
         if (GrayoutWhenUnavailable && !forceHide)
         {
             for (int i = 0; i < buttonGraphics.Length; i++)
@@ -206,18 +207,12 @@ public abstract class RewardVideoActionButton : MonoBehaviour
                 Button.interactable = flag;
             }
 
-            for (int i = 0; i < children.Length; i++)
-            {
-                if (children[i] != null && !children[i].activeSelf) { children[i].SetActive(true); }
-            }
+            show = true;
         }
-        else
+
+        for (int i = 0; i < children.Length; i++)
         {
-            bool show = flag && !forceHide;
-            for (int i = 0; i < children.Length; i++)
-            {
-                if (children[i] != null && children[i].activeSelf != show) { children[i].SetActive(show); }
-            }
+            if (children[i] != null && children[i].activeSelf != show) { children[i].SetActive(show); }
         }
     }
 
