@@ -96,6 +96,7 @@ public class BlueprintStore
 		RefreshDailyTimer();
 
 		// consumable items
+		PlayerLevelOnInit = PlayerProfile.CurrentPlayer.Level;
 		RefreshItemPrice();
 
 		// refresh event
@@ -110,12 +111,10 @@ public class BlueprintStore
 	}
 
 	/// <summary>
-	/// Generates the item price from the blueprint's coin value at the player's level
+	/// Generates the item price from the blueprint's coin value at PlayerLevelOnInit
 	/// </summary>
 	public void RefreshItemPrice()
 	{
-		PlayerLevelOnInit = PlayerProfile.CurrentPlayer.Level;
-
 		// final money amount 
 		float priceValueUsd = WarehouseItemDefinition.GetItemPrice(WarehouseItemType.Misc_Blueprint);
 		// The blueprint's price value is rounded up and passed with the player level to

@@ -97,7 +97,7 @@ public class LocalizationManager
             value = value.Substring(0, value.Length - 1);
         }
 
-        textTable.Add(key, value);
+        textTable[key] = value;
     }
 
 	public static bool IsLanguageLoaded()

@@ -29,6 +29,8 @@ public class PatientGroupListItem : EnhancedScrollerCellView
             int max = 6;
             float fillAmount = group.GroupCount / (float)max;
             string text = string.Format("{0} / {1}", group.GroupCount, max);
+            GroupCountBar.ChangeBarFill(fillAmount);
+            GroupCountBar.ChangeText(text);
         }
     }
 

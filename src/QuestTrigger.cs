@@ -36,7 +36,7 @@ public class QuestTrigger
 
 	static QuestTrigger()
 	{
-        applyBoosterTutTrigger = new QuestTrigger(QuestChainType.TutorialAmbulance,
+        applyBoosterTutTrigger = new QuestTrigger(QuestChainType.TutorialApplyBooster,
 	        () =>
 	        //If the player has completed the GeneralMain quest at index 6
 	        { return CheckQuestComplete(QuestChainType.GeneralMain, 6); }

@@ -1035,7 +1035,7 @@ public class TutorialManager
                 UnityEngine.Vector3 massCureButtonPos = UIController.Instance.PatientMassCureController.WorldButton.transform.position;
                 CameraManager.Instance.AnimateCameraOverTarget(massCureButtonPos);
             }
-            else if(CurrentTutorialFrame == 10)//wrong step cleanup
+            else if(CurrentTutorialFrame == 11)//wrong step cleanup
             {
                 WarehouseItemType teaRecipe = WarehouseItemType.Craft_BoosterTea;
                 bool hasCraftInStocks = Warehouse.PlayerWarehouse.GetItemStocks(teaRecipe) > 0;

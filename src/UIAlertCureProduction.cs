@@ -24,6 +24,6 @@ public class UIAlertCureProduction : UIAlertIcon
     protected override void ToggleDisplay(bool flag)
     {
         base.ToggleDisplay(flag);
-        HospitalAlertManager.Instance.ShouldShowMainUIAlert = flag;
+        HospitalAlertManager.Instance.ShouldShowMainUIAlert = flag || (Warehouse.PlayerWarehouse != null && Warehouse.PlayerWarehouse.ShouldShowOverflowDialog());
     }
 }

@@ -11,6 +11,10 @@ public class UIAlertWarehouseFull : UIAlertIcon
     protected override void ToggleDisplay(bool flag)
     {
         base.ToggleDisplay(flag);
-        HospitalAlertManager.Instance.ShouldShowMainUIAlert = flag;
+        ResearchCraftManager research = ResearchCraftManager.Instance;
+        HospitalAlertManager.Instance.ShouldShowMainUIAlert = flag
+            || (Warehouse.PlayerWarehouse != null && Warehouse.PlayerWarehouse.Production != null && Warehouse.PlayerWarehouse.Production.IsAnySlotReadyToClaim())
+            || (research != null && research.InstantProduction != null && research.InstantProduction.IsAnySlotReadyToClaim())
+            || (research != null && research.TimedProduction != null && research.TimedProduction.IsAnySlotReadyToClaim());
     }
 }

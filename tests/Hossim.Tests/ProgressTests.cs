@@ -161,6 +161,35 @@ namespace Hossim.Tests
         }
 
         [Fact]
+        public void TheSeventhMainQuestStartsTheBoosterTutorialChainAndTheAmbulanceOneWaitsForItsLevel()
+        {
+            PlayerProfile player = StartPastTutorials();
+            Quest quest;
+            while ((quest = Assert.Single(QuestManager.GetActiveQuests(QuestChainType.GeneralMain))).ChainIndex <= 6)
+            {
+                QuestManager.QuestCompleted(quest);
+            }
+
+            Assert.Single(QuestManager.GetActiveQuests(QuestChainType.TutorialApplyBooster));
+            Assert.True(player.Level < HossimSettings.AmbulanceUnlockLevel);
+            Assert.Empty(QuestManager.GetActiveQuests(QuestChainType.TutorialAmbulance));
+        }
+
+        [Fact]
+        public void ResearchTutorialWithNoTeaToGiveGoesOnToTheCraftingStep()
+        {
+            PlayerProfile player = StartPastTutorials();
+            player.ReceiveExp(PlayerProfile.GetExpRequiredForNextLevel(11) - player.Experience);
+            Assert.True(TutorialActionManager.CheckResearchTutorialStart());
+            TutorialManager.Instance.GoToFrame(10);
+
+            UIController.Instance.TutorialUIController.TutorialCard.GetComponent<Button>().Press();
+
+            Assert.Equal(0, Warehouse.PlayerWarehouse.GetItemStocks(WarehouseItemType.Craft_BoosterTea));
+            Assert.Equal(13, TutorialManager.Instance.CurrentTutorialFrame);
+        }
+
+        [Fact]
         public void LoginOnTheNextDayContinuesTheStreakAndItsRewardIsClaimedOnce()
         {
             PlayerProfile player = StartPastTutorials();

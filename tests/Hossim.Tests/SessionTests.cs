@@ -50,6 +50,12 @@ namespace Hossim.Tests
         {
             string folder = Play.Start();
             SkipTutorial();
+            Play.Seconds(1);
+            // the day's blueprint offer keeps the level it was made at, though the player levels up after it
+            int offerLevel = BlueprintStore.Instance.PlayerLevelOnInit;
+            var offer = BlueprintStore.Instance.ItemPrice.ToList();
+            PlayerProfile.CurrentPlayer.ReceiveExp(PlayerProfile.GetExpRequiredForNextLevel(PlayerProfile.CurrentPlayer.Level) - PlayerProfile.CurrentPlayer.Experience);
+            Assert.True(PlayerProfile.CurrentPlayer.Level > offerLevel);
             Assert.True(PlayerProfile.CurrentPlayer.Pay(500, Currency.Regular));
             long money = PlayerProfile.CurrentPlayer.Money;
 
@@ -79,6 +85,8 @@ namespace Hossim.Tests
             Assert.Equal(patients, PersonManager.PatientCount);
             Assert.Equal(satedNeeds, SatedNeeds());
             Assert.False(TutorialManager.Instance.IsGuidedTutorialActive);
+            Assert.Equal(offerLevel, BlueprintStore.Instance.PlayerLevelOnInit);
+            Assert.Equal(offer, BlueprintStore.Instance.ItemPrice.ToList());
         }
 
         [Fact]
