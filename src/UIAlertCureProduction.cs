@@ -5,6 +5,14 @@ public class UIAlertCureProduction : UIAlertIcon
 {
     protected override bool ShouldShow()
     {
+        return IsAnyCureReadyToClaim();
+    }
+
+    /// <summary>
+    /// True while a warehouse, instant or timed production slot holds a cure to claim.
+    /// </summary>
+    public static bool IsAnyCureReadyToClaim()
+    {
         bool shouldShow = false;
         if(Warehouse.PlayerWarehouse != null && Warehouse.PlayerWarehouse.Production != null && Warehouse.PlayerWarehouse.Production.IsAnySlotReadyToClaim())
         {
